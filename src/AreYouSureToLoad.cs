@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class AreYouSureToLoad : MonoBehaviour {
+	
+	public Camera 					HudCamera;
+	string 							rez2dKamera;
+	public KontrolaProtokaKrozEkrane 		kontrolaProtoka;
+	public LoadGameEkran 			LoadGameSkripta;
+
+	
+	// Use this for initialization
+	void Start () {
+	}
+	
+	void OnEnable () {
+	}
+	
+	void Update () {
+		if (Input.GetMouseButtonDown (0)) {
+			rez2dKamera = RaycastFunct2DCamera (Input.mousePosition);
+			AnimacijaDugmeta(rez2dKamera, 0);
+		} else if (Input.GetMouseButtonUp (0)){
+			string pom = RaycastFunct2DCamera (Input.mousePosition);
+			if (rez2dKamera == pom){
+				KlikNa2DObjekat(pom);
+			}
+			AnimacijaDugmeta(rez2dKamera, 1);
+		}
+	}
+	
+	void KlikNa2DObjekat (string imeObjekta){
+		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+		if (imeObjekta == "xDugme"){
+			kontrolaProtoka.UpaliLoadGameEkran ();
+		} else if (imeObjekta == "YesDugme"){
+			LoadGameSkripta.UcitajProgress ();
+			kontrolaProtoka.UpaliLoadGameEkran ();
+		} else if (imeObjekta == "NoDugme"){
+			kontrolaProtoka.UpaliLoadGameEkran ();
+		}
+	}
+	
+	string pom = string.Empty;
+	void AnimacijaDugmeta (string arg, int on){
+		if (on == 0) {		
+			pom = arg;
+			if (GameObject.Find (pom) != null) {
+				if (GameObject.Find (pom).GetComponent<Animator>() != null) {
+					GameObject.Find (pom).GetComponent<Animator>().SetBool ("dugmePritisnuto", true);
+				}
+			}
+		} else {
+			if (GameObject.Find (pom) != null) {
+				if (GameObject.Find (pom).GetComponent<Animator>() != null) {
+					GameObject.Find (pom).GetComponent<Animator>().SetBool ("dugmePritisnuto", false);
+				}
+			}
+		}
+	}
+	
+	string RaycastFunct2DCamera (Vector3 tach){
+		RaycastHit hit;
+		Ray ray = HudCamera.ScreenPointToRay(tach + Vector3.forward * 4.71f);
+		if(Physics.Raycast(ray,out hit, 30)){
+			return hit.transform.name;
+		}
+		return "";
+	}
+}

@@ -1,0 +1,127 @@
+using UnityEngine;
+
+public class NotEnoughCoinsDijalog : MonoBehaviour {
+
+    public Camera HudCamera;
+    private string rez2dKamera;
+    public KontrolaProtokaKrozEkrane kontrolaProtoka;
+
+    public GameObject dressUpSoba;
+    public GameObject dnevnaSoba;
+    public GameObject kuhinjaSoba;
+    public GameObject kupatiloSoba;
+    public GameObject spavacaSoba;
+
+
+    private string pom = string.Empty;
+    void Start () {
+		
+	}
+    void OnEnable()
+    {
+        Konstante.dialogActive = true;
+    }
+     void OnDisable()
+    {
+        Konstante.dialogActive = false;
+    }
+
+    void Update () {
+		 if(Input.GetKeyUp(KeyCode.Escape))
+        {
+            if (Konstante.Chartboost)
+            {
+                if (GameObject.Find("Komunikacija") != null)
+                {
+                    GameObject.Find("Komunikacija").SendMessage("SkloniChartboost");
+                }
+            }
+            else
+            {
+                Konstante.shopIzFrizidera = false;
+                kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+            }
+        }
+        if (Input.GetMouseButtonDown(0))
+        {
+            rez2dKamera = RaycastFunct2DCamera(Input.mousePosition);
+            AnimacijaDugmeta(rez2dKamera, 0);
+        }
+        else if (Input.GetMouseButtonUp(0))
+        {
+            string pom = RaycastFunct2DCamera(Input.mousePosition); 
+            if (rez2dKamera == pom)
+            {
+                KlikNa2DObjekat(pom);
+            }
+            AnimacijaDugmeta(rez2dKamera, 1);
+        }
+    }
+
+     void KlikNa2DObjekat(string imeObjekta)
+    {
+        if (imeObjekta == "xDugmeNotEnough") // klik na x DUGME
+        {
+            KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+            Konstante.shopIzFrizidera = false;
+            kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+        }
+        else
+        if (imeObjekta == "GoDugme") // klik na OK DUGME
+        {
+            KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+            if (dressUpSoba.activeInHierarchy)
+                Konstante.shopIzDressUp = true;
+            else
+                if (dnevnaSoba.activeInHierarchy)
+                Konstante.shopIzDnevne = true;
+            else
+                if (kuhinjaSoba.activeInHierarchy)
+                Konstante.shopIzKuhinje = true;
+            else
+                if (kupatiloSoba.activeInHierarchy)
+                Konstante.shopIzKupatila = true;
+            else
+                if (spavacaSoba.activeInHierarchy)
+                Konstante.shopIzSpavace = true;
+
+
+            kontrolaProtoka.UpaliShopZaCoins();
+            kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+        }
+       
+    }
+
+    void AnimacijaDugmeta(string arg, int on) // aktiviranje animacije pritiska dugmeta
+    {
+        if (on == 0)
+        {
+            pom = arg;
+            if (GameObject.Find(pom) != null)
+                if (GameObject.Find(pom).GetComponent<Animator>() != null)
+                GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto", true);
+        }
+        else
+        {
+            if (GameObject.Find(pom) != null)
+                if (GameObject.Find(pom).GetComponent<Animator>() != null)
+                GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto", false);
+        }
+
+    }
+
+     private string RaycastFunct2DCamera(Vector3 tach)
+    {
+        RaycastHit hit;
+        Ray ray;
+        ray = HudCamera.ScreenPointToRay(tach + Vector3.forward * 4.71f);
+        if (Physics.Raycast(ray, out hit, 30.0f))
+        {
+            return hit.transform.name;
+        }
+        else
+        {
+            return string.Empty;
+        }
+    }
+}

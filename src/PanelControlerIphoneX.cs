@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PanelControlerIphoneX : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+	
+	}
+
+}

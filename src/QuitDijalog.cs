@@ -1,0 +1,111 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class QuitDijalog : MonoBehaviour
+{
+
+    public Camera HudCamera;
+    private string rez2dKamera;
+
+    public KontrolaProtokaKrozEkrane kontrolaProtoka;
+    public KontrolaEnergija energije;
+
+    private string pom = string.Empty;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    void OnEnable()
+    {
+        Konstante.dialogActive = true;
+    }
+
+    void OnDisable()
+    {
+
+        Konstante.dialogActive = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Input.GetKeyUp(KeyCode.Escape))
+        {
+            if (Konstante.Chartboost)
+            {
+                if (GameObject.Find("Komunikacija") != null)
+                    GameObject.Find("Komunikacija").SendMessage("SkloniChartboost");
+            }
+            else
+            {
+                kontrolaProtoka.UgasiSveDijaloge();
+            }
+        }
+
+
+
+        if (Input.GetMouseButtonDown(0))
+        {
+            rez2dKamera = RaycastFunct2DCamera(Input.mousePosition);
+            AnimacijaDugmeta(rez2dKamera, 0);
+        }
+        else if (Input.GetMouseButtonUp(0))
+        {
+            string pom = RaycastFunct2DCamera(Input.mousePosition);
+            if (rez2dKamera == pom)//ako je kliknuo na isti trougao sa koliko je poceo da dodirkuje
+            { // DA
+                KlikNa2DObjekat(pom);
+            }
+            AnimacijaDugmeta(rez2dKamera, 1);
+        }
+    }
+    private void KlikNa2DObjekat(string imeObjekta)
+    {
+        if (imeObjekta == "xDugme")
+        {
+            KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+            kontrolaProtoka.UgasiSveDijaloge();
+
+        }
+        else if (imeObjekta == "YesDugme")
+        {
+            KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+            energije.IzlaziIzIgreSigurno();
+        }
+        else if (imeObjekta == "NoDugme")
+        {
+            KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+            kontrolaProtoka.UgasiSveDijaloge();
+        }
+    }
+
+    void AnimacijaDugmeta(string arg, int on)
+    {
+        if (on == 0)
+        {
+            pom = arg;
+            if (GameObject.Find(pom) != null && GameObject.Find(pom).GetComponent<Animator>() != null)
+                GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto", true);
+        }
+        else
+        {
+            if (GameObject.Find(pom) != null && GameObject.Find(pom).GetComponent<Animator>() != null)
+                GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto", false);
+        }
+    }
+
+    private string RaycastFunct2DCamera(Vector3 tach)
+    {
+        RaycastHit hit;
+        Ray ray = HudCamera.ScreenPointToRay(tach + Vector3.forward * 4.71f);
+        if (Physics.Raycast(ray, out hit, 30))
+        {
+            return hit.transform.name;
+        }
+
+        return string.Empty;
+    }
+}

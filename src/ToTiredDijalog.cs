@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ToTiredDijalog : MonoBehaviour {
+
+	public Camera HudCamera;
+	
+	string rez2dKamera;
+	
+	public KontrolaProtokaKrozEkrane kontrolaProtoka;
+
+	public KontrolaEnergija energije;
+
+	public MiniGamesScreenController miniIgre;
+
+	public GameObject videoDugme;
+
+	public GameObject obicnoDugme;
+
+	private string pom = string.Empty;
+	
+	// Use this for initialization
+	void Start () {	
+
+	}
+
+	void OnEnable(){
+
+		Konstante.dialogActive = true;
+
+		if(Konstante.imaVideoReklame)
+		{
+			videoDugme.SetActive(true);
+			obicnoDugme.SetActive(false);
+		}
+		else
+		{
+			videoDugme.SetActive(false);
+			obicnoDugme.SetActive(true);
+		}
+	}
+
+	void OnDisable(){
+	
+		Konstante.dialogActive = false;
+	}
+
+	// Update is called once per frame
+	void Update () {
+	
+		if(Input.GetKeyUp(KeyCode.Escape))
+		{
+			
+			if(Konstante.Chartboost)
+			{
+				if(GameObject.Find("Komunikacija")!=null)
+				{
+					GameObject.Find("Komunikacija").SendMessage("SkloniChartboost");
+				}
+			}
+			else
+			{
+				kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije ();
+			}
+		}
+		
+		if(Input.GetMouseButtonDown(0))
+		{
+			rez2dKamera = RaycastFunct2DCamera(Input.mousePosition);
+			
+			AnimacijaDugmeta(rez2dKamera,0);
+		}
+		else if (Input.GetMouseButtonUp(0))
+		{
+			string rez2ndKamera = RaycastFunct2DCamera(Input.mousePosition);
+			
+			if (rez2dKamera == rez2ndKamera) {
+				KlikNa2DObjekat (rez2ndKamera);
+			}
+			
+			AnimacijaDugmeta(rez2dKamera,1);
+		} 		
+	}
+
+
+
+
+	private void KlikNa2DObjekat(string imeObjekta)
+	{
+
+		if(imeObjekta == "xDugmeToTired")
+		{
+			KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+			kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+		}
+		else if (imeObjekta =="GoToSleepDugme")
+		{
+			KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+			kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+			kontrolaProtoka.UpaliSobuSpavacu();
+		}
+		else if (imeObjekta == "WatchDugme")
+		{
+			KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+			
+			
+			
+			if(GameObject.Find("Komunikacija")!= null)
+			{
+				GameObject.Find("Komunikacija").GetComponent<Komunikacija>().PustiVideoReklame("totiredDijalog");
+			}
+		}
+
+	}
+
+	public void OdgledaoVideoToTired()
+	{
+		energije.SkipovaoSpavanje(50);
+		kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+		miniIgre.UpaliIgruPosleOdgledanogVidea();
+	}
+
+	private void AnimacijaDugmeta(string arg,int on)
+	{
+		if(on == 0)
+		{
+			pom = arg;
+			if(GameObject.Find(pom) != null && GameObject.Find(pom).GetComponent<Animator>()!=null)
+			{
+				GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto",true);
+			}
+		}
+		else
+		{
+			if(GameObject.Find(pom) != null && GameObject.Find(pom).GetComponent<Animator>()!=null)
+			{
+				GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto",false);
+			}
+		}
+	}
+
+
+
+	string RaycastFunct2DCamera(Vector3 tach)
+	{
+		
+		RaycastHit hit;
+		
+		Ray ray = HudCamera.ScreenPointToRay(tach + Vector3.forward*4.71f);
+		
+		if(Physics.Raycast(ray, out hit, 30.0f))
+		{
+			return hit.transform.name;
+		}
+		
+		return string.Empty;
+	}
+}

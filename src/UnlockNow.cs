@@ -1,0 +1,156 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UnlockNow : MonoBehaviour {
+	
+	public Camera HudCamera;
+	
+	string rez2dKamera;
+	
+	public KontrolaProtokaKrozEkrane kontrolaProtoka;
+
+	public Text value;
+
+	public GameObject dnevnaSoba;
+	
+	public GameObject kuhinjaSoba;
+	
+	public GameObject kupatiloSoba;
+	
+	public GameObject spavacaSoba;
+
+	public Text unlockText;
+	public xmlParserKojiVracaTekst xmlParser;
+	
+	private string pom = string.Empty;
+	
+	void OnEnable(){
+		Konstante.dialogActive = true;		
+		value.text = Konstante.unlockNowCena.ToString();
+		string jezik = PlayerPrefs.GetString("jezik", "Engleski");
+		if(jezik != "Arapski"){
+			unlockText.text = xmlParser.VratiMiTekstInterfejs(15) +" "+ Konstante.unlockNowLevel.ToString();
+		}
+		else{
+			unlockText.text = Konstante.unlockNowLevel.ToString() +" "+ xmlParser.VratiMiTekstInterfejs(15);
+		}
+	}
+	
+	void OnDisable(){
+		
+		Konstante.dialogActive = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		if(Input.GetKeyUp(KeyCode.Escape))
+		{
+			
+			if(Konstante.Chartboost)
+			{
+				
+				if(GameObject.Find("Komunikacija")!=null)
+				{
+					GameObject.Find("Komunikacija").SendMessage("SkloniChartboost");
+				}
+			}
+			else
+			{
+				kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije ();
+			}
+		}
+		
+		if(Input.GetMouseButtonDown(0))
+		{
+			rez2dKamera = RaycastFunct2DCamera(Input.mousePosition);
+			
+			AnimacijaDugmeta(rez2dKamera,0);
+		}
+		else if (Input.GetMouseButtonUp(0))
+		{
+			string rez2ndKamera = RaycastFunct2DCamera(Input.mousePosition);
+			
+			if (rez2dKamera == rez2ndKamera) {
+				KlikNa2DObjekat (rez2ndKamera);
+			}
+			
+			AnimacijaDugmeta(rez2dKamera,1);
+		} 
+		
+		
+		
+	}
+	
+	
+	
+	
+	private void KlikNa2DObjekat(string imeObjekta)
+	{
+		
+		if(imeObjekta == "UnlockDugme")
+		{
+			KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+			
+			if(dnevnaSoba.activeInHierarchy)
+			{
+				dnevnaSoba.GetComponent<DecorDnevnaInterfejs>().BuyItemUnlockNow();
+			}
+			else if(kuhinjaSoba.activeInHierarchy)
+			{
+				kuhinjaSoba.GetComponent<DecorKuhinjaInterfejs>().BuyItemUnlockNow();
+			}
+			else if(kupatiloSoba.activeInHierarchy)
+			{
+				kupatiloSoba.GetComponent<DecorKupatiloInterfejs>().BuyItemUnlockNow();
+			}
+			else if(spavacaSoba.activeInHierarchy)
+			{
+				spavacaSoba.GetComponent<DecorSpavacaInterfejs>().BuyItemUnlockNow();
+			}
+			
+			kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+		}
+		else if (imeObjekta == "xDugme")
+		{
+			KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+			kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
+		}
+	}
+	
+	
+	
+	private void AnimacijaDugmeta(string arg,int on)
+	{
+		if(on == 0)
+		{
+			pom = arg;
+			if(GameObject.Find(pom) != null && GameObject.Find(pom).GetComponent<Animator>()!=null)
+			{
+				GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto",true);
+			}
+		}
+		else
+		{
+			if(GameObject.Find(pom) != null && GameObject.Find(pom).GetComponent<Animator>()!=null)
+			{
+				GameObject.Find(pom).GetComponent<Animator>().SetBool("dugmePritisnuto",false);
+			}
+		}
+	}
+	
+	string RaycastFunct2DCamera(Vector3 tach)
+	{
+		
+		RaycastHit hit;
+		
+		Ray ray = HudCamera.ScreenPointToRay(tach + Vector3.forward*4.71f);
+		
+		if(Physics.Raycast(ray, out hit, 30.0f))
+		{
+			return hit.transform.name;
+		}
+		
+		return string.Empty;
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class zalepiDesno : MonoBehaviour {
+
+public Camera GlavnaKameran;
+private float xPoz;
+
+	void Start () {
+	
+	xPoz = GlavnaKameran.ScreenToWorldPoint(new Vector3(Screen.width,0,0)).x; 
+	
+	transform.position = new Vector3	(xPoz,transform.position.y,transform.position.z) ;
+		
+	}
+	
+
+}

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using XmlData;
 using Malee;
 using ArabicSupport;
 

@@ -4,6 +4,9 @@ using System.Collections;
 public class KontrolaZvuka : MonoBehaviour {
 
 	public static KontrolaZvuka kontrolaZvuka;
+	// Redni brojevi zvukova u sviZvuci, za mesta koja ih zovu po imenu
+	public enum zvuciInterface { selectScheme = 0, badItem = 1, changeScheme = 2, coinFly = 3, goodItem = 8 }
+	public enum koriscenjeZvukova { soundtrackMd = 91 }
 
 	[System.Serializable]
 public class Zvuci

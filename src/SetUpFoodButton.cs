@@ -24,7 +24,7 @@ public class SetUpFoodButton : MonoBehaviour
         {
             foodButtons[0].SetActive(true);
         }
-        else if (tip == FoodShop.TipKupovineHrane.Koinovi)
+        else if (tip == FoodShop.TipKupovineHrane.Novcic)
         {
             foodButtons[0].SetActive(true);
         }

@@ -351,7 +351,8 @@ public class Konstante : MonoBehaviour
         Video,
         Diamonds,
         PremiumChestCode,
-        PremiumChes7Days
+        PremiumChes7Days,
+        Level
     }
 
     /**************** SKINUO SAM PODATKE SA FIREBASE, TRUE AKO JE UPISAN U BAZU*/

@@ -96,10 +96,12 @@ namespace UnityEngine
 			}
 			if (type == null)
 			{
-				// Nothing shipped: a folder of text assets answers null, as Unity does for a missing file; missing art is blank.
+				// Nothing shipped: the folder tells the kind. A folder of text assets answers null, as Unity does for a
+				// missing file; a folder of prefabs an empty GameObject; other missing art is a blank texture.
 				string dir = Path.GetDirectoryName(Path.Combine(EngineHost.ResourcesFolder, path));
-				if (Directory.Exists(dir) && Directory.GetFiles(dir).Any(IsText)) return null;
-				type = typeof(Texture2D);
+				string[] files = Directory.Exists(dir) ? Directory.GetFiles(dir) : new string[0];
+				if (files.Any(IsText)) return null;
+				type = files.Any(f => f.EndsWith(".prefab")) ? typeof(GameObject) : typeof(Texture2D);
 			}
 			return type == typeof(TextAsset) ? null : Placeholder(type, name);
 		}

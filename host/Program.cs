@@ -10,14 +10,12 @@ public static class Pocetak
 	public static void Main(string[] args)
 	{
 		string folder = args.Length > 0 ? args[0] : EngineHost.DataFolder;
-		EngineHost.EchoLog = false;
 		int scena = Pokreni(folder);
 		foreach (string k in new[] { "Sesija", "TrenutniLevel", "MuzikaOn", "NotificationOn", "brojKoina", "brojDijamanata" })
 			Console.WriteLine($"{k} = {PlayerPrefs.GetInt(k)}");
 		foreach (string k in new[] { "OstavljenDaSpava", "jezik" })
 			Console.WriteLine($"{k} = {PlayerPrefs.GetString(k)}");
 		Console.WriteLine("Native calls: " + string.Join(", ", AndroidNative.Calls.Select(c => c.Name)));
-		foreach (string l in EngineHost.Log.Where(l => l.StartsWith("Error") || l.StartsWith("Exception"))) Console.WriteLine(l);
 		Console.WriteLine($"Scene {scena} was loaded; it is not written, so the run ends here.");
 	}
 

@@ -258,7 +258,8 @@ public class FacebookEkranPrikazPrijatelja : MonoBehaviour {
 	}
 	
 	private void PodesiSlikuiLevel(){
-		
+		foreach (Konstante.PodaciSaFirebase p in Konstante.listaSkorova.Where(x => x.id == Konstante.idPrikazanogPrijatelja))
+		{ levelPrikazanog.text = p.level; brojLajkovaText.text = p.likes; brojDislajkovaText.text = p.dislikes; }
 	}	
     // anim taster za listanje
     private void AnimacijaDugmeta(string arg, int on)

@@ -320,14 +320,14 @@ public class KuhinjaSoba : MonoBehaviour
         }
         else if (ime.Contains("HranaFast"))
         {
-            int tip = 1;
+            int tip = 4;
             int brojHrane = int.Parse(ime.Substring(9));
 
             energije.DodajEnergijuKuhinja(frizideri.VratiEnergijuTrenutneHrane((int)tip, brojHrane));
         }
         else if (ime.Contains("HranaFruits"))
         {
-            int tip = 2;
+            int tip = 1;
             int brojHrane = int.Parse(ime.Substring(11));
 
             energije.DodajEnergijuKuhinja(frizideri.VratiEnergijuTrenutneHrane((int)tip, brojHrane));
@@ -341,14 +341,14 @@ public class KuhinjaSoba : MonoBehaviour
         }
         else if (ime.Contains("HranaSweet"))
         {
-            int tip = 4;
+            int tip = 5;
             int brojHrane = int.Parse(ime.Substring(10));
 
             energije.DodajEnergijuKuhinja(frizideri.VratiEnergijuTrenutneHrane((int)tip, brojHrane));
         }
         else if (ime.Contains("HranaVeggies"))
         {
-            int tip = 5;
+            int tip = 2;
             int brojHrane = int.Parse(ime.Substring(12));
 
             energije.DodajEnergijuKuhinja(frizideri.VratiEnergijuTrenutneHrane((int)tip, brojHrane));

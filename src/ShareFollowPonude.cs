@@ -53,7 +53,7 @@ public class ShareFollowPonude : MonoBehaviour
         PodesiPonude();
 
         if (GameObject.Find("Komunikacija") != null)
-            GameObject.Find("Komunikacija").SendMessage("ProveraInterneta");
+            GameObject.Find("Komunikacija").SendMessage("ProveriNet");
     }
 
     void OnDisable()
@@ -444,7 +444,7 @@ public class ShareFollowPonude : MonoBehaviour
 
             PodesiPonude();
             if (GameObject.Find("Komunikacija") != null)
-                GameObject.Find("Komunikacija").SendMessage("ProveraInterneta");
+                GameObject.Find("Komunikacija").SendMessage("ProveriNet");
         }
 
     }
@@ -517,7 +517,7 @@ public class ShareFollowPonude : MonoBehaviour
         int brojac = 0;
         for (int i = 0; i < sorter.Length; i++)
         {
-            if (!PlayerPrefs.HasKey("ponudaFollow" + i) && CheckAppInstalled(i))
+            if (!PlayerPrefs.HasKey("ponudaFollow" + sorter[i].RedniBroj) && CheckAppInstalled(i))
             {
                 sorter[i].dugmeHolder.SetActive(true);
 

@@ -49,7 +49,7 @@ public class SharePonudeDijalog : MonoBehaviour {
 		PodesiPonude();
         if (GameObject.Find("Komunikacija") != null)
         {
-            GameObject.Find("Komunikacija").SendMessage("ProveraInterneta");
+            GameObject.Find("Komunikacija").SendMessage("ProveriNet");
         }
 	}
 	void OnDisable()

@@ -519,6 +519,7 @@ public class TusiranjeSoba : MonoBehaviour {
 	void PranjeStao()
 	{
 		animacije.IdlePozaTusiranjeSoba();
+		energije.StaoPranje();
 	}
 	
 	void PranjeOpran()

@@ -439,7 +439,8 @@ namespace UnityEngine
 		public static void CaptureScreenshot(string filename, int superSize) => CaptureScreenshot(filename);
 		public static void CaptureScreenshot(string filename)
 		{
-			string path = Path.IsPathRooted(filename) ? filename : Path.Combine(persistentDataPath, filename);
+			// On a phone the file goes under persistentDataPath, with or without a leading slash.
+			string path = Path.Combine(persistentDataPath, filename.TrimStart('/'));
 			File.WriteAllBytes(path, new Texture2D(Screen.width, Screen.height).EncodeToPNG());
 		}
 	}

@@ -275,7 +275,7 @@ public class MiniGamesScreenController : MonoBehaviour {
 			kontrolaProtoka.UpaliShopZaCoins();
 		}else if(imeObjekta == "DiamondsHolderDugme"){
 			Konstante.upaliShopIzListeMiniIgrica = true;
-			kontrolaProtoka.UpaliShopZaCoins();
+			kontrolaProtoka.UpaliShopZaDijamante();
 		}else if(imeObjekta == "adchoiceDugme"){
 			Debug.Log("adchoiceDugme mini games lista");
 			Application.OpenURL(Konstante.adAdChoiceUrlLista);

@@ -9,9 +9,10 @@ public class PauseScript : MonoBehaviour{
 	}
 
 	void OnEnable(){
-		
+		Time.timeScale = 0;
 	}
 	void OnDisable(){
+		Time.timeScale = 1;
 	}
 	
 	void Update () {

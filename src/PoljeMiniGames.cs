@@ -23,7 +23,7 @@ public class PoljeMiniGames : MonoBehaviour {//15052016
 
 	public void PodesiSlikuZaNativeAd(string arg){
 		byte[] fileData;
-		string filePath = Konstante.putanjaDoLogoa;
+		string filePath = arg;
 		if (System.IO.File.Exists (filePath)) {
 			fileData = System.IO.File.ReadAllBytes (filePath);
 			Texture2D tex2D = new Texture2D (128, 128);

@@ -44,7 +44,7 @@ namespace UnityEngine
 			DataFolder = dataFolder ?? DataFolder;
 			Directory.CreateDirectory(DataFolder);
 			objects = new List<GameObject>(); toDestroy = new List<(Object, float)>(); posted = new Queue<Action>();
-			scenes.Clear(); pendingScene = null; pendingOps = new List<AsyncOperation>();
+			scenes.Clear(); Resources.supplied.Clear(); pendingScene = null; pendingOps = new List<AsyncOperation>();
 			Coroutines.Clear(); Invokes.Clear(); MainLoopScheduler.Clear();
 			Exceptions.Clear(); Log.Clear();
 			Time.Reset(); Input.Reset(); Application.Reset(); Screen.Reset(); SceneManager.Reset();
@@ -55,6 +55,12 @@ namespace UnityEngine
 
 		public static void RegisterScene(int buildIndex, string name, Action build) => scenes[buildIndex] = (name, build);
 		public static void RegisterScene(int buildIndex, Action build) => RegisterScene(buildIndex, "Scene" + buildIndex, build);
+		/// Supplies an asset that Resources.Load(path) returns (a prefab built by the host or a test; it stays out of the scene).
+		public static void RegisterResource(string path, Object asset)
+		{
+			if (asset is GameObject g) { foreach (GameObject sub in g.Subtree()) objects.Remove(sub); g.isAsset = true; }
+			Resources.supplied[path] = asset;
+		}
 
 		public static void Post(Action a) => posted.Enqueue(a);
 		public static void SendMessageTo(string objectName, string method, string arg) =>

@@ -79,8 +79,12 @@ namespace UnityEngine
 
 		public static Object Load(string path) => Load(path, null);
 		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+		// Assets the host or a test supplies, as the build would hold them (a prefab with its components).
+		internal static readonly Dictionary<string, Object> supplied = new Dictionary<string, Object>();
+
 		public static Object Load(string path, Type type)
 		{
+			if (supplied.TryGetValue(path, out Object given) && (type == null || type.IsInstanceOfType(given))) return given;
 			string file = FindFile(path);
 			string name = Path.GetFileName(path);
 			if (file != null)

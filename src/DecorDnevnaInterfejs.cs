@@ -133,7 +133,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
                 logicScript.SetOnEnd();
 
 
-                if (Konstante.brojDijamanata > dijamantiPotrebno)
+                if (Konstante.brojDijamanata >= dijamantiPotrebno)
                 {
                     Konstante.brojKoinaKojiFaleDoCene = brojKoinaKojiFale;
                     Konstante.brojDijamantaZaTrade = (int)dijamantiPotrebno;

@@ -100,7 +100,7 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 				}
 				logicScript.SetOnEnd ();
 
-				if (Konstante.brojDijamanata > kolikoKovanica) {
+				if (Konstante.brojDijamanata >= kolikoKovanica) {
 					//pitaj ga hoće li da menja
 					Konstante.brojKoinaKojiFaleDoCene = razlikaKoja;
 					Konstante.brojDijamantaZaTrade = (int)kolikoKovanica;

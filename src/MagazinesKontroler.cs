@@ -1507,7 +1507,7 @@ public class MagazinesKontroler : MonoBehaviour
     public bool SobaPodesenaZaKupovinu() {
         if (OciDuggme.activeInHierarchy || KrznaDuggme.activeInHierarchy || KostimiDuggme.activeInHierarchy
             || OutFitiDuggme.activeInHierarchy || NaocareDuggme.activeInHierarchy || KapeKoseDuggme.activeInHierarchy
-            || BuyFullLookDuggme.activeInHierarchy) {
+            || CipeleDuggme.activeInHierarchy || BuyFullLookDuggme.activeInHierarchy) {
             return true;
         }
 
@@ -1515,7 +1515,7 @@ public class MagazinesKontroler : MonoBehaviour
     }
     private bool DaLiJeAktivnoBiloKojeDugmeZaItem() {
 
-        if (OciDuggme.activeInHierarchy || KrznaDuggme.activeInHierarchy || KostimiDuggme.activeInHierarchy || OutFitiDuggme.activeInHierarchy || NaocareDuggme.activeInHierarchy || KapeKoseDuggme.activeInHierarchy) {
+        if (OciDuggme.activeInHierarchy || KrznaDuggme.activeInHierarchy || KostimiDuggme.activeInHierarchy || OutFitiDuggme.activeInHierarchy || NaocareDuggme.activeInHierarchy || KapeKoseDuggme.activeInHierarchy || CipeleDuggme.activeInHierarchy) {
             return true;
         }
 

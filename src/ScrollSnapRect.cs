@@ -54,6 +54,15 @@ public class ScrollSnapRect : MonoBehaviour {
 		}
 	}
 
+	// Strana -1 (nema je) ostavlja trenutnu; izabrana strana zamenjuje i pocetnu
+	public void IdiNaStranu(int strana)
+	{
+		if (strana < 0) return;
+		neRadiPrviPut = true;
+		trenutnaStrana = strana;
+		PodesiCilj();
+	}
+
 	public int ReturnPageIndex()
 	{
 		return trenutnaStrana;

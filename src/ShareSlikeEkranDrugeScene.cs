@@ -56,7 +56,7 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
         int bojp57 = brojka;
         string pomPom34 = string.Empty;
 
-        int petlja = brojka - 1;
+        int petlja = brojka;
         bool prvaNasao = false;
             
         while (!prvaNasao && petlja>-1)
@@ -67,6 +67,7 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
             {
                 prvaNasao = true;
                 bojp57 = petlja;
+                trenutnoPrikazan = petlja;
                 pomPom34 = proveriPutanju;
                 Debug.Log("Nasao sliku sa brojem: " + bojp57);
             } 

@@ -69,6 +69,9 @@ public class SviMagaziniDijalog : MonoBehaviour {
 		// OnDisable undoes this by clearing the frame textures and recolouring magazines not yet
 		// seen.
 		magKontroler.PodesiSlikeZaMagazine ();
+		// Otvara se kolekcija prvog novog magazina, a prikazana kolekcija postaje vidjena
+		scrollSkripta.IdiNaStranu (magKontroler.VratiIndeksKolekcijePrvogNovogMagazina ());
+		magKontroler.SetujVidjeneMagazinePoKategoriji (scrollSkripta.ReturnPageIndex ());
 	}
 
 	void OnDisable(){
@@ -247,8 +250,10 @@ public class SviMagaziniDijalog : MonoBehaviour {
 				kontrolaProtoka.UgasiSveDijalogeBezPustanjeAnimcije();
 			}else if(imeObjekta=="StrelicaDesnoDuggme"){
 				scrollSkripta.NextScreen();
+				magKontroler.SetujVidjeneMagazinePoKategoriji(scrollSkripta.ReturnPageIndex());
 			}else if(imeObjekta=="StrelicaLevoDuggme"){
 				scrollSkripta.PreviousScreen();
+				magKontroler.SetujVidjeneMagazinePoKategoriji(scrollSkripta.ReturnPageIndex());
 			}else if(imeObjekta=="Reward"){
 				int indeksStrane=scrollSkripta.ReturnPageIndex();
 				Debug.Log("indeksStrane"+indeksStrane);

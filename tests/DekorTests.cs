@@ -287,25 +287,93 @@ public class DekorTests : IgraTest
 		Bez();
 	}
 
-	// What each room's HUD script does on start (DnevnaSoba.Start .. SpavacaSoba.Start: GetActiveData): the saved
-	// style and colour show, the "new" badge counts the unseen style; with a timer running the timer badge shows.
-	[Fact]
-	public void SobaPokazujeSacuvaniDekor()
+	// ---------- 5. The rooms show their saved decor ----------
+	KontrolaAnimacija an;
+	bool Treperi => an.DecorDugme.GetComponent<Animator>().GetBool("povremenoTreperi");
+	int Animacija => an.avatarAnimator.GetInteger("BrojAnimacije");
+	// The energy controller is not run: the pet is full and each room opens with the "all full" animation (10).
+	// Its state's ReturnToIdlePatch (entered here where the controller's transition would) returns it to idle.
+	void UIdle() { an.avatarAnimator.Play("SvePuno"); Seconds(1.1f); }
+
+	// The decor of room `soba` (as Dekor) under its HUD screen S (on the room's place in sobe2D), with the
+	// avatar's animations (state i sets BrojAnimacije to i) and the room buttons; the other scripts it calls
+	// are built for their fields, not run. The player has played, made up and done nails this session.
+	void Soba<L, U, T, S>(int soba) where L : Component where U : Component where T : Component where S : Component
 	{
 		Konstante.level = 3;
-		PlayerPrefs.SetInt("bathActive0", 1);
-		PlayerPrefs.SetInt("colorActiveBathC0E1", 3);
-		Novac(700, 0);
-		Dekor<DecorKupatilo, DecorKupatiloInterfejs, timerDecorKupatilo>(2, stilovi);
-		logika.GetActiveData();
-		Assert.Equal(("Pod1", Color.red), (logika.PodMat.mainTexture.name, logika.ZidoviMat.color));
+		Dekor<L, U, T>(soba, new[] { typeof(KontrolaAnimacija) }, stilovi);
+		an = tok.animacije;
+		an.name = "AnimationKontroler";
+		an.avatarAnimator.runtimeAnimatorController = new RuntimeAnimatorController { stateBehaviours = { ["SvePuno"] = new List<StateMachineBehaviour> { new ReturnToIdlePatch() } } };
+		tok.hudEkrani.sobe2D[soba].SetActive(false);
+		S s = Napravi<S>(parent: tok.hudEkrani.sobe2D[soba]);
+		foreach (MonoBehaviour m in s.GetComponentsInChildren<MonoBehaviour>(true)) if (m != s) m.gameObject.SetActive(false);
+		Popuni((Component)typeof(S).GetField("podModela").GetValue(s), 0);
+		foreach (Component c in new Component[] { s, an })
+			foreach (FieldInfo f in c.GetType().GetFields()) if (f.FieldType == typeof(L)) f.SetValue(c, logika);
+		foreach (GameObject g in new[] { an.DnevnaSoba, an.KuhinjaSoba, an.KupatiloSoba, an.SpavacaSoba }) g.SetActive(false);
+		Set(an, typeof(S).Name, s.gameObject);
+		an.niz_animacija = new KontrolaAnimacija.ElementList();
+		for (int i = 0; i < 52; i++) an.niz_animacija.Add(new KontrolaAnimacija.Animacija { brojka_animacije = i, blokirajKlik = false });
+		an.magKontroler.notif = Obj("MagazinNotif");
+		an.magKontroler.notif.SetActive(false);
+		foreach (GameObject d in new[] { an.DugmeDnevnaSoba, an.DugmeKuhinjaSoba, an.DugmeKupatiloSoba, an.DugmeSpavacaSoba, an.DugmeFotoSoba, an.miniGamesDugme, an.sminkanjeDugme, an.noktiDugme, an.DressUpDugme, an.DecorDugme })
+			d.AddComponent<Animator>();
+		Popuni(an.logicDressUp, 0);
+		an.logicDressUp.catArray = new[] { new DressCharacter.Category { elements = new DressCharacter.ElementList() } };
+		if (soba == 0) logika.catArray[0].elements[0].sprites.sprajt = Enumerable.Range(0, 4).Select(i => Obj("zavesa" + i)).ToArray();
+		Konstante.igraoMiniIgruUOvojSesiji = Konstante.bioUSminkanjuOvojSesiji = Konstante.bioUNailSalonuOvojSesiji = true;
+	}
+
+	[Fact]
+	public void DnevnaSobaPokazujeDekorIDugmeDecorTreperi()
+	{
+		PlayerPrefs.SetInt("dnevnaActive0", 1);
+		Soba<DecorDnevna, DecorDnevnaInterfejs, timerDecorDnevna, DnevnaSoba>(0);
+		tok.UpaliSobuDnevnu();
+		Frames(3);
+		// The saved style shows; the level-3 style is new: the badge counts it; back in idle the Decor button blinks.
+		Assert.Equal("Pod1", logika.PodMat.mainTexture.name);
 		Assert.True(logika.catArray[0].elements[1].Objects[0].activeSelf);
 		Assert.Equal((true, false, "1"), (logika.MainDressUpBadge.activeSelf, logika.timerBadge.activeSelf, logika.newElementsCountBadge.text));
+		Assert.Equal(10, Animacija);
+		Assert.False(Treperi);
+		UIdle();
+		Assert.Equal(0, Animacija);
+		Assert.True(Treperi);
+		// Seen on the decor screen: back in the room, no badge and no blinking.
+		tok.UpaliDecorSobuDnevnu();
+		Frames(1);
+		Klik("btnExit");
+		Seconds(0.6f);
+		UIdle();
+		Assert.True(tok.hudEkrani.sobe2D[0].activeSelf);
+		Assert.False(logika.MainDressUpBadge.activeSelf);
+		Assert.False(Treperi);
+		Bez();
+	}
+
+	// The bathroom: its style's own colours; a style bought on a timer shows the timer badge instead of the "new" one.
+	[Fact]
+	public void KupatiloPokazujeBojuITajmer()
+	{
+		PlayerPrefs.SetInt("bathActive0", 1);
+		Novac(700, 0);
+		Soba<DecorKupatilo, DecorKupatiloInterfejs, timerDecorKupatilo, KupatiloSoba>(2);
+		tok.UpaliSobuKupatilo();
+		Frames(3);
+		Assert.Equal(("Pod1", Color.red), (logika.PodMat.mainTexture.name, logika.ZidoviMat.color));
+		Assert.Equal((true, false, "1"), (logika.MainDressUpBadge.activeSelf, logika.timerBadge.activeSelf, logika.newElementsCountBadge.text));
+		UIdle();
+		Assert.True(Treperi);
 		tok.UpaliDecorSobuKupatilo();
 		Frames(1);
 		Klik("btnSelect");
-		logika.GetActiveData();
+		Klik("btnExit");
+		Seconds(0.6f);
+		UIdle();
 		Assert.Equal((false, true), (logika.MainDressUpBadge.activeSelf, logika.timerBadge.activeSelf));
+		Assert.False(Treperi);
 		Bez();
 	}
 

@@ -10,6 +10,7 @@ public class IzgledTests : IgraTest
 	{
 		var z = Napravi<KontrolaZvuka>();
 		AudioSource izvor = z.gameObject.AddComponent<AudioSource>();
+		izvor.clip = AudioClip.Create("zvuk", 44100, 1, 44100, false);
 		z.sviZvuci = Enumerable.Range(0, 130).Select(_ => new KontrolaZvuka.Zvuci { clip = izvor }).ToArray();
 		return z;
 	}
@@ -140,14 +141,21 @@ public class IzgledTests : IgraTest
 			Assert.DoesNotContain("111111", json);
 			Tap(GameObject.Find("SendCodeDugme"), cam);
 			Assert.Contains(AndroidNative.Calls, c => c.Name == "ShareMyCode" && c.Args[0].ToString().Contains(kod.myCodeDijalog.sifraText.text));
-			Upisi(sifra, cam); // its own code, typed in its own numpad, is refused
 			NemaIzuzetaka();
 
 			using var drugi = new Drugi();
-			var (_, kod2, cam2) = drugi.KodScena();
+			var (zakljucan2, kod2, cam2) = drugi.KodScena();
+			var (soba, camD) = drugi.DressUp(kod2.dressLogic); // the chest's code button: a chest item in dress-up
+			soba.ControlFlow = kod2.kontrolaProtoka.transform;
+			kod2.dressUpSoba = soba.gameObject;
+			zakljucan2.gameObject.SetActive(false);
+			PlayerPrefs.SetString("PokupioNagradaZa7dana", "sss"); // the week's chest taken: chest items show
 			drugi.Pokreni();
 			DressCharacter.Element kovceg = kod2.dressLogic.catArray[3].elements[2];
 			kovceg.tipOtklj = Konstante.DayType.PremiumChestCode;
+			Tap(soba.btn3_OutFiti.gameObject, camD);
+			DoElementa(soba, camD, 3, 2);
+			Assert.True(zakljucan2.gameObject.activeSelf);
 			Tap(GameObject.Find("EnterCode_Dugme"), cam2);
 			Upisi("999999", cam2);
 			Assert.True(kod2.enterCodeDijalog.InvalidCode.activeSelf);
@@ -155,6 +163,7 @@ public class IzgledTests : IgraTest
 			Assert.False(kod2.enterCodeDijalog.InvalidCode.activeSelf);
 			Upisi(sifra, cam2);
 			Assert.True(kovceg.bought);
+			Assert.False(kod2.enterCodeDijalog.gameObject.activeSelf); // back to the dress-up it came from
 			Assert.True(PlayerPrefs.HasKey("PokupioNagradaZaChestCode"));
 			Assert.Equal(new[] { false, false, true }, PlayerPrefsX.GetBoolArray("boughtCharacter3", false, 3));
 			Assert.False(KontrolerSpecDugmici._instanca.codeSistemDugme.activeSelf);
@@ -242,10 +251,11 @@ public class IzgledTests : IgraTest
 		soba.btnSelect.gameObject.AddComponent<SelectButtonInterface>();
 		Popuni(soba.btnSelect.GetComponent<SelectButtonInterface>(), 0);
 		Camera cam = soba.HUDCamera;
-		Transform[] dugmad = { soba.btn3_Kostimi, soba.btn3_OutFiti, soba.btnLeft, soba.btnRight, soba.btnSelect, soba.btnExit, soba.btn_Naocare };
+		Transform[] dugmad = { soba.btn3_Kostimi, soba.btn3_OutFiti, soba.btnLeft, soba.btnRight, soba.btnSelect, soba.btnExit, soba.btn_Naocare,
+			soba.btn3_KapeKose, soba.btnSminkanje, soba.btnManikir };
 		for (int i = 0; i < dugmad.Length; i++)
 		{
-			dugmad[i].position = cam.ScreenToWorldPoint(new Vector3(80 + 140 * (i % 5), 200 + 200 * (i / 5), 10));
+			dugmad[i].position = cam.ScreenToWorldPoint(new Vector3(80 + 140 * (i % 5), 600 + 150 * (i / 5), 10)); // clear of the dialogs' buttons
 			dugmad[i].gameObject.AddComponent<BoxCollider>();
 		}
 		return (soba, cam);
@@ -309,6 +319,8 @@ public class IzgledTests : IgraTest
 		d.catArray[3].elements[2].tipOtklj = Konstante.DayType.Diamonds;
 		d.catArray[4].elements[1].price = 5000;
 		d.catArray[4].elements[2].unlockAtLvl = 3;
+		d.catArray[5].elements[1].tipOtklj = Konstante.DayType.Video;
+		Obj("Komunikacija").AddComponent<Komunikacija>().enabled = false;
 		PlayerPrefs.SetInt("brojKoina", 701);
 		PlayerPrefs.SetInt("brojDijamanata", 60);
 		var (soba, cam) = DressUp(d);
@@ -333,6 +345,289 @@ public class IzgledTests : IgraTest
 		Assert.True(menjacnica.activeSelf);
 		Assert.Equal(4399, Konstante.brojKoinaKojiFaleDoCene);
 		Assert.Equal(44, Konstante.brojDijamantaZaTrade);
+
+		// a video one: the rewarded video, watched on the native side, owns and wears it
+		soba.gameObject.name = "10ChangeDressUp";
+		menjacnica.SetActive(false);
+		Tap(soba.btn3_KapeKose.gameObject, cam);
+		DoElementa(soba, cam, 5, 1);
+		Assert.False(d.catArray[5].elements[1].bought);
+		Frames(2);
+		Assert.Contains(AndroidNative.Calls, c => c.Name == "PustiVideoReklame" && (string)c.Args[0] == "dressup");
+		Assert.True(d.catArray[5].elements[1].bought);
+		Assert.Equal(1, PlayerPrefs.GetInt("characterActive5"));
 		NemaIzuzetaka();
+	}
+	/// Scene 4's painter over the face: the main camera looks at the face (a mesh collider, its UV the hit's
+	/// textureCoord); brush entities come from the prefabs the build holds; the canvas is 4 pixels square.
+	(TexturePainter painter, Camera cam) Slikar()
+	{
+		Zvuk();
+		Camera cam = Napravi<Camera>("Main Camera");
+		cam.gameObject.tag = "MainCamera";
+		GameObject lice = Obj("Lice");
+		lice.transform.localScale = new Vector3(4, 4, 1);
+		lice.AddComponent<MeshCollider>().sharedMesh = new Mesh();
+		var p = Napravi<TexturePainter>();
+		p.sceneCamera = cam;
+		p.canvasCam.orthographicSize = 0.5f;
+		p.textureSize = 4;
+		p.canvasTexture = new RenderTexture(4, 4, 24);
+		p.canvasTextureGlitter = new RenderTexture(4, 4, 24);
+		p.ShareEkran.SetActive(false); p.makeUpDijalog1.SetActive(false); p.makeUpDijalog2.SetActive(false);
+		p.brushContainer.position = new Vector3(0, 0, 50); // the canvas, away from the face
+		p.brushContainerGlitter.position = new Vector3(20, 0, 50);
+		p.imaGlitterSenke = new bool[4];
+		p.bojeCetkeSenka = new[] { Color.blue, Color.green, Color.red, Color.red };
+		p.bojeCetkeTrepavica = new[] { Color.green };
+		foreach (string ime in new[] { "BrushEntity", "BrushEntityBrisanje", "BrushEntityBrisanjeGlitter", "BrushEntityTrepavice", "BrushEntityBrisanjeTrepavice" })
+		{
+			var prefab = new GameObject(ime);
+			prefab.AddComponent<SpriteRenderer>();
+			prefab.AddComponent<BoxCollider>();
+			new GameObject("Sprite").AddComponent<SpriteRenderer>().transform.SetParent(prefab.transform);
+			EngineHost.RegisterResource("TexturePainter-Instances/" + ime, prefab);
+		}
+		return (p, cam);
+	}
+
+	/// Presses on the object's screen point, drags it from screen point a to b in even steps (a frame each), releases.
+	static void Vuci(Transform hvat, Camera cam, Vector3 a, Vector3 b, int koraka, Action tokom = null)
+	{
+		Input.SetMouse(cam.WorldToScreenPoint(hvat.position), true); Frames(1);
+		for (int i = 1; i <= koraka; i++) { Input.SetMouse(Vector3.Lerp(a, b, (float)i / koraka), true); Frames(1); }
+		tokom?.Invoke();
+		Input.SetMouse(b, false); Frames(1);
+	}
+
+	static Texture2D Crvena() { var t = new Texture2D(4, 4); t.SetPixels(Enumerable.Repeat(Color.red, 16).ToArray()); return t; }
+
+	[Fact]
+	public void Sminkanje()
+	{
+		var (p, cam) = Slikar();
+		p.novaTekstura = Crvena();
+		var sredi = Napravi<SrediTekstureSminkanje>();
+		sredi.teksturaZaSminku = p.novaTekstura;
+		sredi.teksturaZaSminkuGlitter = p.novaTeksturaGlitter;
+		var eksterne = Napravi<SacuvajEksterneTeksture>();
+		eksterne.teksturaZaSminku = p.novaTekstura;
+		eksterne.teksturaZaSminkuGlitter = p.novaTeksturaGlitter;
+		// the eye-shadow carousel: two slots, two brushes, each brush's tip where it touches
+		var senke = Obj("Senke").AddComponent<PodesiCetke>();
+		senke.cetke = new CetkaSenka[2];
+		for (int i = 0; i < 2; i++)
+		{
+			Obj("Mesto" + i, senke.gameObject).transform.position = new Vector3(2 * i - 1, -3, -8);
+			GameObject c = Obj("CetkaSenka" + (i + 1));
+			c.AddComponent<BoxCollider>();
+			(senke.cetke[i] = c.AddComponent<CetkaSenka>()).pozicije = senke.transform;
+			p.vrhoviCetkeSenka[i] = Obj("Vrh", c).transform;
+		}
+		var cetke = Obj("Cetke").AddComponent<PomeranjeCetke>();
+		Camera hud = cetke.hudKamera = Napravi<Camera>("Hud");
+		cetke.painter = p; cetke.podesiCetke = senke; cetke.zechicaAnimator = p.zechicaAnimator;
+		GameObject skidanje = Obj("CetkaSkidanje");
+		skidanje.transform.position = new Vector3(2, -4, -8);
+		skidanje.AddComponent<BoxCollider>();
+		p.vrhBrisanje = Obj("Vrh", skidanje).transform;
+		var skini = Obj("Skidanje").AddComponent<PomeranjeSkidanje>();
+		skini.painter = p; skini.zechicaAnimator = p.zechicaAnimator;
+		p.Loader = Obj("Loader");
+		p.Loader.SetActive(false);
+		Popuni(p.Loader.AddComponent<LoaderMiniIgre>());
+		bool scena1 = false;
+		EngineHost.RegisterScene(1, () => scena1 = true);
+		Pokreni();
+		string folder = Path.Combine(Application.persistentDataPath, "OriginalSlikeSminka");
+		Assert.True(File.Exists(Path.Combine(folder, "teksturaZaSminkuOriginal.png")));
+
+		Transform cetka1 = senke.cetke[0].transform;
+		Assert.Equal("Mesto0", cetka1.parent.name);
+		Tap(Dugme("StrelicaSenkaDesno", hud, 650, 1200), hud);
+		Assert.Equal("Mesto1", cetka1.parent.name);
+		Assert.Equal("Mesto0", senke.cetke[1].transform.parent.name);
+
+		// the second brush, now in the first slot, is drawn over the middle of the face
+		Vector3 a = new Vector3(330, 620), b = new Vector3(390, 660);
+		Vuci(senke.cetke[1].transform, cam, a, b, 20, () =>
+		{
+			Assert.True(p.brushContainer.childCount > 10);
+			Transform potez = p.brushContainer.GetChild(p.brushContainer.childCount - 1);
+			Assert.Equal(Color.green.g, potez.GetComponent<SpriteRenderer>().color.g);
+			Assert.InRange(potez.localPosition.x, 0.15f, 0.25f); // UV about 0.7 of the face, less the canvas half
+			Assert.Equal(p.brushContainer.childCount, p.brushContainerGlitter.childCount);
+		});
+		Frames(3);
+		Assert.Equal(0, p.brushContainer.childCount);
+		Assert.Equal(new Color(0, 0, 0, 0), p.novaTekstura.GetPixels()[0]); // the canvas, baked into the face's texture
+		Assert.Equal(new Vector3(-1, -3, -8), senke.cetke[1].transform.position);
+
+		// the remover paints erasing entities while the make-up masks are off
+		Vuci(skidanje.transform, cam, a, b, 10, () =>
+		{
+			Assert.StartsWith("BrushEntityBrisanje", p.brushContainer.GetChild(0).name);
+			Assert.False(p.maskeSminka[0].activeSelf);
+		});
+		Frames(3);
+		Assert.True(p.maskeSminka[0].activeSelf);
+
+		p.SendMessage("IzadjiIzSminkanja", "");
+		Frames(3);
+		Assert.True(scena1);
+		Assert.True(File.Exists(Path.Combine(folder, "teksturaZaSminku.png")));
+
+		// the next visit loads the saved face; the bath's full removal puts the original back
+		var sledeca = new GameObject("Sminka");
+		sledeca.SetActive(false);
+		var sredi2 = sledeca.AddComponent<SrediTekstureSminkanje>();
+		sredi2.tekstura = new Texture2D(4, 4);
+		sredi2.teksturaZaSminku = Crvena();
+		sredi2.teksturaZaSminkuGlitter = new Texture2D(4, 4);
+		var eksterne2 = sledeca.AddComponent<SacuvajEksterneTeksture>();
+		eksterne2.teksturaZaSminku = sredi2.teksturaZaSminku;
+		eksterne2.teksturaZaSminkuGlitter = sredi2.teksturaZaSminkuGlitter;
+		eksterne2.tekturaZaNokti = new Texture2D(4, 4);
+		eksterne2.tekturaMaskaZaGlitter = new Texture2D(4, 4);
+		sledeca.SetActive(true);
+		Frames(1);
+		Assert.Equal(new Color(0, 0, 0, 0), sredi2.teksturaZaSminku.GetPixels()[0]);
+		eksterne2.SkiniSminkuSkroz();
+		Assert.Equal(Color.red, sredi2.teksturaZaSminku.GetPixels()[0]);
+		NemaIzuzetaka();
+	}
+	[Fact]
+	public void SpaMaska()
+	{
+		duzine["vrhTrepavice"] = 5;
+		var (p, cam) = Slikar();
+		TexturePainter.tipAktivneSminke = 4; // the spa, as scene 4's menu opens it
+		var spa = Napravi<PomeranjeTrepavice>();
+		p.bubuljiceMat = spa.bubuljiceMat;
+		spa.bubuljiceMat.color = Color.white;
+		// the painter's probes stand a unit before the canvas, each ray meets the mask painted there
+		GameObject ravan = Obj("Ravan");
+		ravan.transform.position = p.brushContainer.position - Vector3.forward;
+		foreach (GameObject o in new[] { p.objekatZaRayCast, p.objekatZaRayCast2, p.objekatZaRayCastDesno, p.objekatZaRayCastLevo }) o.transform.SetParent(ravan.transform, false);
+		Transform maska = spa.cetkaJedna;
+		maska.name = "cetkica_spa";
+		maska.position = new Vector3(1.5f, -3, -7.5f);
+		maska.gameObject.AddComponent<BoxCollider>();
+		p.vrhTrepavice[0] = Obj("Vrh", maska.gameObject).transform;
+		Transform tus = spa.tusHolder;
+		tus.name = "tus";
+		tus.position = new Vector3(-1.5f, -3, -6);
+		var drska = tus.gameObject.AddComponent<BoxCollider>();
+		drska.center = new Vector3(0, 0, -1);
+		drska.size = Vector3.one * 0.1f;
+		for (int i = 1; i < 5; i++) p.vrhTrepavice[i] = Obj("Vrh" + i, tus.gameObject).transform;
+		spa.krastavacLevo.name = "Krastavac";
+		spa.krastavacDesno.name = "Krastavac2";
+		spa.krastavacLevo.gameObject.AddComponent<BoxCollider>().size = spa.krastavacDesno.gameObject.AddComponent<BoxCollider>().size = Vector3.one * 0.05f;
+		spa.DefaultParent.position = new Vector3(2, -2, -7);
+		spa.OkoLevoParent.name = "HolderLevoOko";
+		spa.OkoLevoParent.position = new Vector3(-0.5f, 0.8f, -10 + 3.0461f);
+		spa.OkoDesnoParent.name = "HolderDesnoOko";
+		var dijalog = Napravi<BubuljiceDijalog>(); // the pimples dialog, open over a room
+		Protok(dijalog.kontrolaProtoka);
+		bool scena4 = false;
+		EngineHost.RegisterScene(4, () => scena4 = true);
+		Pokreni();
+		int koina = Konstante.brojKoina;
+
+		// the mask over the face: a line of mask entities on the canvas
+		Vector3 a = new Vector3(320, 640), b = new Vector3(400, 640);
+		Vuci(maska, cam, a, b, 60);
+		int maske = p.brushContainer.childCount;
+		Assert.True(maske > 40);
+		Assert.StartsWith("BrushEntityTrepavice", p.brushContainer.GetChild(0).name);
+		Assert.InRange(spa.bubuljiceMat.color.a, 0.05f, 0.99f);
+		Assert.True(PlayerPrefs.HasKey("StaroVremeBubuljice"));
+		Assert.Equal(koina, Konstante.brojKoina);
+
+		// a cucumber onto the left eye
+		Vector3 oko = cam.WorldToScreenPoint(spa.OkoLevoParent.position);
+		Vuci(spa.krastavacLevo, cam, oko, oko, 2);
+		Assert.Equal(spa.OkoLevoParent, spa.krastavacLevo.parent);
+		Assert.False(spa.levoOkoKolajder.activeSelf);
+
+		// the shower over the same line washes the mask off and clears the pimples: +10 coins
+		Vector3 tusA = new Vector3(260, 640), tusB = new Vector3(460, 640);
+		Vuci(tus, cam, tusA, tusB, 120, () => Assert.True(p.brushContainer.childCount < maske / 2));
+		Assert.Equal(0f, spa.bubuljiceMat.color.a);
+		Assert.Equal(koina + 10, Konstante.brojKoina);
+		Assert.Equal(koina + 10, PlayerPrefs.GetInt("brojKoina"));
+		Assert.True(spa.novcicEfekat.activeSelf);
+		Assert.True(spa.dugmeBackAnimator.GetBool("treperiDugme"));
+
+		// once only
+		Vuci(maska, cam, a, b, 10);
+		Vuci(tus, cam, tusA, tusB, 10);
+		Assert.Equal(koina + 10, Konstante.brojKoina);
+
+		// the dialog's OK leads to the spa
+		Tap(Dugme("OkDugme", dijalog.HudCamera), dijalog.HudCamera);
+		Frames(1);
+		Assert.True(Konstante.spaSalonDirektno);
+		Assert.True(scena4);
+		NemaIzuzetaka();
+	}
+	[Fact]
+	public void SminkanjeIManikirDugmad()
+	{
+		duzine["ekraniFullScreen"] = 20;
+		var (soba, cam) = DressUp(Garderoba());
+		var zakljucano = Napravi<ZakljucanoSminkanjeNoktiDijalog>();
+		zakljucano.kontrolaProtoka = soba.ControlFlow.GetComponent<KontrolaProtokaKrozEkrane>();
+		GameObject frizider = zakljucano.kontrolaProtoka.fullscreenEkrani.ekraniFullScreen[9];
+		frizider.SetActive(false);
+		int scena = 0;
+		EngineHost.RegisterScene(3, () => scena = 3);
+		EngineHost.RegisterScene(4, () => scena = 4);
+		Konstante.moguceSminkanjeNivo = Konstante.mogucManikirNivo = 3;
+		Pokreni();
+
+		Tap(soba.btnSminkanje.gameObject, cam);
+		Tap(soba.btnManikir.gameObject, cam);
+		Frames(1);
+		Assert.Equal(0, scena); // below the level: nothing opens
+		Tap(Dugme("PotionDugme", zakljucano.HudCamera, 360, 1100), zakljucano.HudCamera);
+		Assert.True(frizider.activeSelf);
+
+		Konstante.level = 3;
+		Tap(soba.btnSminkanje.gameObject, cam);
+		Frames(1);
+		Assert.Equal(4, scena);
+		Assert.True(Konstante.sminkanjeIzDressUp);
+		Assert.True(Konstante.bioUSminkanjuOvojSesiji);
+		NemaIzuzetaka();
+	}
+	[Fact]
+	public void KodSvojIIstekaoOdbijeni()
+	{
+		string baza = Path.Combine(folder, "firebase-db.json");
+		Environment.SetEnvironmentVariable("FIREBASE_DB_FILE", baza);
+		try
+		{
+			long sada = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			var sifre = Firebase.Database.FirebaseDatabase.DefaultInstance.GetReference("SifreKovceg");
+			sifre.Child("-stara").SetValueAsync(new Dictionary<string, object> { { "sifra", "222222" }, { "utcCreatedUnix", sada - 61 * 60 * 1000 } });
+			sifre.Child("-moja").SetValueAsync(new Dictionary<string, object> { { "sifra", "123456" }, { "utcCreatedUnix", sada } });
+			PlayerPrefs.SetString("ActiveShareCodeString", "123456"); // the code this player shares
+			var (_, kod, cam) = KodScena();
+			Pokreni();
+			Tap(GameObject.Find("EnterCode_Dugme"), cam);
+
+			Upisi("123456", cam);
+			Assert.True(kod.enterCodeDijalog.InvalidCode.activeSelf);
+			Assert.Contains("123456", File.ReadAllText(baza)); // refused before the lookup: still there
+			Seconds(1f);
+			Upisi("222222", cam);
+			Assert.True(kod.enterCodeDijalog.InvalidCode.activeSelf);
+			Assert.DoesNotContain("222222", File.ReadAllText(baza));
+			Assert.False(PlayerPrefs.HasKey("PokupioNagradaZaChestCode"));
+			NemaIzuzetaka();
+		}
+		finally { Environment.SetEnvironmentVariable("FIREBASE_DB_FILE", null); }
 	}
 }

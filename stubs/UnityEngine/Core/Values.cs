@@ -262,8 +262,9 @@ namespace UnityEngine
 				tmin = Math.Max(tmin, t1); tmax = Math.Min(tmax, t2);
 				if (tmin > tmax) { distance = 0; return false; }
 			}
-			if (tmax < 0) { distance = 0; return false; }
-			distance = Math.Max(tmin, 0f);
+			// A ray that starts inside the box does not hit it, as with Unity's colliders.
+			if (tmin < 0) { distance = 0; return false; }
+			distance = tmin;
 			return true;
 		}
 	}

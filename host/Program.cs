@@ -42,7 +42,8 @@ public static class Pocetak
 		return Application.loadedLevel;
 	}
 
-	/// Scene 0: the object "Komunikacija" with the components that other scripts fetch from it, and its loader.
+	/// Scene 0: the object "Komunikacija" with the components that other scripts fetch from it (and the
+	/// "GooglePlay" object they find by name), and its loader.
 	public static void Scena0()
 	{
 		var kom = new GameObject("Komunikacija");
@@ -55,7 +56,11 @@ public static class Pocetak
 		loader.AddComponent<LoaderUlaz>().logo = logo;
 		var k = kom.AddComponent<Komunikacija>();
 		k.loader = loader;
-		k.gplaySkripta = kom.AddComponent<GPlaySkripta>();
+		var gp = new GameObject("GooglePlay");
+		gp.transform.SetParent(kom.transform);
+		k.gplaySkripta = gp.AddComponent<GPlaySkripta>();
+		k.gplaySkripta.kom = k;
+		kom.AddComponent<SaveLoadControll>();
 		kom.AddComponent<FirebaseSve>();
 		kom.AddComponent<CheckExternalApps>().extApps = new CheckExternalApps.ExternalAppsFinal();
 		kom.AddComponent<ForcedUpdateHelper>();

@@ -19,6 +19,7 @@ public class SaveGameEkran : MonoBehaviour {
 	
 	void OnEnable () {
 		Konstante.dialogActive = true;
+		if (SaveLoadControll.control != null) SaveLoadControll.control.AutoSave();
 		
 		while(System.IO.File.Exists(Application.persistentDataPath + "/playerInfo" + brojFajlova.ToString()+ ".dat"))
 		{

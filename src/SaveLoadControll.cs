@@ -96,7 +96,7 @@ Debug.Log(kljuc);
 
 	public void AutoSave()
 	{
-
+		SaveGame(1);
 	}
 private string VratiFormatiranoVreme()
 {
@@ -134,6 +134,8 @@ string pomString=string.Empty;
 		FileStream file = File.Create(destination);
 	//ono sto se salje kao parametar je klasa u kojoj se cuvaju podaci u ovom slucaju PlayerPrefsData
 		PlayerPrefsData data = new PlayerPrefsData();
+		data.DeviceID = SystemInfo.deviceName; data.vremeFajla = VratiFormatiranoVreme();
+		data.lvl_igraca = Konstante.level; data.brojKoina = Konstante.brojKoina; data.brojDijamanata = Konstante.brojDijamanata;
 		int i = 0;
 		Debug.Log("pocinje cuvanje fajla");
 		while(PlayerPrefs.HasKey("LISTA"+i.ToString()))
@@ -178,6 +180,7 @@ string pomString=string.Empty;
 		bf.Serialize(file, data);
 		file.Close();	
 		Debug.Log("sacuvao fajl");
+		CallBackSnimljenFajlOsvezi("");
 		
 		}
 	

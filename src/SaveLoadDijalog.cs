@@ -56,6 +56,7 @@ public class SaveLoadDijalog : MonoBehaviour
 
     void KlikNa2DObjekat(string imeObjekta)
     {
+        if ((imeObjekta == "SaveDugme" || imeObjekta == "LoadDugme") && Application.internetReachability == NetworkReachability.NotReachable) { kontrolaProtoka.ProveriNetIliClaud(); return; }
         if (imeObjekta == "xDugme")
     		{
 				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);

@@ -10,7 +10,8 @@ using Xunit;
 /// would hold for the scripts under test, built the way the scene wires it.
 public abstract class IgraTest : IDisposable
 {
-	protected readonly string folder = Path.Combine(Path.GetTempPath(), "igra-test-" + Guid.NewGuid().ToString("N"));
+	/// The player's data folder, alone in a folder of the test's own (where the database replacement keeps its file).
+	protected readonly string folder = Path.Combine(Path.GetTempPath(), "igra-test-" + Guid.NewGuid().ToString("N"), "igrac");
 	/// The scene's root: inactive while it is built, so that every Awake runs once the fields are set.
 	protected readonly GameObject scena;
 	readonly Dictionary<Type, Component> deljeni = new Dictionary<Type, Component>();
@@ -30,7 +31,7 @@ public abstract class IgraTest : IDisposable
 
 	public void Dispose()
 	{
-		try { Directory.Delete(folder, true); } catch (IOException) { }
+		try { Directory.Delete(Path.GetDirectoryName(folder), true); } catch (IOException) { }
 	}
 
 	/// Re-runs every static initializer of the game's scripts, as a new process would.

@@ -187,8 +187,8 @@ public class KontrolaNotifikacija : MonoBehaviour {
         DateTime zakazanoVreme = VratiVremeNotifikacije(zaKojeVreme);//vreme koje smo konvertovali na osnovu zaVreme
         if (zakazanoVreme.Hour > 21)
         {
-            zakazanoVreme = zakazanoVreme.AddHours(9);
             zakazanoVreme = zakazanoVreme.AddHours(24 - zakazanoVreme.Hour);
+            zakazanoVreme = zakazanoVreme.AddHours(9);
         }
         else if (zakazanoVreme.Hour < 9)
         {

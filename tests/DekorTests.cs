@@ -11,8 +11,6 @@ public class DekorTests : IgraTest
 	Camera kam;
 	GameObject[] lica;
 
-	static void Set(object o, string polje, object v) => o.GetType().GetField(polje)?.SetValue(o, v);
-
 	// The main scene around the decor screen of room `soba` (0 living room .. 3 bedroom): sounds, coins, the flow
 	// controller with its rooms, screens and dialogs; the room's elements are (unlock level, coins, diamonds, timer s).
 	void Dekor<L, U, T>(int soba, params (int lvl, int cena, int dij, float vreme)[] el) where L : Component where U : Component where T : Component
@@ -32,26 +30,7 @@ public class DekorTests : IgraTest
 		((Component)logika.roomFinished).gameObject.AddComponent<Animator>();
 		ui = Napravi<U>();
 		foreach (Component c in new Component[] { tok.ekrani3d, tok.hudEkrani, tok.dijalozi, tok.fullscreenEkrani, tok.coinsKontroler, tok.animacije }) Popuni(c, 0);
-		Type t = typeof(L);
-		if (t.GetNestedType("ColoringPalette") is Type cp) { logika.palette = (dynamic)Activator.CreateInstance(cp); logika.palette.list = new[] { Color.white, Color.red, Color.green, Color.blue }; }
-		dynamic kat = Activator.CreateInstance(t.GetNestedType("Category"));
-		kat.elements = (dynamic)Activator.CreateInstance(t.GetNestedType("ElementList"));
-		for (int i = 0; i < el.Length; i++)
-		{
-			dynamic e = Activator.CreateInstance(t.GetNestedType("Element"));
-			(e.unlockAtLvl, e.price, e.diamonds, e.timeForUnlock, e.localizationIndex, e.active, e.current) = (el[i].lvl, el[i].cena, el[i].dij, el[i].vreme, i, i == 0, i == 0);
-			e.Objects = new[] { Obj("predmet" + i, (GameObject)logika.gameObject) };
-			FieldInfo mat = e.GetType().GetField("materialElements");
-			Type mp = t.GetNestedType("MaterialProps");
-			if (mat != null) mat.SetValue(e, mat.FieldType.IsArray ? Enumerable.Range(0, 3).Select(k => { dynamic m = Activator.CreateInstance(mp); m.xTiling = i + k; return m; }).ToArray().Cast(mp) : Activator.CreateInstance(mp));
-			if (t.GetNestedType("ComplexSprites") is Type cs) { e.sprites = (dynamic)Activator.CreateInstance(cs); e.sprites.sprajt = new GameObject[0]; }
-			foreach (string ime in new[] { "ZidTextureName", "PodTextureName", "TepihTextureName" }) Set(e, ime, ime.Substring(0, 3) + i);
-			foreach (string ime in new[] { "colorable", "indeksBojeZaZid", "indeksBojeZaTepih", "indeksBojeZaJorgan" }) Set(e, ime, ime == "colorable" ? true : (object)(i % 4));
-			kat.elements.Add(e);
-		}
-		Array kategorije = Array.CreateInstance(kat.GetType(), 1);
-		kategorije.SetValue(kat, 0);
-		logika.catArray = (dynamic)kategorije;
+		Kategorija((Component)logika, el);
 
 		kam = ui.HUDCamera;
 		string[] dugmad = { "btnLeft", "btnRight", "btnSelect", "btnExit", "btnshopZaCoins", "btnshopZaDiamonds" };
@@ -423,10 +402,4 @@ public class DekorTests : IgraTest
 		Assert.Equal("Item 3", Ime);
 		Bez();
 	}
-}
-
-
-static class NizPomoc
-{
-	public static Array Cast(this object[] niz, Type t) { Array a = Array.CreateInstance(t, niz.Length); Array.Copy(niz, a, niz.Length); return a; }
 }

@@ -397,46 +397,101 @@ public class GlavnaScenaTests : IgraTest
 		finally { WWW.UrlMap.Remove(adresa); }
 	}
 
+	/// The four rooms' scripts on their HUD screens (returns their HUD cameras); each room's decor has two free styles.
+	Camera[] Sobe()
+	{
+		Camera Soba<S>(int i) where S : Component
+		{
+			// The scene's one room script: the one other scripts point at (Napravi made it bare), else a new one.
+			S s = scena.GetComponentInChildren<S>(true) ?? Napravi<S>(parent: kp.hudEkrani.sobe2D[i]);
+			s.transform.SetParent(kp.hudEkrani.sobe2D[i].transform, false);
+			Set(s, "stanjeDugmeta", new[] { kp.energije.dnevnaDugme, kp.energije.kuhinjaDugme, kp.energije.kupatiloDugme, kp.energije.spavacaDugme }[i]);
+			Popuni(s, 1);
+			foreach (FieldInfo f in typeof(S).GetFields())
+				if (f.FieldType.Name.StartsWith("Decor") && f.GetValue(s) is Component l) { Popuni(l, 0); Kategorija(l, new[] { (1, 0, 0, 0f), (1, 0, 0, 0f) }); }
+			return (Camera)typeof(S).GetField("HudCamera").GetValue(s);
+		}
+		var kamere = new[] { Soba<DnevnaSoba>(0), Soba<KuhinjaSoba>(1), Soba<KupatiloSoba>(2), Soba<SpavacaSoba>(3) };
+		var video = kp.hudEkrani.sobe2D[3].GetComponentInChildren<SpavacaSoba>(true).gameObject.AddComponent<podesavajDugmeZaVideo>();
+		Popuni(video, 0);
+		kp.animacije.logicDnevna.catArray[0].elements[0].sprites.sprajt = Enumerable.Range(0, 4).Select(i => Obj("zavesa" + i)).ToArray();
+		foreach (GameObject z in kp.animacije.logicDnevna.catArray[0].elements[0].sprites.sprajt) z.AddComponent<SpriteRenderer>();
+		Popuni(kp.animacije.logicDressUp, 0);
+		kp.animacije.logicDressUp.catArray = new[] { new DressCharacter.Category { elements = new DressCharacter.ElementList() } };
+		Samo(typeof(DnevnaSoba), typeof(KuhinjaSoba), typeof(KupatiloSoba), typeof(SpavacaSoba), typeof(DecorDnevna), typeof(DecorKuhinja),
+			typeof(DecorKupatilo), typeof(DecorSpavaca), typeof(SettingsScreenController), typeof(QuitDijalog));
+		return kamere;
+	}
+
 	[Fact]
 	public void KrozSobeIEkrane()
 	{
 		Igrao();
 		Kom();
 		Glavna();
-		Samo();
+		var set = Dijalog<SettingsScreenController>(konstDijalozi.SETTINGS_DIJALOG);
+		Camera[] k = Sobe();
 		Pokreni();
 		GameObject[] hud = kp.hudEkrani.sobe2D, sobe = kp.ekrani3d.sobe3D;
+		int n = 0;
+		void Klik(int soba, string dugme) => Tap(Dugme(dugme, k[soba], 50 + 60 * n++, 100), k[soba]);
 
-		// What the room buttons call: living room → kitchen → bathroom → bedroom → back.
-		kp.UpaliSobuKuhinju();
+		// The room buttons: living room → kitchen → bathroom → bedroom → back.
+		Klik(0, "KuhinjaSobaDugme");
 		Assert.Equal((1, 0), (Konstante.kojaSoba, Konstante.prethodnaSoba));
-		kp.UpaliSobuKupatilo();
-		kp.UpaliSobuSpavacu();
+		Klik(1, "KupatiloSobaDugme");
+		Assert.Equal((2, 1), (Konstante.kojaSoba, Konstante.prethodnaSoba));
+		Klik(2, "SpavacaSobaDugme");
 		Assert.Equal((3, 2), (Konstante.kojaSoba, Konstante.prethodnaSoba));
 		Assert.True(hud[3].activeSelf && sobe[3].activeSelf && kp.ekrani3d.sve3D.activeSelf && kp.ZajednickoZaSobe.activeSelf);
 		Assert.Single(hud, h => h.activeSelf);
-		kp.UpaliSobuDnevnu();
+		Assert.Single(sobe, h => h.activeSelf);
+		Klik(3, "DnevnaSobaDugme");
 		Assert.Equal((0, 3), (Konstante.kojaSoba, Konstante.prethodnaSoba));
+		Assert.True(hud[0].activeSelf && sobe[0].activeSelf && !hud[3].activeSelf);
 
-		// Full screens: the fridge keeps the kitchen behind it; the shop hides the rooms; back returns.
-		kp.UpaliSobuKuhinju();
-		kp.UpaliFrizider();
-		Assert.True(kp.fullscreenEkrani.ekraniFullScreen[9].activeSelf && sobe[1].activeSelf);
-		kp.UpaliShopZaDijamante();
-		Assert.True(kp.fullscreenEkrani.ekraniFullScreen[6].activeSelf && Konstante.diamondsShop);
-		Assert.False(kp.ekrani3d.sve3D.activeSelf || hud[1].activeSelf);
-		kp.UpaliPrethodnuSobu();
-		Assert.True(hud[1].activeSelf && sobe[1].activeSelf);
-		Assert.DoesNotContain(kp.fullscreenEkrani.ekraniFullScreen, e => e.activeSelf);
-		kp.UpaliDecorSobuKuhinju();
-		Assert.True(sobe[1].activeSelf && !kp.ekrani3d.sve3D.activeSelf && hud[5].activeSelf);
-
-		// A dialog opened and closed.
-		kp.UpaliSobuDnevnu();
-		kp.UpaliNotEnoughCoinsDijalog();
-		Assert.Same(kp.dijalozi.dijaloziSvi[konstDijalozi.NOT_ENOUGH_COINS], OtvorenDijalog);
-		kp.UgasiSveDijaloge();
+		// Settings: while the dialog is open the room's buttons do nothing; its OK closes it.
+		Klik(0, "SettingsDugme");
+		Assert.Same(kp.dijalozi.dijaloziSvi[konstDijalozi.SETTINGS_DIJALOG], OtvorenDijalog);
+		Assert.True(Konstante.dialogActive);
+		Klik(0, "KupatiloSobaDugme");
+		Assert.Equal(0, Konstante.kojaSoba);
+		Tap(Dugme("OKSettingsDugme", set.HudCamera), set.HudCamera);
 		Assert.Null(OtvorenDijalog);
+		Klik(0, "KupatiloSobaDugme");
+		Assert.Equal(2, Konstante.kojaSoba);
+
+		// A full screen: the mini-games list hides the rooms and their HUD.
+		Klik(2, "MiniGamesDugme");
+		Assert.True(kp.fullscreenEkrani.ekraniFullScreen[4].activeSelf);
+		Assert.False(kp.ekrani3d.sve3D.activeSelf || kp.ZajednickoZaSobe.activeSelf || hud.Any(h => h.activeSelf));
+		NemaIzuzetaka();
+	}
+
+	[Fact]
+	public void TasterNazadUSobi()
+	{
+		Igrao();
+		Kom();
+		Glavna();
+		Camera cam = Dijalog<QuitDijalog>(konstDijalozi.QUIT_GAME).HudCamera;
+		Sobe();
+		Pokreni();
+
+		// In a room Back asks whether to quit.
+		kp.UpaliSobuKuhinju();
+		Escape();
+		Assert.Same(kp.dijalozi.dijaloziSvi[konstDijalozi.QUIT_GAME], OtvorenDijalog);
+		Tap(Dugme("NoDugme", cam), cam);
+		Assert.Null(OtvorenDijalog);
+		Assert.False(Application.QuitRequested);
+		// With the pet asleep in the bedroom, Back leaves the game safely at once.
+		kp.UpaliSobuSpavacu();
+		Konstante.spavaAvatar = true;
+		Escape();
+		Assert.Null(OtvorenDijalog);
+		Assert.True(Application.QuitRequested);
+		Assert.Equal("da", PlayerPrefs.GetString("OstavljenDaSpava"));
 		NemaIzuzetaka();
 	}
 
@@ -474,7 +529,7 @@ public class GlavnaScenaTests : IgraTest
 	}
 
 	[Fact]
-	public void TutorijalMazenjePaPreskoci()
+	public void Tutorijal()
 	{
 		duzine["sobe3D"] = 5; duzine["sobe2D"] = 5;
 		Zvuk();
@@ -491,9 +546,26 @@ public class GlavnaScenaTests : IgraTest
 		Popuni(dnevna.porukaMaziMe, 0);
 		var en = dnevna.energije;
 		en.dnevnaDugme = DugmeSobe(); en.kuhinjaDugme = DugmeSobe(); en.kupatiloDugme = DugmeSobe(); en.spavacaDugme = DugmeSobe();
+		en.name = "KontrolaEnergija";
+		en.transform.SetParent(scena.transform);
+		// The kitchen, the bathroom, and the teeth room (its HUD, and the brushing on its 3D room).
+		T Na<T>(GameObject g) where T : Component { T c = g.AddComponent<T>(); Popuni(c, 1); return c; }
+		var kuhinja = Na<KuhinjaSobaTut>(tut.hudEkrani.sobe2D[1]);
+		var kupatilo = Na<KupatiloSobaTut>(tut.hudEkrani.sobe2D[2]);
+		var pranje = Na<PranjeZubaSobaTut>(tut.hudEkrani.sobe2D[4]);
+		var zubi = Na<KontrolaPranjaZubaTut>(tut.ekrani3d.sobe3D[4]);
+		Napravi<KontrolaStrokeNaZubima>();
+		Napravi<zalepiLevoCasa>(parent: zubi.gameObject).cetkica = zubi.CetkicaCelaTransform;
+		Napravi<ZalepiDesnoCasa>(parent: zubi.gameObject).cetkica = zubi.SisaljkaCelaTransform;
+		foreach (Transform alat in new[] { zubi.CetkicaCelaTransform, zubi.SisaljkaCelaTransform }) { Obj("Model", alat.gameObject); alat.gameObject.AddComponent<Animator>(); }
+		zubi.vrhCetkice.SetParent(zubi.CetkicaCelaTransform, false);
+		Camera zc = zubi.HudCamera;
+		GameObject usta = Dugme("UstaKol", zc, 360, 640);
+		usta.transform.position += new Vector3(0, 0, 5);
 		Samo(typeof(KontrolaProtokaKrozEkraneTut), typeof(KontrolaEkrana3DTut), typeof(KontrolaEkranaHUDTut), typeof(DnevnaSobaTut),
 			typeof(KontrolaEnergijaTut), typeof(PodesiStanjeNotifikacijeTut), typeof(xmlParserKojiVracaTekst), typeof(PodesavanjeModela),
-			typeof(KontrolaAnimacija), typeof(KontrolaZvuka), typeof(DugmeSoba));
+			typeof(KontrolaAnimacija), typeof(KontrolaZvuka), typeof(DugmeSoba), typeof(KuhinjaSobaTut), typeof(KupatiloSobaTut),
+			typeof(PranjeZubaSobaTut), typeof(KontrolaPranjaZubaTut), typeof(KontrolaStrokeNaZubima), typeof(zalepiLevoCasa), typeof(ZalepiDesnoCasa));
 		Pokreni();
 		Assert.True(tut.hudEkrani.sobe2D[0].activeSelf);
 
@@ -509,7 +581,37 @@ public class GlavnaScenaTests : IgraTest
 		Input.SetMouse(p, false); Frames(1);
 		Assert.True(tut.rukaKuhinja.activeSelf && tut.ZajednickoZaSobe[1].activeSelf);
 
-		Tap(Dugme("SkipDugme", dnevna.HudCamera), dnevna.HudCamera);
+		// The kitchen: the food dragged to the mouth is eaten; the kitchen fills, then the bathroom button comes.
+		Tap(Dugme("KuhinjaSobaDugme", dnevna.HudCamera, 100, 100), dnevna.HudCamera);
+		Assert.True(tut.hudEkrani.sobe2D[1].activeSelf && !tut.rukaKuhinja.activeSelf);
+		Camera kc = kuhinja.HudCamera;
+		GameObject hrana = Dugme("Hrana0", kc, 200, 300);
+		kuhinja.pozicijaUsta.position = kc.ScreenToWorldPoint(new Vector3(500, 900, 10));
+		Input.SetMouse(kc.WorldToScreenPoint(hrana.transform.position), true); Frames(1);
+		Input.SetMouse(new Vector3(500, 900), true); Frames(1);
+		Input.SetMouse(new Vector3(500, 900), false); Frames(1);
+		Assert.False(hrana.activeSelf);
+		Seconds(6.1f);
+		Assert.True(Konstante.prljaviZubi && tut.rukaKupatilo.activeSelf && tut.ZajednickoZaSobe[2].activeSelf);
+
+		// The bathroom: the sink opens the teeth room; brushing cleans the teeth; Close comes back.
+		Tap(Dugme("KupatiloSobaDugme", kc, 100, 100), kc);
+		Assert.True(tut.hudEkrani.sobe2D[2].activeSelf && !tut.rukaKupatilo.activeSelf);
+		Frames(1);
+		Assert.True(kupatilo.rukaLavabo.activeSelf);
+		Tap(Dugme("Lavabo", kupatilo.MainCamera), kupatilo.MainCamera);
+		Assert.True(tut.hudEkrani.sobe2D[4].activeSelf && tut.ekrani3d.sobe3D[4].activeSelf && !kupatilo.rukaLavabo.activeSelf);
+		Input.SetMouse(zc.WorldToScreenPoint(Dugme("Cetkica", zc, 100, 200).transform.position), true); Frames(1);
+		for (int i = 0; i < 95; i++) { Input.SetMouse(new Vector3(360 + i % 2, 640), true); Frames(1); }
+		Input.SetMouse(new Vector3(360, 640), false); Frames(1);
+		Assert.False(Konstante.prljaviZubi);
+		Assert.True(Konstante.umoranJe);
+		Assert.Equal(0f, zubi.strokaMaterijal.GetColor("_Color").a);
+		Tap(Dugme("CloseDugme", pranje.HudCamera), pranje.HudCamera);
+		Assert.True(tut.hudEkrani.sobe2D[2].activeSelf && !tut.hudEkrani.sobe2D[4].activeSelf);
+		Assert.True(tut.rukaSpavaca.activeSelf && tut.ZajednickoZaSobe[3].activeSelf);
+
+		Tap(Dugme("SkipDugme", kupatilo.HudCamera), kupatilo.HudCamera);
 		Assert.True(PlayerPrefs.HasKey("NameYourPet") && PlayerPrefs.HasKey("PosleTutorijalaPrviPut"));
 		Assert.True(Konstante.posleTutorijaFlag);
 		Assert.True(tut.lodaer.activeSelf);

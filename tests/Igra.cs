@@ -108,6 +108,34 @@ public abstract class IgraTest : IDisposable
 		return null;
 	}
 
+	/// One decor category on a room's decor logic: its elements (unlock level, coins, diamonds, timer s), the first applied.
+	protected void Kategorija(Component l, (int lvl, int cena, int dij, float vreme)[] el)
+	{
+		dynamic logika = l;
+		Type t = l.GetType();
+		if (t.GetNestedType("ColoringPalette") is Type cp) { logika.palette = (dynamic)Activator.CreateInstance(cp); logika.palette.list = new[] { Color.white, Color.red, Color.green, Color.blue }; }
+		dynamic kat = Activator.CreateInstance(t.GetNestedType("Category"));
+		kat.elements = (dynamic)Activator.CreateInstance(t.GetNestedType("ElementList"));
+		for (int i = 0; i < el.Length; i++)
+		{
+			dynamic e = Activator.CreateInstance(t.GetNestedType("Element"));
+			(e.unlockAtLvl, e.price, e.diamonds, e.timeForUnlock, e.localizationIndex, e.active, e.current) = (el[i].lvl, el[i].cena, el[i].dij, el[i].vreme, i, i == 0, i == 0);
+			e.Objects = new[] { Obj("predmet" + i, (GameObject)logika.gameObject) };
+			FieldInfo mat = e.GetType().GetField("materialElements");
+			Type mp = t.GetNestedType("MaterialProps");
+			if (mat != null) mat.SetValue(e, mat.FieldType.IsArray ? Enumerable.Range(0, 3).Select(k => { dynamic m = Activator.CreateInstance(mp); m.xTiling = i + k; return m; }).ToArray().Cast(mp) : Activator.CreateInstance(mp));
+			if (t.GetNestedType("ComplexSprites") is Type cs) { e.sprites = (dynamic)Activator.CreateInstance(cs); e.sprites.sprajt = new GameObject[0]; }
+			foreach (string ime in new[] { "ZidTextureName", "PodTextureName", "TepihTextureName" }) Set(e, ime, ime.Substring(0, 3) + i);
+			foreach (string ime in new[] { "colorable", "indeksBojeZaZid", "indeksBojeZaTepih", "indeksBojeZaJorgan" }) Set(e, ime, ime == "colorable" ? true : (object)(i % 4));
+			kat.elements.Add(e);
+		}
+		Array kategorije = Array.CreateInstance(kat.GetType(), 1);
+		kategorije.SetValue(kat, 0);
+		logika.catArray = (dynamic)kategorije;
+	}
+
+	protected static void Set(object o, string polje, object v) => o.GetType().GetField(polje)?.SetValue(o, v);
+
 	/// Activates the scene: every Awake and OnEnable runs, Start on the next frame.
 	protected void Pokreni() { scena.SetActive(true); Frames(1); }
 
@@ -131,4 +159,9 @@ public abstract class IgraTest : IDisposable
 	protected static void Frames(int n = 1) => EngineHost.RunFrames(n);
 	protected static void Seconds(float s) => EngineHost.RunFor(s);
 	protected static void NemaIzuzetaka() => Assert.Empty(EngineHost.Exceptions);
+}
+
+static class NizPomoc
+{
+	public static Array Cast(this object[] niz, Type t) { Array a = Array.CreateInstance(t, niz.Length); Array.Copy(niz, a, niz.Length); return a; }
 }

@@ -5,7 +5,16 @@ using Xunit;
 /// Photo shoots and magazines, screenshots and the photo browser, the camera photo.
 public class FotoTests : IgraTest
 {
-	string Slike => Application.persistentDataPath + "/MyTalkingKimmy/";
+	/// The game's photo folder, as ScreenShotKontroler's start makes it in the still empty data folder.
+	readonly string Slike;
+
+	public FotoTests()
+	{
+		var ss = new GameObject("ss").AddComponent<ScreenShotKontroler>();
+		typeof(ScreenShotKontroler).GetMethod("Start", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ss, null);
+		UnityEngine.Object.DestroyImmediate(ss.gameObject);
+		Slike = Directory.GetDirectories(Application.persistentDataPath).Single() + "/";
+	}
 
 	KontrolaZvuka Zvuk()
 	{

@@ -502,7 +502,7 @@ public class GlavnaScenaTests : IgraTest
 		Kom();
 		Glavna();
 		Dijalog<QuitDijalog>(konstDijalozi.QUIT_GAME);
-		Dijalog<SettingsScreenController>(konstDijalozi.SETTINGS_DIJALOG).input.text = "Kimmy";
+		Dijalog<SettingsScreenController>(konstDijalozi.SETTINGS_DIJALOG).input.text = "Mrvica";
 		Dijalog<JezikDijalog>(konstDijalozi.PROMENA_JEZIKA);
 		Samo(typeof(QuitDijalog), typeof(SettingsScreenController), typeof(JezikDijalog));
 		Pokreni();

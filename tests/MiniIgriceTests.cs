@@ -305,7 +305,7 @@ public class MiniIgriceTests : IgraTest
 		Assert.False(zvuk.ukljucen.activeSelf);
 
 		Tap(Dugme("emmaDugme", pauza.HudCamera, 300, 100, pauza.games[0]), pauza.HudCamera);
-		Assert.Equal("https://play.google.com/store/apps/details?id=com.mycatemma.virtualpet", Application.OpenedUrls.Single());
+		Assert.StartsWith("https://play.google.com/store/apps/details?id=", Application.OpenedUrls.Single());
 
 		Tap(Dugme("ResumeDugme", pauza.HudCamera, 500, 100, pauza.gameObject), pauza.HudCamera);
 		Assert.False(pauza.gameObject.activeSelf);

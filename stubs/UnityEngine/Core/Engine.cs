@@ -183,7 +183,6 @@ namespace UnityEngine
 			pendingScene = index;
 			if (op != null) pendingOps.Add(op);
 		}
-		internal static int SceneIndex(string name) => scenes.FirstOrDefault(s => s.Value.name == name).Key;
 		static void LoadNow()
 		{
 			int index = pendingScene.Value; pendingScene = null;
@@ -194,11 +193,9 @@ namespace UnityEngine
 			else Debug.Log($"Scene {index} is not registered with the host: it stays empty.");
 			SceneManager.RaiseLoaded();
 		}
-		public static int LoadedScene => Application.loadedLevel;
 
 		// Application messages
 		public static void ApplicationPause(bool paused) => RunOnMainLoop(() => Broadcast("OnApplicationPause", paused));
-		public static void ApplicationFocus(bool focus) => RunOnMainLoop(() => Broadcast("OnApplicationFocus", focus));
 		public static void ApplicationQuit() => RunOnMainLoop(() => { Broadcast("OnApplicationQuit", null); PlayerPrefs.Flush(); });
 		static void Broadcast(string method, object value)
 		{
@@ -250,23 +247,12 @@ namespace UnityEngine
 		public bool MoveNext() => keepWaiting;
 		public void Reset() { }
 	}
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly float until;
-		public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-		public override bool keepWaiting => Time.realtimeSinceStartup < until;
-	}
-	public class WaitUntil : CustomYieldInstruction { readonly Func<bool> p; public WaitUntil(Func<bool> p) { this.p = p; } public override bool keepWaiting => !p(); }
-	public class WaitWhile : CustomYieldInstruction { readonly Func<bool> p; public WaitWhile(Func<bool> p) { this.p = p; } public override bool keepWaiting => p(); }
 
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; private set; }
 		public float progress => isDone ? 1f : 0f;
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
-		public event Action<AsyncOperation> completed;
-		internal void Complete() { isDone = true; completed?.Invoke(this); }
+		internal void Complete() { isDone = true; }
 	}
 
 	public sealed class Coroutine : YieldInstruction
@@ -372,21 +358,16 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad => time;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
-		public static int frameCount { get; private set; }
-		internal static void Reset() { time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = unscaledTime = realtimeSinceStartup = 0; timeScale = 1; }
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt; unscaledTime += dt; realtimeSinceStartup += dt;
-			deltaTime = dt * timeScale; time += deltaTime; frameCount++;
+			unscaledTime += dt; realtimeSinceStartup += dt;
+			deltaTime = dt * timeScale; time += deltaTime;
 		}
 	}
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
 	public static class Debug
 	{
 		static void Write(string kind, object message)
@@ -401,20 +382,16 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) => Write("Warning: ", message);
 		public static void LogError(object message) => Write("Error: ", message);
 		public static void LogError(object message, Object context) => Write("Error: ", message);
-		public static void LogException(Exception e) => Write("Exception: ", e);
-		public static void LogFormat(string format, params object[] args) => Write("", string.Format(format, args));
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static bool isDebugBuild => true;
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { English = 10, Unknown = 42 }
 
 	public static class Application
 	{
@@ -425,21 +402,11 @@ namespace UnityEngine
 		internal static void Reset() { loadedLevelValue = 0; OpenedUrls.Clear(); QuitRequested = false; }
 		public static string persistentDataPath { get { string p = Path.Combine(EngineHost.DataFolder, "persistent"); Directory.CreateDirectory(p); return p; } }
 		public static string dataPath => Path.Combine(EngineHost.DataFolder, "data");
-		public static string temporaryCachePath => Path.Combine(EngineHost.DataFolder, "cache");
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static bool isEditor => false;
-		public static bool isMobilePlatform => true;
-		public static string version => Environment.GetEnvironmentVariable("UNITY_APP_VERSION") ?? "1.0";
-		public static string identifier => "com.example.pet";
-		public static string bundleIdentifier => identifier;
-		public static SystemLanguage systemLanguage => SystemLanguage.English;
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static NetworkReachability internetReachability => EngineHost.Reachability;
 		public static int loadedLevel => loadedLevelValue;
-		public static string loadedLevelName => SceneManager.GetActiveScene().name;
 		public static void LoadLevel(int index) => SceneManager.LoadScene(index);
-		public static void LoadLevel(string name) => SceneManager.LoadScene(name);
 		public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { QuitRequested = true; Debug.Log("Application.Quit"); }
 		public static void CaptureScreenshot(string filename, int superSize) => CaptureScreenshot(filename);
@@ -457,10 +424,8 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 720;
 		public static int height { get; set; } = 1280;
-		public static float dpi => 320f;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-		public static bool fullScreen { get; set; } = true;
 		internal static void Reset() { width = 720; height = 1280; }
 	}
 
@@ -468,8 +433,6 @@ namespace UnityEngine
 	{
 		public static string deviceName => Environment.GetEnvironmentVariable("UNITY_DEVICE_NAME") ?? "Stand-in device";
 		public static string deviceModel => "Stand-in model";
-		public static string deviceUniqueIdentifier => "stand-in-device-id";
-		public static string operatingSystem => "Android OS (stand-in)";
 	}
 }
 
@@ -481,7 +444,6 @@ namespace UnityEngine.SceneManagement
 		public int buildIndex { get; }
 		public string name { get; }
 		public Scene(int index, string name) { buildIndex = index; this.name = name; }
-		public bool isLoaded => true;
 	}
 	public static class SceneManager
 	{
@@ -489,11 +451,7 @@ namespace UnityEngine.SceneManagement
 		public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
 		internal static void RaiseLoaded() => sceneLoaded?.Invoke(active, LoadSceneMode.Single);
 		internal static void Reset() { sceneLoaded = null; active = new Scene(0, "Scene0"); }
-		public static Scene GetActiveScene() => active;
 		public static void LoadScene(int index) => EngineHost.RequestScene(index, null);
-		public static void LoadScene(string name) => EngineHost.RequestScene(EngineHost.SceneIndex(name), null);
-		public static void LoadScene(int index, LoadSceneMode mode) => LoadScene(index);
 		public static AsyncOperation LoadSceneAsync(int index) { var op = new AsyncOperation(); EngineHost.RequestScene(index, op); return op; }
-		public static AsyncOperation LoadSceneAsync(string name) => LoadSceneAsync(EngineHost.SceneIndex(name));
 	}
 }

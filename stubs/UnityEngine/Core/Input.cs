@@ -9,12 +9,10 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, A = 97, D = 100, F = 102, L = 108, S = 115, Menu = 319, Mouse0 = 323 }
+	public enum KeyCode { None = 0, Escape = 27, A = 97, D = 100, F = 102, L = 108, S = 115 }
 
 	public static class Input
 	{
@@ -52,11 +50,7 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode k) => keys.Contains(k);
 		public static bool GetKeyDown(KeyCode k) => keysDown.Contains(k);
 		public static bool GetKeyUp(KeyCode k) => keysUp.Contains(k);
-		public static bool anyKeyDown => keysDown.Count > 0 || down.Any(d => d);
 		public static int touchCount => touchesNow.Length;
-		public static Touch[] touches => touchesNow.ToArray();
 		public static Touch GetTouch(int i) => touchesNow[i];
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool touchSupported => true;
 	}
 }

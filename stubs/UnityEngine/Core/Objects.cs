@@ -9,7 +9,6 @@ using System.Reflection;
 namespace UnityEngine
 {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None = 0, HideAndDontSave = 61, DontSave = 52 }
 
 	public class Object
 	{
@@ -18,8 +17,6 @@ namespace UnityEngine
 		static int nextId;
 		readonly int id = ++nextId;
 		public virtual string name { get => _name; set => _name = value; }
-		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() => id;
 		public override string ToString() => $"{name} ({GetType().Name})";
 
 		static bool IsNull(Object o) => o is null || o.destroyed;
@@ -99,8 +96,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public bool activeSelf => activeSelfValue;
 		public bool activeInHierarchy => !destroyed && !isAsset && activeSelfValue && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy);
-		public bool isStatic { get; set; }
-		public UnityEngine.SceneManagement.Scene scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene();
 
 		internal void Attach(Component c) { c.go = this; components.Add(c); }
 
@@ -148,13 +143,6 @@ namespace UnityEngine
 				if (t.gameObject.activeInHierarchy && t.gameObject.GetComponent<T>() is T found && found != null) return found;
 			return default;
 		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (Transform t = _transform; t != null; t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
-		}
 		public bool CompareTag(string t) => tag == t;
 
 		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
@@ -182,10 +170,6 @@ namespace UnityEngine
 			if (!any && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError($"BroadcastMessage {method} has no receiver! ({name})");
 		}
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = _transform; t != null; t = t.parent) t.gameObject.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -203,9 +187,7 @@ namespace UnityEngine
 			}
 			return EngineHost.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => EngineHost.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+		public static GameObject FindGameObjectWithTag(string tag) => EngineHost.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
 	}
 
 	public class Component : Object
@@ -225,7 +207,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
 		public bool CompareTag(string t) => go.tag == t;
 		public void SendMessage(string method) => go.SendMessage(method);
 		public void SendMessage(string method, object value) => go.SendMessage(method, value);
@@ -235,7 +216,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string method, object value) => go.BroadcastMessage(method, value);
 		public void BroadcastMessage(string method, SendMessageOptions options) => go.BroadcastMessage(method, options);
 		public void BroadcastMessage(string method, object value, SendMessageOptions options) => go.BroadcastMessage(method, value, options);
-		public void SendMessageUpwards(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessageUpwards(method, value, options);
 		// Called on the copy after Instantiate has copied the fields.
 		protected internal virtual void OnCloned(Component original) { }
 	}
@@ -260,8 +240,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		public bool useGUILayout { get; set; }
-		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Coroutines.Start(this, routine, null);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -339,16 +317,10 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(l.x, s.x), Div(l.y, s.y), Div(l.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 		public void Translate(Vector3 d) => localPosition += localRotation * d;
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public void Translate(Vector3 d, Space relativeTo) { if (relativeTo == Space.World) position += d; else position += rotation * d; }
 		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Rotate(Vector3 euler, Space relativeTo) { if (relativeTo == Space.World) rotation = Quaternion.Euler(euler) * rotation; else Rotate(euler); }
-		public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 target) => rotation = Quaternion.LookRotation(target - position);
 
 		public int childCount => children.Count;
@@ -364,17 +336,10 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string path) => Find(path);
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
-		public int GetSiblingIndex() => parentValue?.children.IndexOf(this) ?? EngineHost.SceneObjects().Where(g => g.transform.parent == null).ToList().IndexOf(gameObject);
-		public void SetSiblingIndex(int i) { if (parentValue == null) return; parentValue.children.Remove(this); parentValue.children.Insert(Math.Min(i, parentValue.children.Count), this); }
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.SetParent(null); }
+		public void SetAsFirstSibling() { if (parentValue == null) return; parentValue.children.Remove(this); parentValue.children.Insert(0, this); }
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 	}
-
-	public enum Space { World, Self }
 
 	public class RectTransform : Transform
 	{

@@ -5,29 +5,16 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public class Camera : Behaviour
 	{
 		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; } = true;
-		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
-		public int cullingMask { get; set; } = -1;
-		public Color backgroundColor { get; set; }
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public RenderTexture targetTexture { get; set; }
-		public Rect rect { get; set; } = new Rect(0, 0, 1, 1);
 		float? aspectValue;
 		public float aspect { get => aspectValue ?? (float)pixelWidth / pixelHeight; set => aspectValue = value; }
 		public int pixelWidth => targetTexture != null ? targetTexture.width : Screen.width;
 		public int pixelHeight => targetTexture != null ? targetTexture.height : Screen.height;
 		public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
-		public static Camera[] allCameras => Object.FindObjectsOfType<Camera>();
 		public void Render() { }
-		public void ResetAspect() => aspectValue = null;
 
 		// The screen maps onto a 2*orthographicSize high view, centred on the camera, looking along its forward.
 		Vector3 Offset(Vector3 screen) => transform.rotation * new Vector3(
@@ -40,9 +27,6 @@ namespace UnityEngine
 			Vector3 l = Quaternion.Inverse(transform.rotation) * (world - transform.position);
 			return new Vector3((l.x / (2f * orthographicSize * aspect) + 0.5f) * pixelWidth, (l.y / (2f * orthographicSize) + 0.5f) * pixelHeight, l.z);
 		}
-		public Vector3 ScreenToViewportPoint(Vector3 p) => new Vector3(p.x / pixelWidth, p.y / pixelHeight, p.z);
-		public Vector3 ViewportToWorldPoint(Vector3 v) => ScreenToWorldPoint(new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z));
-		public Vector3 WorldToViewportPoint(Vector3 w) { Vector3 s = WorldToScreenPoint(w); return new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z); }
 	}
 
 	public struct Ray
@@ -57,20 +41,14 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
 		public Collider collider { get; set; }
-		public Transform transform => collider == null ? null : (collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform);
-		public Rigidbody rigidbody => collider?.attachedRigidbody;
+		public Transform transform => collider?.transform;
 		public Vector2 textureCoord { get; set; }
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
-		public Material sharedMaterial { get; set; }
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		protected virtual Bounds LocalBounds => new Bounds(Vector3.zero, Vector3.one);
 		public Bounds bounds
 		{
@@ -88,35 +66,10 @@ namespace UnityEngine
 		public Vector3 size { get; set; } = Vector3.one;
 		protected override Bounds LocalBounds => new Bounds(center, size);
 	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		protected override Bounds LocalBounds => new Bounds(center, Vector3.one * radius * 2f);
-	}
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public float height { get; set; } = 2f;
-		public int direction { get; set; } = 1;
-		protected override Bounds LocalBounds
-		{
-			get { Vector3 s = Vector3.one * radius * 2f; s[direction] = Math.Max(height, radius * 2f); return new Bounds(center, s); }
-		}
-	}
+	public class CapsuleCollider : Collider { }
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
-	}
-
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity { get; set; }
-		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; } = true;
-		public float mass { get; set; } = 1f;
 	}
 
 	public enum RigidbodyType2D { Dynamic, Kinematic, Static }
@@ -124,32 +77,20 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity { get; set; }
-		public float angularVelocity { get; set; }
-		public float gravityScale { get; set; } = 1f;
-		public float mass { get; set; } = 1f;
-		public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
 		public RigidbodyType2D bodyType { get; set; }
-		public bool simulated { get; set; } = true;
-		public bool freezeRotation { get; set; }
-		public void AddForce(Vector2 force) => velocity += force / mass;
-		public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force / mass;
+		// A unit mass: the impulse is the change of velocity.
+		public void AddForce(Vector2 force, ForceMode2D mode) => velocity += force;
 	}
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
-		public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>();
 	}
-	public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; public Vector2 offset { get; set; } }
-	public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
-	public class PolygonCollider2D : Collider2D { }
+	public class BoxCollider2D : Collider2D { }
 
 	public class Collision2D
 	{
 		public Collision2D(GameObject other) { gameObject = other; }
 		public GameObject gameObject { get; }
-		public Transform transform => gameObject.transform;
-		public Collider2D collider => gameObject.GetComponent<Collider2D>();
-		public Rigidbody2D rigidbody => gameObject.GetComponent<Rigidbody2D>();
 	}
 
 	public static class Physics
@@ -174,7 +115,7 @@ namespace UnityEngine
 				Vector3 p = ray.GetPoint(d);
 				hitInfo = new RaycastHit
 				{
-					point = p, distance = d, collider = c, normal = -ray.direction,
+					point = p, collider = c,
 					textureCoord = new Vector2(Ratio(p.x, b.min.x, b.size.x), Ratio(p.y, b.min.y, b.size.y)),
 				};
 			}

@@ -130,8 +130,6 @@ namespace UnityEngine
 			return o;
 		}
 
-		public static T[] LoadAll<T>(string path) where T : Object => new T[0];
 		public static void UnloadUnusedAssets() { }
-		public static void UnloadAsset(Object o) { }
 	}
 }

@@ -30,9 +30,8 @@ namespace UnityEngine.UI {
 
 	public class InputField : Behaviour {
 		public string text = "";
-		public bool isFocused { get; private set; }
 
-		public void ActivateInputField() { isFocused = true; }
+		public void ActivateInputField() { } // no keyboard is shown
 	}
 
 	public class ScrollRect : Behaviour {
@@ -54,9 +53,7 @@ namespace UnityEngine.UI {
 		List<int> indeksi = new List<int>();
 
 		public int currentVertCount { get { return temena.Count; } }
-		public int currentIndexCount { get { return indeksi.Count; } }
 
-		public void AddVert(UIVertex v) { temena.Add(v); }
 		public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = temena[i]; }
 		public void Clear() { temena.Clear(); indeksi.Clear(); }
 		public void AddUIVertexStream(List<UIVertex> verts, List<int> indices) { temena.AddRange(verts); indeksi.AddRange(indices); }

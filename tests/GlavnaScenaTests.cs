@@ -61,19 +61,6 @@ public class GlavnaScenaTests : IgraTest
 
 	GameObject OtvorenDijalog => kp.dijalozi.dijaloziSvi.SingleOrDefault(d => d.activeSelf);
 
-	/// A room button's need bar.
-	DugmeSoba DugmeSobe()
-	{
-		GameObject roditelj = Obj("SobaDugme");
-		roditelj.AddComponent<Animator>();
-		var d = Obj("Stanje", roditelj).AddComponent<DugmeSoba>();
-		d.gradColor = new Gradient();
-		d.progressGame = Obj("Progress", d.gameObject).transform;
-		d.progressGame.gameObject.AddComponent<Image>();
-		Popuni(d);
-		return d;
-	}
-
 	/// Leaves awake only the scripts of these types (and what holds them): the rest of the scene sleeps.
 	void Samo(params Type[] zivi)
 	{

@@ -136,6 +136,19 @@ public abstract class IgraTest : IDisposable
 
 	protected static void Set(object o, string polje, object v) => o.GetType().GetField(polje)?.SetValue(o, v);
 
+	/// A room button's need bar (DugmeSoba under the button `ime`).
+	protected DugmeSoba DugmeSobe(string ime = "SobaDugme")
+	{
+		GameObject roditelj = Obj(ime);
+		roditelj.AddComponent<Animator>();
+		var d = Obj("Stanje", roditelj).AddComponent<DugmeSoba>();
+		d.gradColor = new Gradient();
+		d.progressGame = Obj("Progress", d.gameObject).transform;
+		d.progressGame.gameObject.AddComponent<UnityEngine.UI.Image>();
+		Popuni(d);
+		return d;
+	}
+
 	/// Activates the scene: every Awake and OnEnable runs, Start on the next frame.
 	protected void Pokreni() { scena.SetActive(true); Frames(1); }
 

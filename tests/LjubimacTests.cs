@@ -46,17 +46,6 @@ public class LjubimacTests : IgraTest
 		p.animacije = a;
 	}
 
-	DugmeSoba DugmeSobe(string ime)
-	{
-		GameObject roditelj = Obj(ime);
-		roditelj.AddComponent<Animator>();
-		var d = Obj("Stanje", roditelj).AddComponent<DugmeSoba>();
-		d.gradColor = new Gradient();
-		d.progressGame = Obj("Progress", d.gameObject).transform;
-		d.progressGame.gameObject.AddComponent<Image>();
-		Popuni(d);
-		return d;
-	}
 
 	/// The dress-up data the rooms switch (eight empty categories).
 	static void Odeca(DressCharacter d) =>

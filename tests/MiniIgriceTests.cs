@@ -117,9 +117,8 @@ public class MiniIgriceTests : IgraTest
 		return Obj(ime, prefabi);
 	}
 
-	// Job 3: Tower.
-	[Fact]
-	public void Tower_KockeNaToranjPaKrajSaDuplimNovcicima()
+	/// Scene 8: the tower and its block prefab.
+	TowerHolder Toranj()
 	{
 		Scena(8);
 		Kom();
@@ -127,6 +126,14 @@ public class MiniIgriceTests : IgraTest
 		kocka.AddComponent<Rigidbody2D>(); kocka.AddComponent<CollisionDetection>(); kocka.AddComponent<checkFalling>();
 		var th = Napravi<TowerHolder>();
 		th.kockaPrefab = kocka;
+		return th;
+	}
+
+	// Job 3: Tower.
+	[Fact]
+	public void Tower_KockeNaToranjPaKrajSaDuplimNovcicima()
+	{
+		var th = Toranj();
 		var ponuda = Napravi<DoubleCoinsScriptTower>();
 		var ponuda2 = Napravi<DoubleCoins2Tower>();
 		var kraj = Napravi<KrajIgriceTower>();
@@ -428,12 +435,7 @@ public class MiniIgriceTests : IgraTest
 	[Fact]
 	public void Tower_DrugaKockaNaPoduBezVideaDajeKraj()
 	{
-		Scena(8);
-		Kom();
-		GameObject kocka = Prefab("Kocka");
-		kocka.AddComponent<Rigidbody2D>(); kocka.AddComponent<CollisionDetection>(); kocka.AddComponent<checkFalling>();
-		var th = Napravi<TowerHolder>();
-		th.kockaPrefab = kocka;
+		var th = Toranj();
 		th.doubleCoinsObjekat.SetActive(false);
 		Konstante.imaVideoReklame = true;
 		var kraj = Napravi<KrajIgriceTower>();

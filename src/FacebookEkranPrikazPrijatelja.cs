@@ -110,7 +110,7 @@ public class FacebookEkranPrikazPrijatelja : MonoBehaviour {
 			Konstante.facebookEkranIzDressUp=false;
 			kontrolaProtoka.UpaliDressUpSobu();
 		}else
-		kontrolaProtoka.UgasiSveDijaloge();
+		kontrolaProtoka.UpaliPrethodnuSobu();
     }
 	
 	void Update ()

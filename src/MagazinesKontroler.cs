@@ -414,10 +414,10 @@ public class MagazinesKontroler : MonoBehaviour
         if (naocareIndeks != -1)
             dressLogic.BuyItem (4, naocareIndeks);
 
-        if (frizuraIndeks != -1)
+        if (frizuraIndeks != -1 && frizuraIndeks != -100)
             dressLogic.BuyItem (5, frizuraIndeks);
 
-        if (cipelaIndeks != -1)
+        if (cipelaIndeks != -1 && cipelaIndeks != -100)
             dressLogic.BuyItem (7, cipelaIndeks);
         
 		// Podesio da se dugmad iskljuce

@@ -341,6 +341,19 @@ public class FotoTests : IgraTest
 	}
 
 	[Fact]
+	public void PunIzgledBezFrizure()
+	{
+		var foto = PosleSlikanja(250);
+		var mag = foto.magKontroler;
+		mag.podMagazina[0].frizuraIndex = -100;  // the look has no hair
+		Tap(mag.BuyFullLookDuggme, foto.HudCamera);
+		Assert.Equal(70, PlayerPrefs.GetInt("brojDijamanata"));
+		Assert.True(mag.dressLogic.catArray[0].elements[1].bought && mag.dressLogic.catArray[7].elements[2].bought);
+		Assert.False(mag.BuyFullLookDuggme.activeSelf || mag.OciDuggme.activeSelf || mag.CipeleDuggme.activeSelf);
+		NemaIzuzetaka();
+	}
+
+	[Fact]
 	public void MaloKoinaVodiUMenjacnicu()
 	{
 		var foto = PosleSlikanja(50);

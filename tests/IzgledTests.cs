@@ -89,8 +89,10 @@ public class IzgledTests : IgraTest
 		var lista = Napravi<FacebookDijalogPrikazSvihPrijatelja>();
 		var ekran = Napravi<FacebookEkranPrikazPrijatelja>();
 		Camera cam = ekran.HudCamera = lista.HudCamera;
-		Protok(lista.kontrolaProtoka).fullscreenEkrani.ekraniFullScreen[16] = ekran.gameObject;
+		KontrolaProtokaKrozEkrane kp = Protok(lista.kontrolaProtoka);
+		kp.fullscreenEkrani.ekraniFullScreen[16] = ekran.gameObject;
 		ekran.gameObject.SetActive(false);
+		Konstante.kojaSoba = 2;
 		Konstante.listaSkorova.Add(new Konstante.PodaciSaFirebase { id = "101", level = "7", likes = "3", dislikes = "1" });
 		Konstante.listaSkorova.Add(new Konstante.PodaciSaFirebase { id = "102", level = "2", likes = "0", dislikes = "0" });
 		Pokreni();
@@ -115,6 +117,11 @@ public class IzgledTests : IgraTest
 		Assert.InRange(dobio, 5, 14);
 		Assert.Equal(Konstante.brojKoina, PlayerPrefs.GetInt("brojKoina"));
 		Assert.False(ekran.novciciZaSakupljanje.activeSelf);
+
+		Assert.False(kp.ZajednickoZaSobe.activeSelf || kp.ekrani3d.sobe3D[2].activeSelf);
+		Tap(Dugme("CloseDuggme", cam, 500, 100), cam);
+		Assert.False(ekran.gameObject.activeSelf);
+		Assert.True(kp.ZajednickoZaSobe.activeSelf && kp.ekrani3d.sobe3D[2].activeSelf && kp.hudEkrani.sobe2D[2].activeSelf);
 		NemaIzuzetaka();
 	}
 

@@ -123,6 +123,13 @@ public class TexturePainter : MonoBehaviour
         }
     }
 
+    private void Start()
+    {
+        // spa salon direktno iz dijaloga za bubuljice, inace obicno sminkanje
+        tipAktivneSminke = Konstante.spaSalonDirektno ? 4 : -1;
+        Konstante.spaSalonDirektno = false;
+    }
+
     private void OnDisable()
     {
     }

@@ -508,7 +508,6 @@ public class IzgledTests : IgraTest
 	{
 		duzine["vrhTrepavice"] = 5;
 		var (p, cam) = Slikar();
-		TexturePainter.tipAktivneSminke = 4; // the spa, as scene 4's menu opens it
 		var spa = Napravi<PomeranjeTrepavice>();
 		p.bubuljiceMat = spa.bubuljiceMat;
 		spa.bubuljiceMat.color = Color.white;
@@ -535,11 +534,19 @@ public class IzgledTests : IgraTest
 		spa.OkoLevoParent.name = "HolderLevoOko";
 		spa.OkoLevoParent.position = new Vector3(-0.5f, 0.8f, -10 + 3.0461f);
 		spa.OkoDesnoParent.name = "HolderDesnoOko";
-		var dijalog = Napravi<BubuljiceDijalog>(); // the pimples dialog, open over a room
+		// the main scene: the pimples dialog, open over a room; its OK loads scene 4, the one built above
+		UnityEngine.Object.DontDestroyOnLoad(scena);
+		var glavna = new GameObject("Glavna");
+		glavna.SetActive(false);
+		var dijalog = Napravi<BubuljiceDijalog>(parent: glavna);
 		Protok(dijalog.kontrolaProtoka);
-		bool scena4 = false;
-		EngineHost.RegisterScene(4, () => scena4 = true);
-		Pokreni();
+		EngineHost.RegisterScene(4, () => scena.SetActive(true));
+		glavna.SetActive(true);
+		Frames(1);
+		Tap(Dugme("OkDugme", dijalog.HudCamera, parent: glavna), dijalog.HudCamera);
+		Frames(2);
+		Assert.Equal(4, TexturePainter.tipAktivneSminke);
+		Assert.False(Konstante.spaSalonDirektno);
 		int koina = Konstante.brojKoina;
 
 		// the mask over the face: a line of mask entities on the canvas
@@ -571,12 +578,6 @@ public class IzgledTests : IgraTest
 		Vuci(maska, cam, a, b, 10);
 		Vuci(tus, cam, tusA, tusB, 10);
 		Assert.Equal(koina + 10, Konstante.brojKoina);
-
-		// the dialog's OK leads to the spa
-		Tap(Dugme("OkDugme", dijalog.HudCamera), dijalog.HudCamera);
-		Frames(1);
-		Assert.True(Konstante.spaSalonDirektno);
-		Assert.True(scena4);
 		NemaIzuzetaka();
 	}
 	[Fact]

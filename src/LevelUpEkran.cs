@@ -35,6 +35,7 @@ public class LevelUpEkran : MonoBehaviour {
         mozeKlik = true;
         if (!Konstante.imaVideoReklame)
         {
+            levelKontrola.OmoguciPovecanjeLevela();
             StartCoroutine("SrediPosleLevelUp", false);
         }
     }

@@ -89,6 +89,7 @@ public class NovacTests : IgraTest
 		Kom();
 		lk = Napravi<LevelKontroler>();
 		lu = Dijalog<LevelUpEkran>(konstDijalozi.LEVEL_UP, "33.LevelUpDijalog");
+		lu.levelKontrola = lk;
 		Dijalog<RewardDijalogController>(konstDijalozi.REWARD_DIJALOG);
 		ItemsControllScript items = lu.itemsControll;
 		foreach (Component d in new Component[] { items.livingControll, items.kitchenControll, items.bathroomControll, items.bedroomControll, items.characterControll })
@@ -143,6 +144,13 @@ public class NovacTests : IgraTest
 		Konstante.dialogActive = false;
 		Seconds(6);
 		Assert.Equal(2, Konstante.level);
+
+		// no video offered: the dialog closes itself, and the next level-up still comes
+		Seconds(6);
+		Assert.False(lu.gameObject.activeSelf);
+		lk.PovecajPoene(160);
+		Seconds(6);
+		Assert.Equal(3, Konstante.level);
 		NemaIzuzetaka();
 	}
 

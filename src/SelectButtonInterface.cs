@@ -27,10 +27,12 @@ public class SelectButtonInterface : MonoBehaviour {
 
 	public void Activate(SelectButtonType type)
 	{
+		// prvo gasi ostala lica, pa pali izabrano: OnEnable lica (tajmer) moze opet da pozove Activate
 		for (int i = 0; i < lica.Length; i++)
 		{
-			lica[i].SetActive(i == (int)type);
+			if (i != (int)type) lica[i].SetActive(false);
 		}
+		lica[(int)type].SetActive(true);
 	}
 
 	public void SetUnlockAtLevelText(int level)

@@ -180,6 +180,14 @@ public class DekorTests : IgraTest
 		Assert.True(logika.catArray[0].elements[2].bought);
 		Assert.True(logika.MainDressUpBadge.activeSelf);
 		Assert.Equal("1", logika.newElementsCountBadge.text);
+
+		// back on the Decor screen, browsing to the style: its run-out timer face gives way to Select
+		tok.UpaliDecorSobuDnevnu();
+		Frames(1);
+		Klik("btnRight");
+		Klik("btnRight");
+		Assert.Equal("Item 2", Ime);
+		Assert.True(Lice(SelectButtonInterface.SelectButtonType.Select));
 		Bez();
 	}
 

@@ -180,7 +180,7 @@ string pomString=string.Empty;
 		bf.Serialize(file, data);
 		file.Close();	
 		Debug.Log("sacuvao fajl");
-		CallBackSnimljenFajlOsvezi("");
+		PodesiLoadSaveEkranNaPocetku(10); // oznake svih slotova (ekran ima 10), ne samo do upravo snimljenog
 		
 		}
 	

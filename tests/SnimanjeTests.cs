@@ -136,8 +136,12 @@ public class SnimanjeTests : IgraTest
 		var ekran = Dijalog<LoadGameEkran>(konstDijalozi.LOAD_GAME_DIJALOG_SA_CLOUDOM);
 		ekran.Slotovi = Slotovi("Dugme", null);
 		Dijalog<AreYouSureToLoad>(konstDijalozi.ARE_YOU_SURE_OVERWRITE);
+		var snimanje = Dijalog<SaveGameEkran>(konstDijalozi.SAVE_GAME_DIJALOG_SA_CLOUDOM, "40.SaveGameEkran");
+		snimanje.Slotovi = Slotovi("Snimi", null);
 		Dugme("YesDugme", cam, 360, 1000);
+		UnityEngine.Object.DontDestroyOnLoad(scena);  // the main scene's dialogs, as scene 2 holds them again
 		Pokreni();
+		Konstante.brojKoina = 800;
 		PlayerPrefs.SetInt("brojKoina", 800);
 		PlayerPrefs.SetInt("TrenutniLevel", 3);
 		PlayerPrefs.SetString("DecorDnevna", "sofa2");
@@ -166,6 +170,11 @@ public class SnimanjeTests : IgraTest
 		Assert.Equal("sofa2", PlayerPrefs.GetString("DecorDnevna"));
 		Assert.Equal(42.5f, PlayerPrefs.GetFloat("ukupnoVremeUApplikaciji"));
 		Assert.False(PlayerPrefs.HasKey("NovKljuc"));
+
+		// the save screen after the load: both slots with their details
+		protok.UpaliSaveGameEkran();
+		Frames(1);
+		Assert.All(snimanje.Slotovi.Take(2), s => Assert.Equal("800", s.GetComponent<poljeSlot>().coinsTxt.text));
 		NemaIzuzetaka();
 	}
 

@@ -1,5 +1,6 @@
 // Redni brojevi dijaloga u KontrolaDijaloga.dijaloziSvi, kojima ih KontrolaProtokaKrozEkrane pali.
-// 30 je SPECIAL_OFFER (SpecialOfferKontroler ga gasi po broju), a 32 je magazin posle tap to continue (pali se po broju).
+// 30 je SPECIAL_OFFER (SpecialOfferKontroler ga gasi po broju), a 32 je magazin posle tap to continue (pali se po broju);
+// 33 i 40 nose imena "33.LevelUpDijalog" i "40.SaveGameEkran" po kojima ih kod trazi.
 public static class konstDijalozi
 {
 	public const int PROMENA_JEZIKA = 0;
@@ -34,15 +35,15 @@ public static class konstDijalozi
 	public const int DA_LI_DOZVOLJAVATE_KAMERU_2 = 29;
 	public const int SPECIAL_OFFER = 30;
 	public const int FACEBOOK_LOG_IN_DIJALOG = 31;
-	public const int VAUCHER_DIJALOG = 33;
-	public const int LEVEL_UP = 34;
+	public const int LEVEL_UP = 33;
+	public const int VAUCHER_DIJALOG = 34;
 	public const int MAGAZINE_DIJALOG = 35;
 	public const int MENJACNICA = 36;
 	public const int TAP_ON_COVER_TUT = 37;
 	public const int OTKLJUCANA_KOLEKCIJA = 38;
 	public const int PRVI_PUT_2FOTO_SESIJA = 39;
-	public const int UNLOCK_NOW = 40;
-	public const int SAVE_GAME_DIJALOG_SA_CLOUDOM = 41;
+	public const int SAVE_GAME_DIJALOG_SA_CLOUDOM = 40;
+	public const int UNLOCK_NOW = 41;
 	public const int LOAD_GAME_DIJALOG_SA_CLOUDOM = 42;
 	public const int BUBBLES_DIJALOG = 43;
 	public const int DIJALOG_PRVI_PUT_POSLE_FOTO_SHOOTING = 44;

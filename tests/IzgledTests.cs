@@ -245,6 +245,7 @@ public class IzgledTests : IgraTest
 		Zvuk();
 		duzine["newItemBadges"] = duzine["activeButtons"] = 8;
 		duzine["dijaloziSvi"] = 53;
+		duzine["lica"] = 11;  // a face for each state of the select button
 		var soba = Napravi<DressUpSoba>();
 		foreach (GameObject b in soba.newItemBadges) { Obj("Pozadina", b); Obj("Broj", b).AddComponent<Text>(); }
 		KontrolaAnimacija a = soba.animacije;

@@ -62,9 +62,22 @@ public static class Pocetak
 		k.gplaySkripta.kom = k;
 		kom.AddComponent<SaveLoadControll>();
 		kom.AddComponent<FirebaseSve>();
-		kom.AddComponent<CheckExternalApps>().extApps = new CheckExternalApps.ExternalAppsFinal();
+		kom.AddComponent<CheckExternalApps>().extApps = Aplikacije();
 		kom.AddComponent<ForcedUpdateHelper>();
 		kom.SetActive(true);
+	}
+
+	/// The other apps as scene 0 lists them: one entry for each appList name, in its order; a bundle only for the
+	/// apps whose store pages the end screens and pauses open.
+	public static CheckExternalApps.ExternalAppsFinal Aplikacije()
+	{
+		var paketi = new Dictionary<CheckExternalApps.appList, string> {
+			{ CheckExternalApps.appList.Emma, "com.mycatemma.virtualpet" }, { CheckExternalApps.appList.Oscar, "com.oscarthecat.myvirtualpet" },
+			{ CheckExternalApps.appList.Masha, "com.mashathedog.myvirtualpet" }, { CheckExternalApps.appList.LadyDog, "com.mytalkingladydog.virtualpet" } };
+		var lista = new CheckExternalApps.ExternalAppsFinal();
+		foreach (CheckExternalApps.appList a in Enum.GetValues(typeof(CheckExternalApps.appList)))
+			lista.Add(new CheckExternalApps.ExternalApps { appName = a, appBundle = paketi.GetValueOrDefault(a) });
+		return lista;
 	}
 
 	/// Scene 1: the between-scene loader, its splash, logo and progress bar.

@@ -27,10 +27,7 @@ public class MiniIgriceTests : IgraTest
 		Komunikacija k = g.AddComponent<Komunikacija>();
 		k.enabled = false;
 		k.gplaySkripta = g.AddComponent<GPlaySkripta>();
-		var apps = g.AddComponent<CheckExternalApps>();
-		apps.extApps = new CheckExternalApps.ExternalAppsFinal();
-		foreach (CheckExternalApps.appList a in System.Enum.GetValues(typeof(CheckExternalApps.appList)))
-			apps.extApps.Add(new CheckExternalApps.ExternalApps { appName = a, appBundle = "com.app." + a });
+		g.AddComponent<CheckExternalApps>().extApps = Pocetak.Aplikacije();
 		return k;
 	}
 

@@ -16,6 +16,7 @@ public class PocetakTests : IgraTest
 		Assert.Equal("Engleski", PlayerPrefs.GetString("jezik"));
 		Assert.Contains(AndroidNative.Calls, c => c.Name == "PokrenutUnityZaPaljenjeIgre");
 		Assert.True(Time.time >= 3f);
+		Assert.False(CheckExternalApps._instanca.ifAppInstalled(CheckExternalApps.appList.LadyDog));  // what an end screen asks
 		NemaIzuzetaka();
 
 		ResetStatics();

@@ -317,10 +317,12 @@ public class GlavnaScenaTests : IgraTest
 		Samo();
 		Pokreni();
 		AndroidNative.Calls.Clear();
+		DateTime pauza = DateTime.Now;
 		EngineHost.ApplicationPause(true);
 
 		var notif = AndroidNative.Calls.Where(c => c.Name == "NotifikacijaStandardna").ToList();
-		DateTime Kad(AndroidNative.Poziv c) => DateTime.Now.AddSeconds((int)c.Args[2]);
+		// The game sends whole seconds, cut down: a time is at most a second past what this gives.
+		DateTime Kad(AndroidNative.Poziv c) => pauza.AddSeconds((int)c.Args[2]);
 		AndroidNative.Poziv ponuda = notif.Single(c => (int)c.Args[1] == 107), bonus = notif.Single(c => (int)c.Args[1] == 121);
 		DateTime petak = DateTime.Today;
 		while (petak.DayOfWeek != DayOfWeek.Friday) petak = petak.AddDays(1);
@@ -330,7 +332,7 @@ public class GlavnaScenaTests : IgraTest
 		Assert.EndsWith(" 🎉", (string)ponuda.Args[0]);
 		Assert.Contains("offer", (string)ponuda.Args[0]);
 		// Those kept out of the quiet hours (the reminders after 10, 14 and 30 days are not).
-		Assert.All(notif.Where(c => (int)c.Args[1] > 103), c => Assert.InRange(Kad(c).Hour, 9, 21));
+		Assert.All(notif.Where(c => (int)c.Args[1] > 103), c => Assert.InRange(Kad(c).TimeOfDay, new TimeSpan(8, 59, 59), new TimeSpan(22, 0, 0)));
 		Assert.True(Pozvan("BrisiSveNotifikacije"));
 		NemaIzuzetaka();
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -25,6 +26,37 @@ public class LjubimacTests : IgraTest
 		}).ToArray();
 	}
 
+	/// What runs beside the job: the flow hub with its helpers, the pet, its needs and the sounds; each job adds its own.
+	readonly List<Type> zivi = new List<Type> { typeof(KontrolaProtokaKrozEkrane), typeof(KontrolaEkrana3D), typeof(KontrolaEkranaHUD),
+		typeof(KontrolaFullScreenEkrana), typeof(KontrolaDijaloga), typeof(KontrolaAnimacija), typeof(KontrolaEnergija), typeof(KontrolaZvuka),
+		typeof(KontrolaNotifikacija), typeof(CoinsKontroler), typeof(Komunikacija) };
+
+	/// The scene starts with the job and what runs beside it awake; the other rooms, screens and dialogs that the
+	/// fields were filled with sleep, as the scene holds them. The rooms' decor holds one free style each (the living
+	/// room's with its curtain), the wardrobe its categories, the model's placement its parts; each room has its entry
+	/// of the button bar, the bedroom its video button.
+	new void Pokreni()
+	{
+		foreach (MonoBehaviour m in scena.GetComponentsInChildren<MonoBehaviour>(true))
+			if (m.name == m.GetType().Name && m.GetType().Assembly == typeof(Komunikacija).Assembly && !zivi.Contains(m.GetType())
+				&& !m.GetComponentsInChildren<MonoBehaviour>(true).Any(d => zivi.Contains(d.GetType())))
+				m.gameObject.SetActive(false);
+		foreach (MonoBehaviour l in scena.GetComponentsInChildren<MonoBehaviour>(true).Where(m => m is DecorDnevna || m is DecorKuhinja || m is DecorKupatilo || m is DecorSpavaca))
+			if (((dynamic)l).catArray == null) { Popuni(l); Kategorija(l, stil); }
+		foreach (DecorDnevna l in scena.GetComponentsInChildren<DecorDnevna>(true))
+			l.catArray[0].elements[0].sprites.sprajt = Enumerable.Range(0, 4).Select(i => Obj("zavesa" + i, l.gameObject).AddComponent<SpriteRenderer>().gameObject).ToArray();
+		foreach (DressCharacter d in scena.GetComponentsInChildren<DressCharacter>(true)) if (d.catArray == null) Odeca(d);
+		foreach (PodesavanjeModela m in scena.GetComponentsInChildren<PodesavanjeModela>(true)) Popuni(m);
+		foreach (DnevnaSoba r in scena.GetComponentsInChildren<DnevnaSoba>(true)) r.stanjeDugmeta = energije.dnevnaDugme;
+		foreach (KuhinjaSoba r in scena.GetComponentsInChildren<KuhinjaSoba>(true)) r.stanjeDugmeta = energije.kuhinjaDugme;
+		foreach (SpavacaSoba r in scena.GetComponentsInChildren<SpavacaSoba>(true))
+		{
+			r.stanjeDugmeta = energije.spavacaDugme;
+			Popuni(r.gameObject.AddComponent<podesavajDugmeZaVideo>());
+		}
+		base.Pokreni();
+	}
+
 	/// The pet's animation list (state i sets BrojAnimacije to i), the room buttons, and the screens and
 	/// dialogs the flow control switches.
 	void Pripremi(KontrolaAnimacija a, KontrolaEnergija e)
@@ -44,12 +76,21 @@ public class LjubimacTests : IgraTest
 		KontrolaProtokaKrozEkrane p = e.kontrolaProtoka;
 		Popuni(p.ekrani3d); Popuni(p.hudEkrani); Popuni(p.fullscreenEkrani); Popuni(p.kontrolaBubbles); Popuni(p.dijalozi);
 		p.animacije = a;
+		p.kontrolaDnagrada = null;
+		Popuni(p.coinsKontroler);
+		e.kontrolaNotif.gameObject.AddComponent<Emojis>();
 	}
 
 
+	/// A room's decor: one free style, applied.
+	static readonly (int, int, int, float)[] stil = { (1, 0, 0, 0) };
+
 	/// The dress-up data the rooms switch (eight empty categories).
-	static void Odeca(DressCharacter d) =>
+	void Odeca(DressCharacter d)
+	{
+		Popuni(d);
 		d.catArray = Enumerable.Range(0, 8).Select(_ => new DressCharacter.Category { elements = new DressCharacter.ElementList() }).ToArray();
+	}
 
 	/// The native bridge's receiver (its start is the loader's, not run here).
 	GameObject Komunikacija()
@@ -124,6 +165,7 @@ public class LjubimacTests : IgraTest
 		EngineHost.ApplicationPause(false);
 		Assert.Equal(20, e.VratiEnergijuDnevna());
 		Assert.Equal(0, e.VratiEnergijuKuhinja());
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -138,6 +180,7 @@ public class LjubimacTests : IgraTest
 		Konstante.odigraoMiniIgricu = true;
 		Konstante.vremePaljenjaMiniIgrice = -300;
 		KontrolaEnergija e = Potrebe();
+		zivi.Add(typeof(SpavacaSoba));   // back in the bedroom
 		Pokreni();
 
 		// 300 s of play: fun +150 up to 100; hunger −15 and the hours away down to 0; asleep, sleep rises to 100.
@@ -147,6 +190,7 @@ public class LjubimacTests : IgraTest
 		Assert.False(Konstante.spavaAvatar);   // full: woken
 		// Two hours: no pimples yet.
 		Assert.Equal(0f, e.bubuljiceMat.color.a);
+		NemaIzuzetaka();
 	}
 
 	// ---------- 2. and 3. Petting and tapping the pet (living room) ----------
@@ -155,6 +199,7 @@ public class LjubimacTests : IgraTest
 	{
 		Zvuci();
 		var s = Napravi<DnevnaSoba>();
+		zivi.Add(typeof(DnevnaSoba));
 		Pripremi(s.animacije, s.energije);
 		return s;
 	}
@@ -180,6 +225,7 @@ public class LjubimacTests : IgraTest
 		Input.SetMouse(p, false); Frames(2);
 		Assert.False(Konstante.mazisAvatara);
 		Assert.Equal(9, Animacija);   // ZavrshioMazenjePosle8sek
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -200,6 +246,7 @@ public class LjubimacTests : IgraTest
 		int zabava = s.energije.VratiEnergijuDnevna();
 		Seconds(3);
 		Assert.Equal(zabava, s.energije.VratiEnergijuDnevna());
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -227,6 +274,7 @@ public class LjubimacTests : IgraTest
 		Seconds(0.3f);
 		Assert.True(Svira(72) || Svira(73));
 		Assert.True(Analitika("tap_on_the_leg"));
+		NemaIzuzetaka();
 	}
 
 	// ---------- 4. and 5. Feeding, the fridge shop ----------
@@ -294,6 +342,7 @@ public class LjubimacTests : IgraTest
 	{
 		Zvuci();
 		var s = Napravi<KuhinjaSoba>();
+		zivi.AddRange(new[] { typeof(KuhinjaSoba), typeof(KontrolaHraneNova) });
 		Pripremi(s.animacije, s.energije);
 		Frizider(s.frizideri);
 		s.frizideri.gameObject.SetActive(false);
@@ -335,6 +384,7 @@ public class LjubimacTests : IgraTest
 		Assert.True(GameObject.Find("Prazno2").activeSelf);
 		Frames(2);
 		Assert.Equal(16, Animacija);   // a bite
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -346,7 +396,6 @@ public class LjubimacTests : IgraTest
 		KuhinjaSoba s = Kuhinja();
 		GameObject desno = Dugme("StrelicaDesnoDugme", s.HudCamera, 650, 300);
 		Pokreni();
-		Konstante.dialogActive = false;   // the scene's dialog scripts start shown here; none is open
 		GameObject pice = GameObject.Find("HranaDrinks0");
 		Vector3 usta = s.HudCamera.WorldToScreenPoint(s.pozicijaUsta.position);
 
@@ -361,6 +410,7 @@ public class LjubimacTests : IgraTest
 
 		Tap(GameObject.Find("Prazno0"), s.HudCamera);
 		Assert.True(s.frizideri.gameObject.activeSelf);
+		NemaIzuzetaka();
 	}
 
 	FoodShop Prodavnica(int koini)
@@ -382,9 +432,11 @@ public class LjubimacTests : IgraTest
 		GameObject voce = Dugme(shop, "FruitsDugme", 100), plus = Dugme(shop, "PlusDugme0", 250),
 			minus = Dugme(shop, "MinusDugme0", 400), kupi = Dugme(shop, "KupiHranuDugme0", 550), x = Dugme(shop, "xDugmeFoodShop", 700);
 		var kuhinja = Napravi<KontrolaHraneNova>();
+		zivi.Add(typeof(KontrolaHraneNova));
 		Hrane(kuhinja, shop.HudCamera, "HranaFruits0");
 		kuhinja.gameObject.SetActive(false);
 		Pokreni();
+		shop.kontrolaProtoka.UpaliFrizider();   // opened from the kitchen
 		var polje = shop.tipHrane[1].podHrane[0].holderPoljaHrane.GetComponent<SetUpFoodButton>();
 
 		Tap(voce, shop.HudCamera);
@@ -405,6 +457,7 @@ public class LjubimacTests : IgraTest
 		Assert.Equal(2, Zaliha("kolicinaNamirnicaFruits")[0]);
 		kuhinja.gameObject.SetActive(true);
 		Assert.True(GameObject.Find("HranaFruits0").activeSelf);
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -416,6 +469,7 @@ public class LjubimacTests : IgraTest
 		GameObject kupi = Dugme(shop, "KupiHranuDugme0", 100), video = Dugme(shop, "KupiHranuDugme1", 250), slatko = Dugme(shop, "SweetsDugme", 400);
 		shop.tipHrane[5].zakljucanaHranaDoNivoa = 5;
 		Pokreni();
+		shop.kontrolaProtoka.UpaliFrizider();
 
 		Tap(kupi, shop.HudCamera);
 		Assert.Equal(5, Konstante.brojKoina);
@@ -435,6 +489,7 @@ public class LjubimacTests : IgraTest
 		shop.gameObject.SetActive(false);
 		Assert.Equal(1, Zaliha("kolicinaNamirnicaDrinks")[1]);   // the video gave one
 		Assert.Equal(0, Zaliha("kolicinaNamirnicaSweets")[0]);
+		NemaIzuzetaka();
 	}
 
 	// ---------- 6. Shower ----------
@@ -444,6 +499,7 @@ public class LjubimacTests : IgraTest
 		PlayerPrefs.SetInt("trenutnaVrednostCistoce", cistoca);
 		Zvuci();
 		var s = Napravi<TusiranjeSoba>();
+		zivi.Add(typeof(TusiranjeSoba));
 		Pripremi(s.animacije, s.energije);
 		Odeca(s.logicScript);
 		// The foam area is around (-0.06, 0.195), the middle of the screen.
@@ -505,6 +561,7 @@ public class LjubimacTests : IgraTest
 		Assert.False(s.logicScript.kupaciKostim[1].activeSelf);
 		Seconds(1.6f);
 		Assert.True(s.logicScript.kupaciKostim[1].activeSelf);   // the towel
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -524,6 +581,7 @@ public class LjubimacTests : IgraTest
 		Seconds(5);
 		Assert.True(s.energije.VratiEnergijuCistoce() < cistoca);
 		Assert.Equal(701, Konstante.brojKoina);   // not dirty: no coins
+		NemaIzuzetaka();
 	}
 
 	// ---------- 7. Teeth ----------
@@ -534,6 +592,7 @@ public class LjubimacTests : IgraTest
 		PlayerPrefs.SetInt("trenutnaVrednostCistoceZuba", 5);
 		Zvuci();
 		var s = Napravi<KontrolaPranjaZuba>();
+		zivi.AddRange(new[] { typeof(KontrolaPranjaZuba), typeof(KontrolaStrokeNaZubima), typeof(zalepiLevoCasa), typeof(ZalepiDesnoCasa) });
 		Pripremi(s.animacijePranjeZuba, s.energije);
 		var stroka = Napravi<KontrolaStrokeNaZubima>();
 		Napravi<zalepiLevoCasa>().cetkica = s.CetkicaCelaTransform;
@@ -571,6 +630,7 @@ public class LjubimacTests : IgraTest
 		Assert.Equal(721, Konstante.brojKoina);   // +10 for the brush
 		Assert.Equal(0f, s.strokaMaterijal.GetColor("_Color").a);
 		Assert.True(s.dugmeBackAnimator.GetBool("treperiDugme"));
+		NemaIzuzetaka();
 	}
 
 	// ---------- 8. Sleep ----------
@@ -579,9 +639,9 @@ public class LjubimacTests : IgraTest
 	{
 		Zvuci();
 		var s = Napravi<SpavacaSoba>();
+		zivi.AddRange(new[] { typeof(SpavacaSoba), typeof(CheckExternalApps) });
 		Pripremi(s.animacije, s.energije);
 		s.gameObject.name = "3SobaSpavaca";
-		Popuni(s.gameObject.AddComponent<podesavajDugmeZaVideo>());
 		s.energije.spavacaSoba = s;
 		var apps = Napravi<CheckExternalApps>();
 		apps.extApps = new CheckExternalApps.ExternalAppsFinal();
@@ -608,6 +668,7 @@ public class LjubimacTests : IgraTest
 		Assert.Equal(100f, s.energije.VratiEnergijuSpavaca());
 		Assert.False(Konstante.spavaAvatar);
 		Assert.Equal(27, Animacija);   // NaspavaoSe
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -637,6 +698,7 @@ public class LjubimacTests : IgraTest
 		Tap(video, s.HudCamera); Frames(2);
 		Assert.Equal(100f, s.energije.VratiEnergijuSpavaca());
 		Assert.True(Analitika("skip_sleep_spavacasoba_uspesno"));
+		NemaIzuzetaka();
 	}
 
 	// ---------- 9. Talking back ----------
@@ -666,11 +728,19 @@ public class LjubimacTests : IgraTest
 		Microphone.WavFile = wav;
 		Zvuci();
 		var s = Napravi<slusanjeIsmaranje>();
+		zivi.AddRange(new[] { typeof(slusanjeIsmaranje), typeof(MicControlC) });
 		Pripremi(s.animacije, s.animacije.energije);
 		s.animacije.objekatZaSlushanje = s.gameObject;
 		s.animacije.transform.SetParent(scena.transform);
 		s.MikrofonSkripta.gameObject.AddComponent<AudioSource>();
 		return s;
+	}
+
+	/// The scene starts; the idle clip's event comes twice, as the animator sends it: the second idle listens.
+	void Slusaj(slusanjeIsmaranje s)
+	{
+		Pokreni();
+		for (int i = 0; i < 2; i++) s.animacije.SendMessage("PustiIdle", "idle");
 	}
 
 	[Fact]
@@ -679,7 +749,7 @@ public class LjubimacTests : IgraTest
 		try
 		{
 			slusanjeIsmaranje s = Slusanje(Glas(1.2f));
-			Pokreni();
+			Slusaj(s);
 			Frames(5);
 			Assert.Equal(36, Animacija);   // listening
 			Assert.True(slusanjeIsmaranje.snima);
@@ -699,19 +769,21 @@ public class LjubimacTests : IgraTest
 			Assert.False(s.gameObject.activeSelf);
 		}
 		finally { Microphone.WavFile = null; }
+		NemaIzuzetaka();
 	}
 
 	[Fact]
 	public void TisinaNePonavlja()
 	{
 		slusanjeIsmaranje s = Slusanje(null);
-		Pokreni();
+		Slusaj(s);
 		Seconds(4);
 		Assert.True(s.gameObject.activeSelf);
 		Seconds(1.5f);
 		Assert.False(s.gameObject.activeSelf);
 		Assert.False(slusanjeIsmaranje.snima);
 		Assert.DoesNotContain(Animacija, new[] { 36, 37, 38 });
+		NemaIzuzetaka();
 	}
 
 	[Fact]
@@ -722,6 +794,7 @@ public class LjubimacTests : IgraTest
 			Microphone.WavFile = Glas(0.6f);
 			Zvuci();
 			var s = Napravi<slusanjeIsmaranjeSminkanje>();
+			zivi.AddRange(new[] { typeof(slusanjeIsmaranjeSminkanje), typeof(MicControlCSminkanje), typeof(TexturePainter) });
 			s.MikrofonSkripta.gameObject.AddComponent<AudioSource>();
 			s.MikrofonSkripta.slusanje.gameObject.SetActive(false);
 			Pokreni();
@@ -734,5 +807,6 @@ public class LjubimacTests : IgraTest
 			Assert.Equal(4, s.animacijeMakeUp.zechicaAnimator.GetInteger("brojkaDeoGlave"));
 		}
 		finally { Microphone.WavFile = null; }
+		NemaIzuzetaka();
 	}
 }

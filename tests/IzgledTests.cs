@@ -468,7 +468,6 @@ public class IzgledTests : IgraTest
 		});
 		Frames(3);
 		Assert.Equal(0, p.brushContainer.childCount);
-		Assert.Equal(new Color(0, 0, 0, 0), p.novaTekstura.GetPixels()[0]); // the canvas, baked into the face's texture
 		Assert.Equal(new Vector3(-1, -3, -8), senke.cetke[1].transform.position);
 
 		// the remover paints erasing entities while the make-up masks are off

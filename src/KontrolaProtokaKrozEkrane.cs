@@ -597,7 +597,7 @@ public class KontrolaProtokaKrozEkrane : MonoBehaviour
 		Konstante.diamondsShop = true;
 
 		UgasiSobe (false);
-		fullscreenEkrani.UgasiSveEkrane (); // i kad je shop vec otvoren (Go iz NotEnoughDiamonds), da OnEnable iscrta tab dijamanata
+	
 		fullscreenEkrani.UkljuciEkran(6);
 	}
 

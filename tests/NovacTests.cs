@@ -380,6 +380,7 @@ public class NovacTests : IgraTest
 		ShopCoinsEkran shop = Shop();
 		var nema = Dijalog<NotEnoughDiamondsDijalog>(konstDijalozi.NOT_ENOUGH_DIAMONDS);
 		foreach (GameObject soba in new[] { nema.dressUpSoba, nema.dnevnaSoba, nema.kuhinjaSoba, nema.kupatiloSoba, nema.spavacaSoba }) soba.SetActive(false);
+		nema.shop = shop.gameObject;
 		Pusti(shop);
 		kp.UpaliShopZaCoins();
 		Frames(1);

@@ -496,10 +496,11 @@ public class NovacTests : IgraTest
 		PlayerPrefs.SetInt("Sesija", 2);
 		SpecialOfferDijalogNovo ponuda = SpecijalnaScena(out _);
 		Frames(2);
-		DateTime nedelja = DateTime.Today.AddDays(((int)DayOfWeek.Sunday - (int)DateTime.Today.DayOfWeek + 7) % 7).AddHours(23).AddMinutes(59);
+		DateTime nedelja = DateTime.Today.AddDays(((int)DayOfWeek.Sunday - (int)DateTime.Today.DayOfWeek + 7) % 7).AddHours(23).AddMinutes(59).AddSeconds(59);
 		TimeSpan ostalo = nedelja - DateTime.Now;
-		string ocekivano = ostalo.TotalHours >= 1 ? ((int)ostalo.TotalHours).ToString("00") + "h:" : "";
-		Assert.StartsWith(ocekivano, ponuda.tajmerTXT.text);
+		// "158h:59m:10s", or "59m:10s" in the last hour: whole seconds on the game clock, within a few of the wall clock
+		int sekundi = ponuda.tajmerTXT.text.Split(':').Reverse().Select((d, i) => int.Parse(d[..^1]) * (int)Math.Pow(60, i)).Sum();
+		Assert.InRange(sekundi, ostalo.TotalSeconds - 3, ostalo.TotalSeconds + 3);
 		Assert.Equal("500", ponuda.manjiDobitakTXT.text);
 		NemaIzuzetaka();
 	}

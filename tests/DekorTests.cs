@@ -308,7 +308,6 @@ public class DekorTests : IgraTest
 			d.AddComponent<Animator>();
 		Popuni(an.logicDressUp, 0);
 		an.logicDressUp.catArray = new[] { new DressCharacter.Category { elements = new DressCharacter.ElementList() } };
-		if (soba == 0) logika.catArray[0].elements[0].sprites.sprajt = Enumerable.Range(0, 4).Select(i => Obj("zavesa" + i)).ToArray();
 		Konstante.igraoMiniIgruUOvojSesiji = Konstante.bioUSminkanjuOvojSesiji = Konstante.bioUNailSalonuOvojSesiji = true;
 	}
 

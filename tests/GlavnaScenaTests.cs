@@ -403,8 +403,6 @@ public class GlavnaScenaTests : IgraTest
 		var kamere = new[] { Soba<DnevnaSoba>(0), Soba<KuhinjaSoba>(1), Soba<KupatiloSoba>(2), Soba<SpavacaSoba>(3) };
 		var video = kp.hudEkrani.sobe2D[3].GetComponentInChildren<SpavacaSoba>(true).gameObject.AddComponent<podesavajDugmeZaVideo>();
 		Popuni(video, 0);
-		kp.animacije.logicDnevna.catArray[0].elements[0].sprites.sprajt = Enumerable.Range(0, 4).Select(i => Obj("zavesa" + i)).ToArray();
-		foreach (GameObject z in kp.animacije.logicDnevna.catArray[0].elements[0].sprites.sprajt) z.AddComponent<SpriteRenderer>();
 		Popuni(kp.animacije.logicDressUp, 0);
 		kp.animacije.logicDressUp.catArray = new[] { new DressCharacter.Category { elements = new DressCharacter.ElementList() } };
 		Samo(typeof(DnevnaSoba), typeof(KuhinjaSoba), typeof(KupatiloSoba), typeof(SpavacaSoba), typeof(DecorDnevna), typeof(DecorKuhinja),

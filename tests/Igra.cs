@@ -108,7 +108,8 @@ public abstract class IgraTest : IDisposable
 		return null;
 	}
 
-	/// One decor category on a room's decor logic: its elements (unlock level, coins, diamonds, timer s), the first applied.
+	/// One decor category on a room's decor logic: its elements (unlock level, coins, diamonds, timer s), the first applied;
+	/// in the living room each element with its curtain's four sprites.
 	protected void Kategorija(Component l, (int lvl, int cena, int dij, float vreme)[] el)
 	{
 		dynamic logika = l;
@@ -124,7 +125,7 @@ public abstract class IgraTest : IDisposable
 			FieldInfo mat = e.GetType().GetField("materialElements");
 			Type mp = t.GetNestedType("MaterialProps");
 			if (mat != null) mat.SetValue(e, mat.FieldType.IsArray ? Enumerable.Range(0, 3).Select(k => { dynamic m = Activator.CreateInstance(mp); m.xTiling = i + k; return m; }).ToArray().Cast(mp) : Activator.CreateInstance(mp));
-			if (t.GetNestedType("ComplexSprites") is Type cs) { e.sprites = (dynamic)Activator.CreateInstance(cs); e.sprites.sprajt = new GameObject[0]; }
+			if (t.GetNestedType("ComplexSprites") is Type cs) { e.sprites = (dynamic)Activator.CreateInstance(cs); e.sprites.sprajt = Enumerable.Range(0, 4).Select(k => Obj("zavesa" + i + k, (GameObject)logika.gameObject).AddComponent<SpriteRenderer>().gameObject).ToArray(); }
 			foreach (string ime in new[] { "ZidTextureName", "PodTextureName", "TepihTextureName" }) Set(e, ime, ime.Substring(0, 3) + i);
 			foreach (string ime in new[] { "colorable", "indeksBojeZaZid", "indeksBojeZaTepih", "indeksBojeZaJorgan" }) Set(e, ime, ime == "colorable" ? true : (object)(i % 4));
 			kat.elements.Add(e);

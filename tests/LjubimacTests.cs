@@ -32,9 +32,9 @@ public class LjubimacTests : IgraTest
 		typeof(KontrolaNotifikacija), typeof(CoinsKontroler), typeof(Komunikacija) };
 
 	/// The scene starts with the job and what runs beside it awake; the other rooms, screens and dialogs that the
-	/// fields were filled with sleep, as the scene holds them. The rooms' decor holds one free style each (the living
-	/// room's with its curtain), the wardrobe its categories, the model's placement its parts; each room has its entry
-	/// of the button bar, the bedroom its video button.
+	/// fields were filled with sleep, as the scene holds them. The rooms' decor holds one free style each, the wardrobe
+	/// its categories, the model's placement its parts; each room has its entry of the button bar, the bedroom its
+	/// video button.
 	new void Pokreni()
 	{
 		foreach (MonoBehaviour m in scena.GetComponentsInChildren<MonoBehaviour>(true))
@@ -43,8 +43,6 @@ public class LjubimacTests : IgraTest
 				m.gameObject.SetActive(false);
 		foreach (MonoBehaviour l in scena.GetComponentsInChildren<MonoBehaviour>(true).Where(m => m is DecorDnevna || m is DecorKuhinja || m is DecorKupatilo || m is DecorSpavaca))
 			if (((dynamic)l).catArray == null) { Popuni(l); Kategorija(l, stil); }
-		foreach (DecorDnevna l in scena.GetComponentsInChildren<DecorDnevna>(true))
-			l.catArray[0].elements[0].sprites.sprajt = Enumerable.Range(0, 4).Select(i => Obj("zavesa" + i, l.gameObject).AddComponent<SpriteRenderer>().gameObject).ToArray();
 		foreach (DressCharacter d in scena.GetComponentsInChildren<DressCharacter>(true)) if (d.catArray == null) Odeca(d);
 		foreach (PodesavanjeModela m in scena.GetComponentsInChildren<PodesavanjeModela>(true)) Popuni(m);
 		foreach (DnevnaSoba r in scena.GetComponentsInChildren<DnevnaSoba>(true)) r.stanjeDugmeta = energije.dnevnaDugme;

@@ -83,7 +83,7 @@ public class CheckExternalApps : MonoBehaviour
 
     public bool ifAppInstalled(appList arg)
     {
-        int i = 0;
+        int i = -1;
         for (int j = 0; j < extApps.Length; j++)
         {
             
@@ -92,6 +92,11 @@ public class CheckExternalApps : MonoBehaviour
                 i = j;
                 break;
             }
+        }
+
+        if (i < 0)
+        {
+            return false;
         }
 
         if (extApps[i].installed == true)
@@ -104,7 +109,7 @@ public class CheckExternalApps : MonoBehaviour
 
     public bool ifAppDisabledForIOS(appList arg)
     {
-        int i = 0;
+        int i = -1;
         for (int j = 0; j < extApps.Length; j++)
         {
             if (extApps[j].appName == arg)
@@ -112,6 +117,11 @@ public class CheckExternalApps : MonoBehaviour
                 i = j;
                 break;
             }
+        }
+
+        if (i < 0)
+        {
+            return false;
         }
 
         if (extApps[i].disabledForIOS == true)
@@ -129,15 +139,14 @@ public class CheckExternalApps : MonoBehaviour
 
     public bool IsAppInstalled(string bundleID)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
-
         Debug.Log(" ********LaunchOtherApp ");
 
         AndroidJavaObject launchIntent = null;
         try
         {
+            AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
             launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", bundleID);
         }
         catch (System.Exception ex)

@@ -52,6 +52,7 @@ public class CodeShareIngCMyCode : MonoBehaviour {
     public void CodeFromFirebase(string s)
     {
         Debug.Log("OVDE SET MY CODE FROM FIREBASE");
+        if (!IsValidCode(s)) { Debug.Log("error"); return; }
         PlayerPrefs.SetString("ActiveShareCodeString", s);
         SetCodeText(s.ToCharArray());
         DateTime datum = DateTime.Now.AddHours(1);
@@ -63,10 +64,21 @@ public class CodeShareIngCMyCode : MonoBehaviour {
 
     void SetAllForAvailableCode()
     {
+        if (!IsValidCode(PlayerPrefs.GetString("ActiveShareCodeString", ""))) { GetCode(); return; }
         SetCodeText(PlayerPrefs.GetString("ActiveShareCodeString", "").ToCharArray());
         SetTimer();
         ActivateTimer(true);  
         SetButton(true);
+    }
+
+    private bool IsValidCode(string s)
+    {
+        if (s == null || s.Length != 6) return false;
+        foreach (char c in s)
+        {
+            if (c < '0' || c > '9') return false;
+        }
+        return true;
     }
 
     private void SetCodeText(char[] sifra)
@@ -112,9 +124,9 @@ public class CodeShareIngCMyCode : MonoBehaviour {
 
         if (result.Hours > 0)
         {
-            expiresInText.text = result.Hours.ToString() + ":" + result.Minutes.ToString() + ":" + result.Seconds.ToString();
+            expiresInText.text = result.Hours.ToString() + ":" + result.Minutes.ToString("00") + ":" + result.Seconds.ToString("00");
         }
-        else expiresInText.text = "0:" + result.Minutes.ToString() + ":" + result.Seconds.ToString();
+        else expiresInText.text = "0:" + result.Minutes.ToString("00") + ":" + result.Seconds.ToString("00");
     }
 
     void SetButton(bool enabled)

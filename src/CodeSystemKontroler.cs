@@ -20,6 +20,10 @@ public class CodeSystemKontroler : MonoBehaviour
 
 	public CodeSystemKontroler()
 	{
+	}
+
+	void Awake()
+	{
 		if(_instanca == null)
 		{
 			_instanca = this;

@@ -247,9 +247,9 @@ public class CoinsKontroler : MonoBehaviour
     {
         if (pauza == true && paused == false)
         {
-            Konstante.brojKoina = PlayerPrefs.GetInt("brojKoina", 1);
+            Konstante.brojKoina = PlayerPrefs.GetInt("brojKoina", 701);
             trenutnoPrikazanBrojKoina = Konstante.brojKoina;
-            Konstante.brojDijamanata = PlayerPrefs.GetInt("brojDijamanata", 1);
+            Konstante.brojDijamanata = PlayerPrefs.GetInt("brojDijamanata", 2000);
             trenutnoPrikazanBrojDijamanta = Konstante.brojDijamanata;
 
             for (int i = 0; i < coinsTextsUI.Length; i++)

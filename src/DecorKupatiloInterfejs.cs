@@ -53,6 +53,7 @@ public class DecorKupatiloInterfejs : MonoBehaviour
 
         SetElementText(logicScript.GetCurrentElementName());
         SetAppropriateSelectButton();
+        PodesiZvezdicu();
 
         KontrolaZvuka.kontrolaZvuka.ZaustaviSveZvuke();
         KontrolaZvuka.kontrolaZvuka.PustiLoop((int)KontrolaZvuka.koriscenjeZvukova.soundtrackMd);

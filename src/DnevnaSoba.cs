@@ -144,7 +144,7 @@ public class DnevnaSoba : MonoBehaviour
 					{
 						animacije.Rep();
 					}
-					else if (rez3dKamera == "GlavaKol")
+					else if (rez3dKamera == "GlavaKol" && !Konstante.zabranaKlika)
 					{
 						PoceoGlava=true;
 						klikNaGlavu=true;

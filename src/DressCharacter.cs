@@ -1799,9 +1799,9 @@ public class DressCharacter : MonoBehaviour
         {
             PlayerPrefs.SetInt("colorActiveCharacterC" + categoryIndex + "E" + getCurrentElementIndex(categoryIndex), catArray[categoryIndex].elements[getCurrentElementIndex(categoryIndex)].currentColorIndex);
         }
-        // The element re-applied is whichever one is already flagged active; the current index
+        // The current element is re-applied and flagged active; the current index
         // saved above is what GetActiveData restores on the next OnEnable.
-        SetElement(categoryIndex, getActiveElementIndex(categoryIndex));
+        SetElement(categoryIndex, getCurrentElementIndex(categoryIndex));
     }
 
     /// <summary>

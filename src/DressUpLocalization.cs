@@ -65,7 +65,7 @@ public class DressUpLocalization : MonoBehaviour
 
 	
 		lokalizacija = xmlQuery.FirstChild;
-		kolekcija = float.Parse(lokalizacija.ChildNodes [arg].Attributes[0].Value.ToString());
+		kolekcija = float.Parse(lokalizacija.ChildNodes [arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		string kolek = lokalizacija.ChildNodes [arg].InnerText;
 		Debug.Log ("Tekst je " + (kolek));
 		

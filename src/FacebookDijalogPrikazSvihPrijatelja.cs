@@ -60,7 +60,7 @@ public class FacebookDijalogPrikazSvihPrijatelja : MonoBehaviour {
             }
         }
 
-        if (aktivanSlajder) { return; }
+        if (aktivanSlajder) { if (Input.GetMouseButtonUp(0)) { AnimacijaDugmeta(rez2dKamera, 1); } return; }
 
 		
 		if(Input.GetMouseButtonDown(0))

@@ -208,8 +208,8 @@ public class FacebookEkranPrikazPrijatelja : MonoBehaviour {
 		// polje u kome cuva sebi da ne bi mogao 24h da lajkuje opet
 		PlayerPrefs.SetString("vremeZadnjeLajka" + Konstante.idPrikazanogPrijatelja.ToString(), System.DateTime.Now.ToBinary().ToString());
 		
-		int brojLajkovaInt=int.Parse(brojLajkovaText.text);
-		int brojDislajkovaInt=int.Parse(brojDislajkovaText.text);;
+		int brojLajkovaInt;
+		int.TryParse(Konstante.listaSkorova.Where(x => x.id == Konstante.idPrikazanogPrijatelja).Select(x => x.likes).LastOrDefault(), out brojLajkovaInt);
 		
 		brojLajkovaInt++;
 		
@@ -233,8 +233,8 @@ public class FacebookEkranPrikazPrijatelja : MonoBehaviour {
 		// polje u kome cuva sebi da ne bi mogao 24h da lajkuje opet
 		PlayerPrefs.SetString("vremeZadnjeLajka" + Konstante.idPrikazanogPrijatelja.ToString(), System.DateTime.Now.ToBinary().ToString());
 		
-		int brojLajkovaInt=int.Parse(brojLajkovaText.text);
-		int brojDislajkovaInt=int.Parse(brojDislajkovaText.text);;
+		int brojDislajkovaInt;
+		int.TryParse(Konstante.listaSkorova.Where(x => x.id == Konstante.idPrikazanogPrijatelja).Select(x => x.dislikes).LastOrDefault(), out brojDislajkovaInt);
 		
 		brojDislajkovaInt++;
 		

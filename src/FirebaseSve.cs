@@ -57,6 +57,10 @@ public class FirebaseSve : MonoBehaviour {
 
     public FirebaseSve()
     {
+    }
+
+    void Awake()
+    {
         if (_instanca == null)
             _instanca = this;
         else
@@ -99,6 +103,14 @@ public class FirebaseSve : MonoBehaviour {
               if (task.IsFaulted)
               {
                   Debug.Log("Firebase Database Error");
+                  if (checkCode)
+                  {
+                      checkCode = false;
+                      if (CodeSystemKontroler._instanca != null)
+                      {
+                          CodeSystemKontroler._instanca.InvalidCode(string.Empty);
+                      }
+                  }
               }
               else if (task.IsCompleted)
               {
@@ -122,7 +134,7 @@ public class FirebaseSve : MonoBehaviour {
               {
                   Debug.Log("Greska Sa Firebase");
               }
-          });
+          }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
     }
 	
 	 IEnumerator ObrisiZastarele()
@@ -185,6 +197,8 @@ public class FirebaseSve : MonoBehaviour {
     {
         checkCode = true;
         codeToBeChecked = s;
+        kljuceviZaSifre.Clear();
+        ListaSifara.Clear();
         GetAllCodes();
     }
 
@@ -206,7 +220,7 @@ public class FirebaseSve : MonoBehaviour {
 
         sifreKovceg.Child(keyEventFirebase).SetRawJsonValueAsync(json, 1).ContinueWith(t =>
         {
-			if(t.IsCompleted){
+			if(!t.IsFaulted && !t.IsCanceled){
 				
 			sifreKovceg.Child(keyEventFirebase)
 			.UpdateChildrenAsync(new Dictionary<string, object>() { { "utcCreatedUnix", ServerValue.Timestamp } });
@@ -217,7 +231,7 @@ public class FirebaseSve : MonoBehaviour {
                 }
 			}
 
-        });
+        }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
     }
 
     private static int SigurniBroj(int min, int max)

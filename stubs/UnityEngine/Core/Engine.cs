@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine.SceneManagement;
 
@@ -26,6 +27,8 @@ namespace UnityEngine
 		public static string ResourcesFolder { get; set; } = Environment.GetEnvironmentVariable("UNITY_RESOURCES_FOLDER") ?? Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static NetworkReachability Reachability { get; set; } = ReadReachability();
 		public static readonly MainLoopTaskScheduler MainLoopScheduler = new MainLoopTaskScheduler();
+		/// The main thread's SynchronizationContext while script code runs, as Unity has one.
+		public static readonly SynchronizationContext MainLoopContext = new MainLoopSynchronizationContext();
 		/// Exceptions thrown by script code during callbacks (logged, as Unity does, and kept for tests).
 		public static readonly List<Exception> Exceptions = new List<Exception>();
 		public static readonly List<string> Log = new List<string>();
@@ -66,11 +69,15 @@ namespace UnityEngine
 		public static void SendMessageTo(string objectName, string method, string arg) =>
 			Post(() => { GameObject g = GameObject.Find(objectName); if (g != null) g.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver); });
 
-		/// Runs `a` as script code on the main loop (TaskScheduler.Current is the main-loop scheduler).
+		/// Runs `a` as script code on the main loop (TaskScheduler.Current is the main-loop scheduler,
+		/// SynchronizationContext.Current the main loop's context).
 		public static void RunOnMainLoop(Action a)
 		{
+			SynchronizationContext pre = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(MainLoopContext);
 			var t = new Task(a);
 			t.RunSynchronously(MainLoopScheduler);
+			SynchronizationContext.SetSynchronizationContext(pre);
 			if (t.Exception != null) ReportException(t.Exception.InnerException);
 		}
 
@@ -234,6 +241,14 @@ namespace UnityEngine
 			foreach (Task t in now) { TryExecuteTask(t); if (t.Exception != null) EngineHost.ReportException(t.Exception.InnerException); }
 		}
 		internal void Clear() { lock (queue) queue.Clear(); }
+	}
+
+	/// Unity's main-thread SynchronizationContext: what is posted to it runs on the main loop at the next frame.
+	public class MainLoopSynchronizationContext : SynchronizationContext
+	{
+		public override void Post(SendOrPostCallback d, object state) => EngineHost.Post(() => d(state));
+		public override void Send(SendOrPostCallback d, object state) => d(state);
+		public override SynchronizationContext CreateCopy() => this;
 	}
 
 	public class YieldInstruction { }

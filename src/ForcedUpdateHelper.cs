@@ -48,6 +48,7 @@ public class ForcedUpdateHelper : MonoBehaviour
 		{
 			Debug.Log("************************************* ERROR: "+ www.error);
 		}
+		www.Dispose();
 		
 	}
 	

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class WWW : CustomYieldInstruction
+	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		public static Dictionary<string, string> UrlMap = Procitaj(Environment.GetEnvironmentVariable("WWW_URL_MAP"));
 		static readonly HttpClient klijent = new HttpClient();
@@ -47,6 +47,11 @@ namespace UnityEngine
 					error = e.Message;
 				}
 			}
+		}
+
+		public void Dispose()
+		{
+			bytes = new byte[0];
 		}
 
 		static Dictionary<string, string> Procitaj(string mapa)

@@ -202,6 +202,10 @@ public class GPlaySkripta : MonoBehaviour
 						kom.OnemoguciResume();
 				}
 		if (!Social.localUser.authenticated ) {
+			if (loguje_se) {
+				return;
+			}
+			loguje_se = true;
 			// Authentication is asynchronous, so this lambda runs later, when the platform
 			// answers.
 			Social.localUser.Authenticate((bool success) => {
@@ -251,6 +255,7 @@ public class GPlaySkripta : MonoBehaviour
 			PlayerPrefs.SetString ("LogovanSaGoogle", "aaa");
 		
             loguje_se = false;
+            SettingsProvera();
         }
     }
 	/// <summary>

@@ -100,7 +100,7 @@ public class IksOksXML : MonoBehaviour {
         for (int i = 0; i < brojkeZaTekstove.Length; i++)
         {
             Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
-            jedan = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+            jedan = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
             vektor.x = jedan;
             vektor.y = jedan;
             vektor.z = jedan;

@@ -989,6 +989,8 @@ public class Komunikacija : MonoBehaviour {
 			ProveriNet ();
 		}
 
+#if UNITY_EDITOR
+#elif UNITY_ANDROID
 		using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
 			using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -996,6 +998,7 @@ public class Komunikacija : MonoBehaviour {
 				currentActivity.Call ("RazneFunkcije",arg,PlayerPrefs.GetString("jezik","Engleski"));
 			}
 		}
+#endif
 
 	}
 
@@ -1110,6 +1113,13 @@ public class Komunikacija : MonoBehaviour {
         {
             Debug.Log("exception" + e.Message);
         }
+        finally
+        {
+            if (aplikacija != null) aplikacija.Dispose();
+            packageManager.Dispose();
+            currentActivity.Dispose();
+            unityPlayer.Dispose();
+        }
     }
 
 
@@ -1134,6 +1144,8 @@ public class Komunikacija : MonoBehaviour {
 
     public void ProveriBrojSnimljenihFajlova()
     {
+        brojFajlova = 1;
+        brojNadjenih = 0;
         
 
         while (File.Exists(Application.persistentDataPath + "/playerInfo" + brojFajlova + ".dat"))
@@ -1388,6 +1400,8 @@ public class Komunikacija : MonoBehaviour {
         byte[] imageBytes2 = pom.EncodeToPNG();
         File.WriteAllBytes(Konstante.putanjaDoSlikeInterstitial, imageBytes2); 
 
+#if UNITY_EDITOR
+#elif UNITY_ANDROID
         using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -1395,6 +1409,7 @@ public class Komunikacija : MonoBehaviour {
                 currentActivity.Call("PodesiPutanjeZaNativeAdInterstitial", Konstante.putanjaDoLogoaInterstitial, Konstante.putanjaDoSlikeInterstitial);
             }
         }
+#endif
     }
 
     public void UcitajPonovoNativeAdInterstitial()

@@ -155,6 +155,7 @@ public class KontrolaAnimacija : MonoBehaviour
 
     public void PustiAnimacijuBre(int anim)
     {
+        StopCoroutine("PustiAnimaciju");
         StartCoroutine("PustiAnimaciju", anim);
     }
 

@@ -251,6 +251,9 @@ public class KontrolaBlokova : MonoBehaviour
 		float timeBetween = Random.Range (0.65f, 0.8f);
 		preskociNaredneSkokove = tempRand;
 		for (int i = 0; i < tempRand; i++) {
+			if (gameOverStackJump) {
+				yield break;
+			}
 			InstancirajObjekat ();
 			yield return new WaitForSeconds (timeBetween);
 		}

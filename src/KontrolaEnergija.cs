@@ -591,6 +591,7 @@ public class KontrolaEnergija : MonoBehaviour
 
     public void DodajEnergijuKuhinja(int en)
     {
+        bool kuhinjaBilaPuna = this.energijaKuhinjaSoba >= 100;
         this.energijaKuhinjaSoba += en;
         if (this.energijaKuhinjaSoba > 100)
         {
@@ -602,7 +603,7 @@ public class KontrolaEnergija : MonoBehaviour
             this.energijaKuhinjaSoba = 0;
         }
 
-        if(energijaKuhinjaSoba <= 100)
+        if(!kuhinjaBilaPuna)
         {
             levelKontroler.PovecajPoene(Mathf.Clamp(en, 0, 101));
         }
@@ -695,6 +696,7 @@ public class KontrolaEnergija : MonoBehaviour
 
     public void DodajEnergijuSpavanje(float en)
     {
+        bool spavacaBilaPuna = this.energijaSpavacaSoba >= 100;
         this.energijaSpavacaSoba += en;
         if (this.energijaSpavacaSoba > 100)
         {
@@ -706,7 +708,7 @@ public class KontrolaEnergija : MonoBehaviour
             this.energijaSpavacaSoba = 0;
         }
 
-        if(this.energijaSpavacaSoba <= 100)
+        if(!spavacaBilaPuna)
         {
             levelKontroler.PovecajPoene(Mathf.Clamp((int)en, 0, 101));
         }

@@ -23,6 +23,7 @@ using UnityEngine;
      	
      	float PocetnaRotacija;
      	float PocetniUgao;
+     	Quaternion PocetnaRotacijaQ;
      	
      	bool poceoPomeranje;
 
@@ -103,6 +104,7 @@ using UnityEngine;
      				     PocetniScale = AvatarDete.localScale.x;
      				     
      				     PocetnaRotacija = Avatar.rotation.eulerAngles.x;
+     				     PocetnaRotacijaQ = Avatar.rotation;
      				     
      				     
      				     JedanDole = false;
@@ -122,6 +124,11 @@ using UnityEngine;
          }
          else if(Input.touchCount == 1)
          {
+         	if(DvaDole)
+         	{
+         		PozicijaPrviTouch = kamera.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 0.9346524f));
+         		PocetnaPozicijaAvatara = Avatar.position;
+         	}
          	JedanDole = true;
          	DvaDole = false;
          }
@@ -166,7 +173,7 @@ using UnityEngine;
          	
          	float novaRotacija = PocetnaRotacija + (ugao - PocetniUgao);
          	
-         	Avatar.rotation = Quaternion.Euler(novaRotacija, Avatar.rotation.eulerAngles.y, Avatar.rotation.eulerAngles.z);
+         	Avatar.rotation = PocetnaRotacijaQ * Quaternion.Euler(novaRotacija - PocetnaRotacija, 0f, 0f);
          }
      	}
      	

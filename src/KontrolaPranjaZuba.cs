@@ -139,6 +139,13 @@ public class KontrolaPranjaZuba : MonoBehaviour {
         StopCoroutine("UgasiAnimaciju");
         UnistiPenu();
         UzeoCetkicu = false;
+        if (UzeoSisaljku)
+        {
+            UzeoSisaljku = false;
+            sisaljkaAnimator.SetInteger("stanjeSisaljka", 0);
+            efekatSisaljke.SetActive(false);
+            KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(19);
+        }
         CetkicaCelaTransform.position = zalepiLevoCasa.pocPozCetkice;
         CetkicaCelaTransform.rotation = pocetRot;
         SisaljkaCelaTransform.position = ZalepiDesnoCasa.pocPozCetkice;

@@ -174,6 +174,13 @@ public class KontrolaPranjaZubaTut : MonoBehaviour
 		UnistiPenu();
 
         UzeoCetkicu = false;
+        if (UzeoSisaljku)
+        {
+            UzeoSisaljku = false;
+            sisaljkaAnimator.SetInteger("stanjeSisaljka", 0);
+            efekatSisaljke.SetActive(false);
+            KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(19);
+        }
         CetkicaCelaTransform.position = zalepiLevoCasa.pocPozCetkice;
         CetkicaCelaTransform.rotation = pocetRot;
 

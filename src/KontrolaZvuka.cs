@@ -36,6 +36,7 @@ public class Zvuci
 	private Coroutine cor1;
 	private Coroutine cor2;
 	private int		zadnjiZvukZaFadeOut=-1;
+	private int		generacijaKasnjenja = 0;
 
 	public void inicijalizujKlasuZaZvuke()
 	{
@@ -121,6 +122,7 @@ public class Zvuci
 
 	public void StopirajKorituniu()
 	{
+		generacijaKasnjenja++;
 		if (cor1!=null) {
 			StopCoroutine(cor1);
 		}
@@ -138,8 +140,11 @@ public class Zvuci
 
 	IEnumerator PustiZvukSaKasnjenjem(int zvuk,float kasnjenje)
 	{
+		int generacija = generacijaKasnjenja;
 		yield return new WaitForSeconds (kasnjenje);
-		PustiZvuk(zvuk);
+		if (generacija == generacijaKasnjenja) {
+			PustiZvuk(zvuk);
+		}
 	}
 
 	IEnumerator PustiZvukSaKasnjenjem2(int zvuk,float kasnjenje)
@@ -192,7 +197,9 @@ public class Zvuci
 					if (Konstante.spavaAvatar) {
 						return;
 					}
-					sviZvuci [i].clip.Stop();
+					if (sviZvuci [i].clip != null) {
+						sviZvuci [i].clip.Stop();
+					}
 				}
 			}
 		}

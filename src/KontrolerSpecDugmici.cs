@@ -24,6 +24,10 @@ public class KontrolerSpecDugmici : MonoBehaviour {
 
 	public KontrolerSpecDugmici()
 	{
+	}
+
+	void Awake()
+	{
 		if (_instanca == null)
 		{
 			_instanca = this;

@@ -91,6 +91,7 @@ public class KovceziSoba : MonoBehaviour {
 	
 	void OnDisable () {
 		otvorioKovceg = false;
+		mozeKlik = true;
 		KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(120);
 	}
 	

@@ -47,6 +47,6 @@ public class KretanjeObjektaKaCilju : MonoBehaviour {
 		float step = speed * Time.deltaTime;
 		transform.position = Vector3.Lerp(transform.position, target.position, step);
 		transform.localScale = Vector3.Lerp(transform.localScale, target.localScale, step);
-		transform.eulerAngles = Vector3.Lerp(transform.eulerAngles, target.eulerAngles, step);
+		transform.rotation = Quaternion.Lerp(transform.rotation, target.rotation, step);
 	}
 }

@@ -108,6 +108,7 @@ public class KuhinjaSoba : MonoBehaviour
         {
             poceoHrana = false;
             hranaJedna.position = pocetnaPozHrana;
+            hranaJedna.transform.GetChild(1).gameObject.SetActive(true);
         }
 
         StopCoroutine("ZvukNaHranu");

@@ -188,7 +188,7 @@ public class LevelKontroler : MonoBehaviour
         }
         else
         {
-            pomlevel = Poeni / 1500.0f;
+            pomlevel = Poeni / 1200.0f;
         }
         pomlevel = Mathf.Clamp(pomlevel, 0, 1.03f);//ogranicava da ne moze da predje 1.03 da bi uradio finalni level up
 

@@ -58,8 +58,8 @@ public class MakeupDijalog2 : MonoBehaviour
         {
             string rez2dKamera2 = RaycastFunct2DCamera(Input.mousePosition);
             // Comparing names filters out drags: pressing one button and releasing over another
-            // does nothing. Two misses both give the empty string, so they also count as a match.
-            if(rez2dKamera == rez2dKamera2)
+            // does nothing. Two misses both give the empty string and are not counted as a click.
+            if(rez2dKamera == rez2dKamera2 && rez2dKamera2 != string.Empty)
             {
                 KlikNa2DObjekat(rez2dKamera2);
             }

@@ -20,7 +20,6 @@ public class MenjajColl2 : MonoBehaviour
         collider.sharedMesh = null;
         collider.sharedMesh = colliderMesh;
 
-        gameObject.SetActive(false);
         Invoke("UpdateCollider", brzinaPromene);
     }
 

@@ -57,9 +57,10 @@ public class MikrofonEkranPrvaScena : MonoBehaviour {
 			// Records from the first device into a looping 10-second clip at 44100 Hz, placed on
 			// this object's AudioSource.
 			GetComponent<AudioSource>().clip = Microphone.Start(selectedDevice, true, 10, 44100);
-			// Waits in the same frame until the device reports a sample position above zero, so
-			// playback starts only after recording has begun.
-			do {} while (!(Microphone.GetPosition(selectedDevice) > 0));
+			// Waits frame by frame, while the device is recording and for at most a second, until it
+			// reports a sample position above zero, so playback starts only after recording has begun.
+			float cekajDo = Time.realtimeSinceStartup + 1f;
+			while (Microphone.IsRecording(selectedDevice) && !(Microphone.GetPosition(selectedDevice) > 0) && Time.realtimeSinceStartup < cekajDo) { yield return null; }
 			GetComponent<AudioSource>().Play();
 			//ukljuci i isklici mikro
 			GetComponent<AudioSource>().Stop();

@@ -21,7 +21,7 @@ public class NameYourPat : MonoBehaviour {
 	private void UpaliTastaturu() {
 		imeSlona = PlayerPrefs.GetString ("imeAvatara", "Masha");
 		Debug.Log (imeSlona);
-		if (!string.IsNullOrEmpty (imeSlona)) {
+		if (string.IsNullOrEmpty (imeSlona)) {
 		} else {
 			inputField.text = imeSlona.ToString ();
 		}

@@ -33,13 +33,15 @@ public class OcistiTekstureSaMaterijala2 : MonoBehaviour
 		if(gameObject.GetComponent<MeshRenderer>()!=null)
 		{
 			vratiTeksturu = true;
-			imeTeksture = gameObject.GetComponent<MeshRenderer>().sharedMaterial.mainTexture.name;
+			if(gameObject.GetComponent<MeshRenderer>().sharedMaterial.mainTexture != null)
+				imeTeksture = gameObject.GetComponent<MeshRenderer>().sharedMaterial.mainTexture.name;
 			gameObject.GetComponent<MeshRenderer>().sharedMaterial.mainTexture = null;
 		}
 		else if(gameObject.GetComponent<SkinnedMeshRenderer>()!=null)
 		{
 			vratiTeksturu = true;
-			imeTeksture = gameObject.GetComponent<SkinnedMeshRenderer>().sharedMaterial.mainTexture.name;
+			if(gameObject.GetComponent<SkinnedMeshRenderer>().sharedMaterial.mainTexture != null)
+				imeTeksture = gameObject.GetComponent<SkinnedMeshRenderer>().sharedMaterial.mainTexture.name;
 			gameObject.GetComponent<SkinnedMeshRenderer>().sharedMaterial.mainTexture = null;
 		}
 	}

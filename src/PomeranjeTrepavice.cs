@@ -118,11 +118,18 @@ public class PomeranjeTrepavice : MonoBehaviour
                 }
                 else
                 {
+                    if (krastavacLevo.parent == OkoDesnoParent)
+                    {
+                        postavljenKrastavacDesno = false;
+                    }
+                    else
+                    {
+                        postavljenKrastavacLevo = false;
+                    }
                     krastavacLevo.parent = DefaultParent;
                     krastavacLevo.localPosition = new Vector3(-0.053f, -0.005f, 0.026f);
                     krastavacLevo.transform.localRotation = Quaternion.Euler(0, 0, 0);
                     krastavacLevo.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
-                    postavljenKrastavacLevo = false;
                     if (OkoDesnoParent.childCount > 0)
                     {
                         desnoOkoKolajder.SetActive(false);
@@ -157,11 +164,18 @@ public class PomeranjeTrepavice : MonoBehaviour
                 }
                 else
                 {
+                    if (krastavacDesno.parent == OkoLevoParent)
+                    {
+                        postavljenKrastavacLevo = false;
+                    }
+                    else
+                    {
+                        postavljenKrastavacDesno = false;
+                    }
                     krastavacDesno.parent = DefaultParent;
                     krastavacDesno.localPosition = new Vector3(0.047f, -0.005f, 0.026f);
                     krastavacDesno.transform.localRotation = Quaternion.Euler(0, 0, 0);
                     krastavacDesno.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
-                    postavljenKrastavacDesno = false;
                     if (OkoDesnoParent.childCount > 0)
                     {
                         desnoOkoKolajder.SetActive(false);
@@ -204,6 +218,7 @@ public class PomeranjeTrepavice : MonoBehaviour
             if (poceoCetka)
             {
                 poceoCetka = false;
+                jednomPusti = false;
                 ZavrshioSaCetkom();
                 krastavacDesno.GetComponent<BoxCollider>().enabled = true;
                 krastavacLevo.GetComponent<BoxCollider>().enabled = true;
@@ -386,6 +401,7 @@ public class PomeranjeTrepavice : MonoBehaviour
 
         Color32 color3 = new Color(255, 255, 255, 0);
         bubuljiceMat.color = color3;
+        StopCoroutine("UgasiAnimaciju");
         AnimirajDugmeBack();
         DodajNovciceBeatySalon();
 

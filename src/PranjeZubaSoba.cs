@@ -44,6 +44,7 @@ public class PranjeZubaSoba : MonoBehaviour {
 
         if (Input.GetMouseButtonDown(0))
         {
+            rez2dKamera = null;
             if (GameObject.Find("MakeupDialog1") != null)
             {
                 return;

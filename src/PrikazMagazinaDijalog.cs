@@ -192,6 +192,7 @@ public class PrikazMagazinaDijalog : MonoBehaviour {
 		texture.Apply();
 
 		byte[] dataToSave = texture.EncodeToJPG();
+		Destroy(texture);
 		// split the process up-create a new directory
 		if (!Directory.Exists(Application.persistentDataPath + "/MyTalkingKimmy/Magazines"))
 		{

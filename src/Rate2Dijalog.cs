@@ -90,8 +90,6 @@ public class Rate2Dijalog : MonoBehaviour
     }
     private void KlikNa2DObjekat(string imeObjekta)
     {
-        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
-
         if (imeObjekta == "xDugme")
         {
             KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);

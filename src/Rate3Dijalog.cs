@@ -61,8 +61,6 @@ public class Rate3Dijalog : MonoBehaviour
     }
     private void KlikNa2DObjekat(string imeObjekta)
     {
-        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
-
         if (imeObjekta == "xDugme")
         {
             KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);

@@ -61,8 +61,8 @@ public class SacuvajEksterneTeksture : MonoBehaviour
 			putanja = newpath;
 		} else {
 		}
-		bytes = File.ReadAllBytes (putanja);
-		if (teksturaZaSminku != null) {
+		if (teksturaZaSminku != null && putanja != string.Empty) {
+			bytes = File.ReadAllBytes (putanja);
 			teksturaZaSminku.LoadImage(bytes);
 		}
 
@@ -83,9 +83,9 @@ public class SacuvajEksterneTeksture : MonoBehaviour
         else
         {
         }
-        bytesGlitter = File.ReadAllBytes(putanjaGlitter);
-        if (teksturaZaSminkuGlitter != null)
+        if (teksturaZaSminkuGlitter != null && putanjaGlitter != string.Empty)
         {
+            bytesGlitter = File.ReadAllBytes(putanjaGlitter);
             teksturaZaSminkuGlitter.LoadImage(bytesGlitter);
         }
 
@@ -106,9 +106,9 @@ public class SacuvajEksterneTeksture : MonoBehaviour
         else
         {
         }
-        bytesManikirNokti = File.ReadAllBytes(putanjaManikir);
-        if (tekturaZaNokti != null)
+        if (tekturaZaNokti != null && putanjaManikir != string.Empty)
         {
+            bytesManikirNokti = File.ReadAllBytes(putanjaManikir);
             tekturaZaNokti.LoadImage(bytesManikirNokti);
         }
 
@@ -129,9 +129,9 @@ public class SacuvajEksterneTeksture : MonoBehaviour
         else
         {
         }
-        bytesManikirMaskaGlitter = File.ReadAllBytes(putanjaManikirGlitter);
-        if (tekturaMaskaZaGlitter != null)
+        if (tekturaMaskaZaGlitter != null && putanjaManikirGlitter != string.Empty)
         {
+            bytesManikirMaskaGlitter = File.ReadAllBytes(putanjaManikirGlitter);
             tekturaMaskaZaGlitter.LoadImage(bytesManikirMaskaGlitter);
         }
     }
@@ -171,9 +171,9 @@ public class SacuvajEksterneTeksture : MonoBehaviour
             bytes = tekturaMaskaZaGlitter.EncodeToPNG();
             newpath = Application.persistentDataPath + "/OriginalSlikeManikir/tekturaMaskaZaGlitterOriginal.png";
             File.WriteAllBytes(newpath, bytes);
-
-            PlayerPrefs.SetString("SacuvaoOriginale", "sss");
         }
+
+        PlayerPrefs.SetString("SacuvaoOriginale", "sss");
     }
 
     //Ovde cuvamo trenutne slike u fajlovima kako bismo uvek znali koja je bila poslednja
@@ -250,7 +250,7 @@ public class SacuvajEksterneTeksture : MonoBehaviour
 
         for (int i = 0; i<sveBoje.Length; i++)
         {
-            sveBoje[i] = new Color(sveBoje[i].r+0.1f, sveBoje[i].g+0.1f, sveBoje[i].b+0.1f);
+            sveBoje[i] = new Color(sveBoje[i].r+0.1f, sveBoje[i].g+0.1f, sveBoje[i].b+0.1f, sveBoje[i].a);
             
 
         }

@@ -25,8 +25,8 @@ public class ScreenShot : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKeyUp(KeyCode.S)) {
-			Application.CaptureScreenshot(Application.dataPath +"/../Screen/Screen" + System.DateTime.Now.ToLongTimeString() + ".png",3);
-			Debug.Log(Application.dataPath +"/../Screen/Screen" + System.DateTime.Now.ToLongTimeString() + ".png");
+			Application.CaptureScreenshot(Application.dataPath +"/../Screen/Screen" + System.DateTime.Now.ToString("HH-mm-ss") + ".png",3);
+			Debug.Log(Application.dataPath +"/../Screen/Screen" + System.DateTime.Now.ToString("HH-mm-ss") + ".png");
 		}
 	}
 }

@@ -326,8 +326,14 @@ public class SharePonudeDijalog : MonoBehaviour {
 		void PodesiPonude(){
 			int brojAktPon = PrebrojAktivnePonude();
 			Debug.Log ("brojAktPon: " + brojAktPon);
-                if (brojAktPon == 0)     //ukoliko su akkti sve odradili ne dirati dugmici bas kako su isisani to su
+                if (brojAktPon == 0)     //ukoliko su akkti sve odradili sakriti samo odradjene dugmice, ostale ne dirati
+                {
+                    for (int i = 0; i < sorter.Length; i++) {
+                        if (PlayerPrefs.HasKey ("ponudaShare" + sorter[i].RedniBroj))
+                            sorter[i].dugmeHolder.SetActive (false);
+                    }
                     return;
+                }
 			int finalniBrojAkivnihFB = 0; 
 			for (int i = 0; i < sorter.Length; i++) {
 				int action = sorter[i].RedniBroj;

@@ -20,6 +20,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
     private string putanjaZaSerovanje = string.Empty;
 
+    private Texture2D teksturaSlika1, teksturaSlika2;
+
     public GameObject[] ugasi;
 
 	void Start ()
@@ -153,12 +155,16 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
             slika1.sizeDelta = new Vector2(1200f / Screen.height*Screen.width, 1200f);
             frame1.sizeDelta = new Vector2(slika1.sizeDelta.x + 80f, frame1.sizeDelta.y);
             slika1.gameObject.GetComponent<RawImage>().texture = testureForShareScene;
+            if (teksturaSlika1 != null) Destroy(teksturaSlika1);
+            teksturaSlika1 = testureForShareScene;
         }
         else
         {
             slika2.sizeDelta = new Vector2(1200f / Screen.height * Screen.width, 1200f);
             frame2.sizeDelta = new Vector2(slika2.sizeDelta.x + 80f, frame2.sizeDelta.y);
             slika2.gameObject.GetComponent<RawImage>().texture = testureForShareScene;
+            if (teksturaSlika2 != null) Destroy(teksturaSlika2);
+            teksturaSlika2 = testureForShareScene;
         }
     }
 

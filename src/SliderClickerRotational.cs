@@ -215,7 +215,7 @@ public class SliderClickerRotational : MonoBehaviour
 
                             pocetna_pozicija_misa = HudCamera.ScreenToWorldPoint(Input.mousePosition);
                             trenutna_pozicija_misa = pocetna_pozicija_misa;
-                            startRotation = radToDegrees * Mathf.Atan2(pocetna_pozicija_misa.y - centerPoint.y, pocetna_pozicija_misa.x);
+                            startRotation = radToDegrees * Mathf.Atan2(pocetna_pozicija_misa.y - centerPoint.y, pocetna_pozicija_misa.x - centerPoint.x);
 
                             razlika_po_x = 0f;
                             razlika_po_y = 0f;
@@ -239,7 +239,7 @@ public class SliderClickerRotational : MonoBehaviour
 
                             pocetna_pozicija_misa = HudCamera.ScreenToWorldPoint(Input.mousePosition);
                             trenutna_pozicija_misa = pocetna_pozicija_misa;
-                            startRotation = radToDegrees * Mathf.Atan2(pocetna_pozicija_misa.y - centerPoint.y, pocetna_pozicija_misa.x);
+                            startRotation = radToDegrees * Mathf.Atan2(pocetna_pozicija_misa.y - centerPoint.y, pocetna_pozicija_misa.x - centerPoint.x);
 
                             razlika_po_x = 0f;
                             razlika_po_y = 0f;

@@ -73,7 +73,10 @@ public class SlikanjeKamerom : MonoBehaviour
 	{
 		Konstante.fullScreenActive = false;
 		KameraAktivna = false;
-		TeksturaKamera.Stop();
+		if (TeksturaKamera != null)
+		{
+			TeksturaKamera.Stop();
+		}
 	}
 
 	private IEnumerator StartCamera()
@@ -110,6 +113,7 @@ public class SlikanjeKamerom : MonoBehaviour
 		catch (Exception ex)
 		{
 			Debug.Log(ex.ToString());
+			yield break;
 		}
 		// Checks every second frame until the texture reports a height of at least 50, because the
 		// scaling below needs the real frame size.
@@ -180,7 +184,7 @@ public class SlikanjeKamerom : MonoBehaviour
 		// its image.
 		if (!devices[red_brojKamere].isFrontFacing)
 		{
-			SlikaHolder.transform.localRotation = Quaternion.Euler(SlikaHolder.transform.localRotation.x, SlikaHolder.transform.localRotation.y, -TeksturaKamera.videoRotationAngle);
+			SlikaHolder.transform.localRotation = Quaternion.Euler(SlikaHolder.transform.localEulerAngles.x, SlikaHolder.transform.localEulerAngles.y, -TeksturaKamera.videoRotationAngle);
 			if (rotiranaSlika)
 			{
 				SlikaHolder.transform.localScale = new Vector3(pomX, pomY, 1f);
@@ -195,7 +199,7 @@ public class SlikanjeKamerom : MonoBehaviour
 		else
 		{
 			Debug.Log("Prednja Kamera");
-			SlikaHolder.transform.localRotation = Quaternion.Euler(SlikaHolder.transform.localRotation.x, SlikaHolder.transform.localRotation.y, -TeksturaKamera.videoRotationAngle);
+			SlikaHolder.transform.localRotation = Quaternion.Euler(SlikaHolder.transform.localEulerAngles.x, SlikaHolder.transform.localEulerAngles.y, -TeksturaKamera.videoRotationAngle);
 			if (rotiranaSlika)
 			{
 				SlikaHolder.transform.localScale = new Vector3(pomX, 0f - pomY, 1f);
@@ -215,7 +219,10 @@ public class SlikanjeKamerom : MonoBehaviour
 		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			if (!Konstante.Chartboost) {
-			TeksturaKamera.Stop();
+			if (TeksturaKamera != null)
+			{
+				TeksturaKamera.Stop();
+			}
 			kontrolaProtoka.UpaliPrethodnuSobu();
 		}
 		}
@@ -235,7 +242,10 @@ public class SlikanjeKamerom : MonoBehaviour
 				// object names exactly.
 				if (text == "SwitchCameraDugme")
 				{
-					TeksturaKamera.Stop();
+					if (TeksturaKamera != null)
+					{
+						TeksturaKamera.Stop();
+					}
 					if (red_brojKamere == 0)
 					{
 						red_brojKamere = 1;
@@ -253,7 +263,10 @@ public class SlikanjeKamerom : MonoBehaviour
 				}
 				else if (text == "CloseDuggme")
 				{
-					TeksturaKamera.Stop();
+					if (TeksturaKamera != null)
+					{
+						TeksturaKamera.Stop();
+					}
 					kontrolaProtoka.UpaliPrethodnuSobu();
 				}
 			}

@@ -384,6 +384,8 @@ public class SpavacaSoba : MonoBehaviour {
         svetloZaOci.color = Color.white;
 		UgasenoSvetlo = false;
 		Konstante.spavaAvatar = false;
+		PlayerPrefs.SetString ("OstavljenDaSpava", "ne");
+		PodesiDugmiceKadSpava (true);
 		animacije.NaspavaoSe ();
 		if (zvezdiceSpavanje != null) {
 			zvezdiceSpavanje.SetActive (false);

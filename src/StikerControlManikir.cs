@@ -77,7 +77,8 @@ public class StikerControlManikir : MonoBehaviour
         nameScale = gameObject.transform.GetChild(1).GetChild(1).gameObject.name;
         nameOK = gameObject.transform.GetChild(1).GetChild(3).gameObject.name;
 
-        rez2dKamera = RaycastFunctCamera(Input.mousePosition);
+        if (!Input.GetMouseButton(0) && !Input.GetMouseButtonUp(0))
+            rez2dKamera = RaycastFunctCamera(Input.mousePosition);
 
         if (Input.GetMouseButtonDown(0))
         {

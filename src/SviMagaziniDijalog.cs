@@ -287,6 +287,7 @@ public class SviMagaziniDijalog : MonoBehaviour {
 		newTexture.SetPixels(0,0,371, savedTexture.height,savedTexture.GetPixels(70,0,371,savedTexture.height) );
 		newTexture.Apply ();
 		byte[] dataToSave = newTexture.EncodeToJPG();
+		Destroy (newTexture);
 		
 		if(!Directory.Exists(Application.persistentDataPath+"/MyTalkingKimmy/Magazines")){
 			Directory.CreateDirectory(Application.persistentDataPath+"/MyTalkingKimmy/Magazines");
@@ -335,7 +336,8 @@ public class SviMagaziniDijalog : MonoBehaviour {
 
 	void AnimirajDugmeBack(){
 		dugmeBackAnimator.SetBool("treperiDugme",true);
-		StartCoroutine (UgasiAnimaciju ());
+		StopCoroutine ("UgasiAnimaciju");
+		StartCoroutine ("UgasiAnimaciju");
 	}
 
 	/// <summary>

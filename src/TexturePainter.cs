@@ -773,7 +773,7 @@ public class TexturePainter : MonoBehaviour
                 g.transform.parent = brushContainerGlitter;
                 g.transform.GetChild(0).GetComponent<SpriteRenderer>().color = Color.white;
                 g.transform.localPosition = uv;
-                brushObj.transform.localScale = new Vector3(0.05f, 0.05f, 1);
+                g.transform.localScale = new Vector3(0.05f, 0.05f, 1);
             }              
             else
             {

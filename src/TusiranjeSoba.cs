@@ -213,6 +213,10 @@ public class TusiranjeSoba : MonoBehaviour {
 		}
 
 		StopCoroutine("UgasiAnimaciju");
+
+		senkaZaSapun.SetActive(true);
+		senkaZaSapun2.SetActive(true);
+		SapunCeoTransform.GetChild(0).localRotation = Quaternion.Euler(0,0,0);
 	}
 
 	void Start() 
@@ -584,6 +588,7 @@ public class TusiranjeSoba : MonoBehaviour {
 	{
 		dugmeBackAnimator.SetBool("treperiDugme", true);
 
+		StopCoroutine("UgasiAnimaciju");
 		StartCoroutine("UgasiAnimaciju");
 	}
 

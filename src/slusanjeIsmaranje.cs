@@ -137,7 +137,7 @@ public class slusanjeIsmaranje : MonoBehaviour
 
 	private void OnDisable()
 	{
-    if (animacije.ZadnjaPustenaAnimacija() == 36 || animacije.ZadnjaPustenaAnimacija() == 37 || animacije.ZadnjaPustenaAnimacija() == 38)
+    if (animacije != null && (animacije.ZadnjaPustenaAnimacija() == 36 || animacije.ZadnjaPustenaAnimacija() == 37 || animacije.ZadnjaPustenaAnimacija() == 38))
 		{
       Debug.Log("Pusta idle na ondisable slusanja");
 			animacije.PustiIdle("izslushanje");

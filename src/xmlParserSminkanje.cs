@@ -70,7 +70,7 @@ public class xmlParserSminkanje : MonoBehaviour {
 
 		for (int i = 0; i < brojkeZaTekstove.Length; i++) {
 			Tekstovi[i].text = root.ChildNodes[brojkeZaTekstove[i]].InnerText;
-			temp = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString());
+			temp = float.Parse(root.ChildNodes[brojkeZaTekstove[i]].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 			temp2.x = temp;
 			temp2.y = temp;
 			temp2.z = temp;

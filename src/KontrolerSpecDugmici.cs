@@ -151,6 +151,7 @@ public class KontrolerSpecDugmici : MonoBehaviour {
 			Debug.Log("Nema net: "+www.error);
 			UgasiObaDugmeta();
 		}
+		www.Dispose();
 	}
 	
 	public void PokupioNagraduPosle7Dana()

@@ -49,6 +49,7 @@ public class KontrolaAnimacijaTut : MonoBehaviour {
 	}
 	public void PustiAnimacijuBre(int anim) {
 		gameObject.SetActive(true);
+		StopCoroutine("PustiAnimaciju");
 		StartCoroutine("PustiAnimaciju", anim);
 	}
 

@@ -142,8 +142,11 @@ public class SaveGameEkran : MonoBehaviour {
 				aktivanSlajder = false;
 				AnimacijaDugmeta(rez2dKamera, 1);
 			}
-			else if( rez2dKamera == rez ){
-				KlikNa2DObjekat(rez);
+			else {
+				AnimacijaDugmeta(rez2dKamera, 1);
+				if( rez2dKamera == rez ){
+					KlikNa2DObjekat(rez);
+				}
 			}
 		}
 		

@@ -20,7 +20,7 @@ public class CheckInternetConncetion : MonoBehaviour {
 			AnimacijaDugmeta(rez2dKamera, 0);
 		} else if (Input.GetMouseButtonUp (0)){
 			string pom = RaycastFunct2DCamera (Input.mousePosition);
-			if (rez2dKamera == pom){
+			if (rez2dKamera == pom && pom != string.Empty){
 				KlikNa2DObjekat(pom);
 			}
 			AnimacijaDugmeta(rez2dKamera, 1);

@@ -66,7 +66,7 @@ public class MIkrofonEkranGlavnaScena : MonoBehaviour {
 		} else if (Input.GetMouseButtonUp (0)) { // klik mis puzten
 			string rez2dKam1 = RaycastFunct2DCamera(Input.mousePosition);//racunanje pogodjneg
 			
-			if(rez2dKamera == rez2dKam1){ //ako se isti id pogodjen
+			if(rez2dKamera == rez2dKam1 && rez2dKam1 != string.Empty){ //ako se isti id pogodjen
 				KlikNa2DObjekat(rez2dKam1);
 			}
 			
@@ -82,8 +82,8 @@ public class MIkrofonEkranGlavnaScena : MonoBehaviour {
 	/// </summary>
 	/// <param name="imeObjekta">Ime objekta.</param>
 	private void KlikNa2DObjekat(string imeObjekta){ //podesi kliknut objekat
-		// The sound plays for any matching press and release, even two misses that both return an
-		// empty string, before the name is checked.
+		// The sound plays for any matching press and release on an object (two misses are no
+		// click), before the name is checked.
 		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface (0);
 		
 		// Both buttons have the same effect: they close every dialog.

@@ -54,7 +54,7 @@ public class NijeProslo7DanaDijalog : MonoBehaviour
         else if (Input.GetMouseButtonUp(0))
         {
             string pom = RaycastFunct2DCamera(Input.mousePosition);
-            if (rez2dKamera == pom)
+            if (rez2dKamera == pom && pom != string.Empty)
             {
                 KlikNa2DObjekat(pom);
             }

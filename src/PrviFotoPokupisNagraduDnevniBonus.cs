@@ -42,7 +42,7 @@ public class PrviFotoPokupisNagraduDnevniBonus : MonoBehaviour {
         else if (Input.GetMouseButtonUp(0))
         {
             string pom = RaycastFunct2DCamera(Input.mousePosition);
-            if (rez2dKamera == pom)
+            if (rez2dKamera == pom && pom != string.Empty)
             {
                 KlikNa2DObjekat(pom);
             }

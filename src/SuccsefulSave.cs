@@ -53,7 +53,7 @@ public class SuccsefulSave : MonoBehaviour
         else if (Input.GetMouseButtonUp(0))
         {
             string pom = RaycastFunct2DCamera(Input.mousePosition);
-            if (rez2dKamera == pom)//ako je kliknuo na isti trougao sa koliko je poceo da dodirkuje
+            if (rez2dKamera == pom && pom != string.Empty)//ako je kliknuo na isti trougao sa koliko je poceo da dodirkuje
             { // DA
                 KlikNa2DObjekat(pom);
             }

@@ -40,7 +40,7 @@ public class kamerijaPermisija1 : MonoBehaviour {
 		{
 			string rez2ndKamera = RaycastFunct2DCamera(Input.mousePosition);
 			
-			if (rez2dKamera == rez2ndKamera) {
+			if (rez2dKamera == rez2ndKamera && rez2ndKamera != string.Empty) {
 				KlikNa2DObjekat (rez2ndKamera);
 			}
 			

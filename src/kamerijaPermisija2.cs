@@ -36,7 +36,7 @@ public class kamerijaPermisija2 : MonoBehaviour {
 		{
 			string rez2ndKamera = RaycastFunct2DCamera(Input.mousePosition);
 			
-			if (rez2dKamera == rez2ndKamera) {
+			if (rez2dKamera == rez2ndKamera && rez2ndKamera != string.Empty) {
 				KlikNa2DObjekat (rez2ndKamera);
 			}
 			

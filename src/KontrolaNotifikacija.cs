@@ -128,6 +128,8 @@ public class KontrolaNotifikacija : MonoBehaviour {
         notifString=emojisInstance.VratiEmotikonePreNotifikacije(notifId)+ notifString+ emojisInstance.VratiEmotikonePosleNotifikacije(notifId);// dodaje nove emojije u notifikacije
         Debug.Log("ZakazujeBezUslova: " + notifString + " sa id:" + idNotifikacije + " za: " + zaKojeVreme);
         
+#if UNITY_EDITOR
+#elif UNITY_ANDROID
         using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject ajo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -136,6 +138,7 @@ public class KontrolaNotifikacija : MonoBehaviour {
                 ajo.Call("NotifikacijaStandardna", notifString, idNotifikacije, zaKojeVreme);
             }
         }
+#endif
        
         brojacNotif2++;
 
@@ -197,6 +200,8 @@ public class KontrolaNotifikacija : MonoBehaviour {
         int zakazanoViseVremena = (int)(zakazanoVreme.Subtract(DateTime.Now)).TotalSeconds;
 
         Debug.Log("ZakazujeSaUslovom: " + notifString + " sa id:" + idNotifikacije + " za: " + zakazanoViseVremena);
+#if UNITY_EDITOR
+#elif UNITY_ANDROID
         using (AndroidJavaClass ajc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject ajo = ajc.GetStatic<AndroidJavaObject>("currentActivity"))
@@ -204,6 +209,7 @@ public class KontrolaNotifikacija : MonoBehaviour {
                 ajo.Call("NotifikacijaStandardna", notifString, idNotifikacije, zakazanoViseVremena);
             }
         }
+#endif
         brojacNotif++;
       }
 

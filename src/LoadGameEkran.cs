@@ -18,6 +18,8 @@ public class LoadGameEkran : MonoBehaviour {
 	
 	void OnEnable () {
 		Konstante.dialogActive = true;
+		brojFajlova = 1;
+		brojNadjenih = 0;
 		
 		while(System.IO.File.Exists(Application.persistentDataPath + "/playerInfo" + brojFajlova.ToString()+ ".dat"))
 		{

@@ -19,6 +19,8 @@ public class SaveGameEkran : MonoBehaviour {
 	
 	void OnEnable () {
 		Konstante.dialogActive = true;
+		brojFajlova = 1;
+		brojNadjenih = 0;
 		if (SaveLoadControll.control != null) SaveLoadControll.control.AutoSave();
 		
 		while(System.IO.File.Exists(Application.persistentDataPath + "/playerInfo" + brojFajlova.ToString()+ ".dat"))

@@ -621,6 +621,7 @@ public class IzgledTests : IgraTest
 			var sifre = Firebase.Database.FirebaseDatabase.DefaultInstance.GetReference("SifreKovceg");
 			sifre.Child("-stara").SetValueAsync(new Dictionary<string, object> { { "sifra", "222222" }, { "utcCreatedUnix", sada - 61 * 60 * 1000 } });
 			sifre.Child("-moja").SetValueAsync(new Dictionary<string, object> { { "sifra", "123456" }, { "utcCreatedUnix", sada } });
+			sifre.Child("-tudja").SetValueAsync(new Dictionary<string, object> { { "sifra", "333333" }, { "utcCreatedUnix", sada } });
 			PlayerPrefs.SetString("ActiveShareCodeString", "123456"); // the code this player shares
 			var (_, kod, cam) = KodScena();
 			Pokreni();
@@ -633,6 +634,10 @@ public class IzgledTests : IgraTest
 			Upisi("222222", cam);
 			Assert.True(kod.enterCodeDijalog.InvalidCode.activeSelf);
 			Assert.DoesNotContain("222222", File.ReadAllText(baza));
+			Seconds(1f);
+			sifre.Child("-tudja").RemoveValueAsync(); // meanwhile taken by another player
+			Upisi("333333", cam);
+			Assert.True(kod.enterCodeDijalog.InvalidCode.activeSelf);
 			Assert.False(PlayerPrefs.HasKey("PokupioNagradaZaChestCode"));
 			NemaIzuzetaka();
 		}

@@ -468,6 +468,9 @@ public class FotoTests : IgraTest
 		Assert.NotEqual(0f, model.Avatar.rotation.eulerAngles.x);  // two fingers turn it
 		Prsti((424, 640, TouchPhase.Stationary), (424, 1200, TouchPhase.Moved));
 		Assert.Equal(1.5f, model.AvatarDete.localScale.x);  // and scale it, up to one and a half
+		Vector3 sad = model.Avatar.position;
+		Prsti((424, 1200, TouchPhase.Stationary));
+		Assert.Equal(sad, model.Avatar.position);  // the first finger lifted: the pet stays where it is
 		Prsti();
 		Input.SetMouse(Vector3.zero, false);
 		Frames(1);

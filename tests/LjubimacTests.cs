@@ -628,6 +628,15 @@ public class LjubimacTests : IgraTest
 		Assert.Equal(721, Konstante.brojKoina);   // +10 for the brush
 		Assert.Equal(0f, s.strokaMaterijal.GetColor("_Color").a);
 		Assert.True(s.dugmeBackAnimator.GetBool("treperiDugme"));
+		// The room left while the suction is held: its loop stops, and back in, the suction is not held.
+		Vector3 mirna = s.SisaljkaCelaTransform.position;
+		Input.SetMouse(Ekran(hud, sisaljka), true); Frames(1);
+		Assert.True(Svira(19));
+		s.gameObject.SetActive(false);
+		Assert.False(Svira(19));
+		Input.SetMouse(sredina, false); Frames(1);
+		s.gameObject.SetActive(true); Frames(1);
+		Assert.Equal(mirna, s.SisaljkaCelaTransform.position);
 		NemaIzuzetaka();
 	}
 

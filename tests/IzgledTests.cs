@@ -126,6 +126,28 @@ public class IzgledTests : IgraTest
 	}
 
 	[Fact]
+	public void LajkPrijateljuBezBrojeva()
+	{
+		Zvuk();
+		var ekran = Napravi<FacebookEkranPrikazPrijatelja>();
+		Camera cam = ekran.HudCamera;
+		Protok(ekran.kontrolaProtoka);
+		Konstante.listaSkorova.Add(new Konstante.PodaciSaFirebase { id = "103", level = "1", likes = "", dislikes = "" });
+		Konstante.listaSkorova.Add(new Konstante.PodaciSaFirebase { id = "104", level = "1", likes = "", dislikes = "" });
+		Konstante.idPrikazanogPrijatelja = "103";
+		Pokreni();
+		Tap(Dugme("LikeDugme", cam, 200, 100), cam);
+		Assert.Equal("1", ekran.brojLajkovaText.text);
+
+		ekran.gameObject.SetActive(false);
+		Konstante.idPrikazanogPrijatelja = "104";
+		ekran.gameObject.SetActive(true);
+		Tap(Dugme("DislikeDugme", cam, 300, 100), cam);
+		Assert.Equal("1", Konstante.listaSkorova[1].dislikes);
+		NemaIzuzetaka();
+	}
+
+	[Fact]
 	public void KovcegSaKodom()
 	{
 		string baza = Path.Combine(folder, "firebase-db.json");

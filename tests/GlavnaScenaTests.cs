@@ -100,9 +100,11 @@ public class GlavnaScenaTests : IgraTest
 	public void ImeLjubimca()
 	{
 		Zvuk();
+		PlayerPrefs.SetString("imeAvatara", "Rex");
 		var ime = Napravi<NameYourPat>();
 		ime.loader.SetActive(false);
 		Pokreni();
+		Assert.Equal("Rex", ime.inputField.text);
 		ime.inputField.text = "Bobi";
 		Tap(Dugme("OkDugme", ime.HudCamera), ime.HudCamera);
 		Seconds(0.2f);

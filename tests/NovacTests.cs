@@ -154,6 +154,17 @@ public class NovacTests : IgraTest
 		NemaIzuzetaka();
 	}
 
+	[Fact]
+	public void LevelUpPosleTabele()
+	{
+		LevelScena();
+		Konstante.level = 29;
+		lk.PovecajPoene(1250);
+		Seconds(6);
+		Assert.Equal(30, Konstante.level);
+		NemaIzuzetaka();
+	}
+
 	// ---- Daily reward ----
 
 	DialyRewardEkran dnevne;

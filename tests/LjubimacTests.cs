@@ -675,6 +675,8 @@ public class LjubimacTests : IgraTest
 		Assert.Equal(100f, s.energije.VratiEnergijuSpavaca());
 		Assert.False(Konstante.spavaAvatar);
 		Assert.Equal(27, Animacija);   // NaspavaoSe
+		Assert.Equal("ne", PlayerPrefs.GetString("OstavljenDaSpava"));
+		Assert.All(s.dugmiciZaGasenjeKadSpava, d => Assert.True(d.activeSelf));   // awake: the room's buttons back
 		NemaIzuzetaka();
 	}
 

@@ -559,6 +559,8 @@ public class LjubimacTests : IgraTest
 		Assert.False(s.logicScript.kupaciKostim[1].activeSelf);
 		Seconds(1.6f);
 		Assert.True(s.logicScript.kupaciKostim[1].activeSelf);   // the towel
+		Seconds(7.5f);
+		Assert.False(s.dugmeBackAnimator.GetBool("treperiDugme"));   // one blink cycle, the last start's: still resting
 		NemaIzuzetaka();
 	}
 

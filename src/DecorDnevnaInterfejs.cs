@@ -72,6 +72,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
 
         SetElementText(logicScript.GetCurrentElementName());
         SetAppropriateSelectButton();
+        PodesiZvezdicu();
 
         KontrolaZvuka.kontrolaZvuka.ZaustaviSveZvuke();
         KontrolaZvuka.kontrolaZvuka.PustiLoop(91);

@@ -36,6 +36,7 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 		}
 		SetElementText(logicScript.GetCurrentElementName());//Podesavanje Imena itema u UI-u
 		SetAppropriateSelectButton ();//Podesavanje Odgovarajuceg
+		PodesiZvezdicu ();
 		KontrolaZvuka.kontrolaZvuka.ZaustaviSveZvuke();
 		KontrolaZvuka.kontrolaZvuka.PustiLoop(91);
 	}

@@ -48,6 +48,7 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 		}
 		SetElementText (logicScript.GetCurrentElementName ());
 		SetAppropriateSelectButton(); 
+		PodesiZvezdicu ();
 
 
 

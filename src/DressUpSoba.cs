@@ -100,6 +100,7 @@ public class DressUpSoba : MonoBehaviour
         logicScript.ViewElement(0, logicScript.getCurrentElementIndex(0));
         MarkNonCostumesButton(0);
         SetElementText(logicScript.GetElementName(0, 0));
+        PodesiZvezdicu();
 
         if (Muve != null)
         {

@@ -214,7 +214,7 @@ public class xmlParserUITextMiniGames : MonoBehaviour {
 		xmldoc.LoadXml(((TextAsset)aset).ToString());
 		XmlNode xmlnode = xmldoc.FirstChild;
 
-		velicina = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString());
+		velicina = float.Parse(xmlnode.ChildNodes[arg].Attributes[0].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
 
 		string pomTekst = xmlnode.ChildNodes[arg].InnerText;
 		Debug.Log("Tekst je " + pomTekst);

@@ -28,6 +28,7 @@ public class PranjeZubaSobaTut : MonoBehaviour {
 			}
 		}
 		if (Input.GetMouseButtonDown (0)) {
+			rez2dKamera = null;
 			if (GameObject.Find ("MakeupDialog1") != null) {
 				return;
 			} else if (GameObject.Find ("MakeupDialog2") != null) {

@@ -511,7 +511,14 @@ public class ShareFollowPonude : MonoBehaviour
         int brojakPonuda = PrebrojAktivnePonude();
         Debug.Log("brojAktPon: " + brojakPonuda);
         if (brojakPonuda == 0)
+        {
+            for (int i = 0; i < sorter.Length; i++)
+            {
+                if (PlayerPrefs.HasKey("ponudaFollow" + sorter[i].RedniBroj))
+                    sorter[i].dugmeHolder.SetActive(false);
+            }
             return;
+        }
 
 
         int brojac = 0;

@@ -77,6 +77,16 @@ public class PomeranjeTrepavice : MonoBehaviour
         desnoOkoKolajder.SetActive(true);
         levoOkoKolajder.SetActive(true);
         painter.OcistiSveBraseve();
+        if (uzeoTus)
+        {
+            TexturePainter.tusAktivan = false;
+            uzeoTus = false;
+            tusHolder.localPosition = new Vector3(0.303f, 0.079f, 0.021f);
+            tusHolder.localScale = new Vector3(1.26f, 1.26f, 1.26f);
+            tusHolder.transform.localRotation = Quaternion.Euler(-11f, 125f, 11f);
+            tusVoda.SetActive(false);
+            KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(19);
+        }
 
         krastavacLevo.parent = DefaultParent;
         krastavacDesno.parent = DefaultParent;

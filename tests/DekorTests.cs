@@ -138,6 +138,17 @@ public class DekorTests : IgraTest
 		Assert.Equal((Color.red, Color.red), (logika.ZidoviMat.color, logika.TepihMat.color));
 		Assert.Equal((1, 1), (PlayerPrefs.GetInt("bathActive0"), PlayerPrefs.GetInt("colorActiveBathC0E1")));
 		Assert.True(Lice(SelectButtonInterface.SelectButtonType.Selected));
+		// a chest style shows its star; back on the screen, the style shown has none
+		logika.catArray[0].elements[3].tipOtklj = Konstante.DayType.Chest1;
+		Klik("btnRight");
+		Klik("btnRight");
+		Assert.True(ui.zvezdica.activeSelf);
+		Klik("btnExit");
+		Seconds(0.6f);
+		tok.UpaliDecorSobuKupatilo();
+		Frames(1);
+		Assert.Equal("Item 1", Ime);
+		Assert.False(ui.zvezdica.activeSelf);
 		Bez();
 	}
 

@@ -443,6 +443,7 @@ public class IzgledTests : IgraTest
 		var eksterne = Napravi<SacuvajEksterneTeksture>();
 		eksterne.teksturaZaSminku = p.novaTekstura;
 		eksterne.teksturaZaSminkuGlitter = p.novaTeksturaGlitter;
+		eksterne.tekturaMaskaZaGlitter = null; // the make-up scene has no nail glitter mask
 		// the eye-shadow carousel: two slots, two brushes, each brush's tip where it touches
 		var senke = Obj("Senke").AddComponent<PodesiCetke>();
 		senke.cetke = new CetkaSenka[2];
@@ -600,6 +601,17 @@ public class IzgledTests : IgraTest
 		Vuci(maska, cam, a, b, 10);
 		Vuci(tus, cam, tusA, tusB, 10);
 		Assert.Equal(koina + 10, Konstante.brojKoina);
+
+		// the left cucumber onto the right eye and off again frees the right eye
+		spa.OkoDesnoParent.position = new Vector3(0.5f, 0.8f, -10 + 3.0461f);
+		Vector3 desno = cam.WorldToScreenPoint(spa.OkoDesnoParent.position);
+		Tap(spa.krastavacLevo.gameObject, cam);
+		Vuci(spa.krastavacLevo, cam, desno, desno, 2);
+		Assert.Same(spa.OkoDesnoParent, spa.krastavacLevo.parent);
+		Tap(spa.krastavacLevo.gameObject, cam);
+		Assert.Same(spa.DefaultParent, spa.krastavacLevo.parent);
+		Vuci(spa.krastavacLevo, cam, desno, desno, 2);
+		Assert.Same(spa.OkoDesnoParent, spa.krastavacLevo.parent);
 		NemaIzuzetaka();
 	}
 	[Fact]

@@ -556,6 +556,16 @@ public class NovacTests : IgraTest
 		EngineHost.ApplicationPause(false);
 		Frames(1);
 		Assert.Equal(koina + 150, Konstante.brojKoina);
+
+		// the last offer hides its button too, so it can't be shared again for a second reward
+		kp.UpaliSharePonude();
+		Frames(1);
+		Tap(share.sorter[1].dugmeHolder, hud);
+		EngineHost.ApplicationPause(true);
+		EngineHost.ApplicationPause(false);
+		Frames(1);
+		Assert.Equal(koina + 200, Konstante.brojKoina);
+		Assert.False(share.sorter[1].dugmeHolder.activeSelf);
 		Assert.DoesNotContain(EngineHost.Log, l => l.Contains("no receiver"));
 		NemaIzuzetaka();
 	}
@@ -596,6 +606,15 @@ public class NovacTests : IgraTest
 		Assert.True(PlayerPrefs.HasKey("ponudaFollow2"));
 		Assert.False(follow.sorter[1].dugmeHolder.activeSelf);
 		Assert.True(follow.sorter[2].dugmeHolder.activeSelf);
+
+		// the last offer hides its button too
+		kp.UpaliFollowPonude();
+		Frames(1);
+		Tap(follow.sorter[2].dugmeHolder, hud);
+		EngineHost.ApplicationPause(false);
+		Seconds(2.5f);
+		Assert.Equal(dijamanata + 10, Konstante.brojDijamanata);
+		Assert.False(follow.sorter[2].dugmeHolder.activeSelf);
 		Assert.DoesNotContain(EngineHost.Log, l => l.Contains("no receiver"));
 		NemaIzuzetaka();
 	}

@@ -41,7 +41,7 @@ public class SpecialOfferKontroler : MonoBehaviour
 		{
 			Konstante.prikaziSpecial = false;
 			dugmeSpecialOffer.SetActive(false);
-			kontrolaDijaloga.UgasiDijalog(30);
+			kontrolaDijaloga.UgasiDijalog(konstDijalozi.SPECIAL_OFFER);
 		}
 	}
 

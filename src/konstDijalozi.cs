@@ -1,5 +1,5 @@
 // Redni brojevi dijaloga u KontrolaDijaloga.dijaloziSvi, kojima ih KontrolaProtokaKrozEkrane pali.
-// 30 je SPECIAL_OFFER (SpecialOfferKontroler ga gasi po broju), a 32 je magazin posle tap to continue (pali se po broju);
+// 32 je magazin posle tap to continue (pali se po broju);
 // 33 i 40 nose imena "33.LevelUpDijalog" i "40.SaveGameEkran" po kojima ih kod trazi.
 public static class konstDijalozi
 {

@@ -60,20 +60,20 @@ public class PomeranjeRumenilo : MonoBehaviour
         if (poceoCetka)
         {
             //menjanje pozicije
-            Vector3 asd = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2.41f));
-            cetkaJedna.position = asd;
-            zechicaAnimator.SetFloat("pozicijaXRumenilo", (asd.x * 20) + 0.5f);
+            Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2.41f));
+            cetkaJedna.position = pos;
+            zechicaAnimator.SetFloat("pozicijaXRumenilo", (pos.x * 20) + 0.5f);
 
 			float pom;
 
 			if (TexturePainter.tipAktivneSminke == 1)
 			{
-				pom = Mathf.Clamp(asd.x * 400, -90, 90);
+				pom = Mathf.Clamp(pos.x * 400, -90, 90);
 
 			}
 			else 
 			{
-				pom = Mathf.Clamp(asd.x * 400, -90, 90);
+				pom = Mathf.Clamp(pos.x * 400, -90, 90);
 			}
 			//menjanje rotacije
 			cetkaJedna.transform.rotation = Quaternion.Euler(0, 0, pom);
@@ -82,13 +82,13 @@ public class PomeranjeRumenilo : MonoBehaviour
 
 			if (prethodnoLevo)
 			{
-				if (asd.x < 0)
+				if (pos.x < 0)
 				{
 					prethodnoLevo = false;
 				}
 			}
 			else {
-				if (asd.x >= 0)
+				if (pos.x >= 0)
 				{
 					prethodnoLevo = true;
 				}

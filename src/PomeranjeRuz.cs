@@ -79,12 +79,12 @@ public class PomeranjeRuz : MonoBehaviour {
         if (poceoCetka)
         {
             //menjanje pozicije
-            Vector3 asd = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2.41f));
-            cetkaJedna.position = asd;
-			float py = Mathf.Clamp((asd.y * 8.1967f) + 1.729f, -2, 2);
+            Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2.41f));
+            cetkaJedna.position = pos;
+			float py = Mathf.Clamp((pos.y * 8.1967f) + 1.729f, -2, 2);
 			zechicaAnimator.SetFloat("pozicijaYRuz", py);
 			//menjanje rotacije
-			float plusUgao = Mathf.Clamp((asd.x * 400), -90, 90);
+			float plusUgao = Mathf.Clamp((pos.x * 400), -90, 90);
 			cetkaJedna.transform.rotation = Quaternion.Euler(0, 0, plusUgao);
 
 
@@ -109,13 +109,13 @@ public class PomeranjeRuz : MonoBehaviour {
 
 			if (prethodnoLevo)
 			{
-				if (asd.x < 0)
+				if (pos.x < 0)
 				{
 					prethodnoLevo = false;
 				}
 			}
 			else {
-				if (asd.x >= 0)
+				if (pos.x >= 0)
 				{
 					prethodnoLevo = true;
 				}

@@ -51,28 +51,28 @@ public class PomeranjeSkidanje : MonoBehaviour {
 		if (poceoCetka)
 		{
 			//menjanje pozicije
-			Vector3 asd = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2.4521f));
-			cetkaJedna.position = asd;
+			Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 2.4521f));
+			cetkaJedna.position = pos;
 
-			float pompomx = Mathf.Clamp((asd.x * 20), -1f, 1f);
-			float pompomy = Mathf.Clamp((asd.y * 50) + 7.5f - 2.6f, -1f, 3f);
+			float pompomx = Mathf.Clamp((pos.x * 20), -1f, 1f);
+			float pompomy = Mathf.Clamp((pos.y * 50) + 7.5f - 2.6f, -1f, 3f);
 			
 			zechicaAnimator.SetFloat("pozicijaXSenka", pompomx);
 			zechicaAnimator.SetFloat("pozicijaYSenka", pompomy);
 
 			//menjanje rotacije
-			float plusUgao = Mathf.Clamp((asd.x * 400), -90, 90);
+			float plusUgao = Mathf.Clamp((pos.x * 400), -90, 90);
 			cetkaJedna.transform.rotation = Quaternion.Euler(0, 0, plusUgao);
 
 			if (prethodnoLevo)
 			{
-				if (asd.x < 0)
+				if (pos.x < 0)
 				{
 					prethodnoLevo = false;
 				}
 			}
 			else {
-				if (asd.x >= 0)
+				if (pos.x >= 0)
 				{
 					prethodnoLevo = true;
 				}

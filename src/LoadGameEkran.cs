@@ -10,7 +10,7 @@ public class LoadGameEkran : MonoBehaviour {
 	int brojNadjenih;
 	bool aktivanSlajder;
 	
-	int pommmm;
+	int izabraniSlot;
 
 	//////////////////## PREKO KOJE PROMENLJIVE RADI CUVANJE PUTA
 	//CUvanje svakog pojedinacno je povezano preko ovog broja
@@ -206,13 +206,13 @@ public class LoadGameEkran : MonoBehaviour {
 	}
 	
 	void UcitajProgress(int arg){
-		pommmm = arg;
+		izabraniSlot = arg;
 		kontrolaProtoka.AreYouSureDijalog();
 	}
 	
 	public void UcitajProgress(){
 		if (GameObject.Find("Komunikacija") != null) {
-			GameObject.Find("Komunikacija").GetComponent<SaveLoadControll>().LoadGame(pommmm);
+			GameObject.Find("Komunikacija").GetComponent<SaveLoadControll>().LoadGame(izabraniSlot);
 		}
 	}
 	

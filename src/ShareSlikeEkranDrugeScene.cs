@@ -55,8 +55,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
         //najpre nadji poslednje slike
 
-        int bojp57 = brojka;
-        string pomPom34 = string.Empty;
+        int brojSlike = brojka;
+        string putanjaSlike = string.Empty;
 
         int petlja = brojka;
         bool prvaNasao = false;
@@ -68,14 +68,14 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
             if(File.Exists(proveriPutanju))
             {
                 prvaNasao = true;
-                bojp57 = petlja;
+                brojSlike = petlja;
                 trenutnoPrikazan = petlja;
-                pomPom34 = proveriPutanju;
-                Debug.Log("Nasao sliku sa brojem: " + bojp57);
+                putanjaSlike = proveriPutanju;
+                Debug.Log("Nasao sliku sa brojem: " + brojSlike);
             } 
             else
             {
-                Debug.Log("NIJE Nasao sliku sa brojem: " + bojp57);
+                Debug.Log("NIJE Nasao sliku sa brojem: " + brojSlike);
             }
 
             petlja--;
@@ -83,7 +83,7 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
         if(prvaNasao)
         {
-            PromeniMaterijal(pomPom34, false);
+            PromeniMaterijal(putanjaSlike, false);
 
             StrelicaLevo.SetActive(true);
             StrelicaDesno.SetActive(true);
@@ -105,11 +105,11 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
     private void ProveriKolikoSlikaIma()
     {
-        int bojp57 = PlayerPrefs.GetInt("brojka");
+        int brojSlike = PlayerPrefs.GetInt("brojka");
 
         int slikeCount = 0;
 
-        for (int i = bojp57; i > -1; i--)
+        for (int i = brojSlike; i > -1; i--)
         {
             string proveriPutanju = Application.persistentDataPath + "/MyTalkingKimmy/Photo0" + i.ToString() + ".png";
 
@@ -170,8 +170,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
     void PomeriLevo()
     {
-        int bojp57 = trenutnoPrikazan;
-        string pomPom34 = string.Empty;
+        int brojSlike = trenutnoPrikazan;
+        string putanjaSlike = string.Empty;
 
         int petlja = trenutnoPrikazan - 1;
         bool nasao = false;
@@ -183,8 +183,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
             if (File.Exists(proveriPutanju))
             {
                 nasao = true;
-                bojp57 = petlja;
-                pomPom34 = proveriPutanju;
+                brojSlike = petlja;
+                putanjaSlike = proveriPutanju;
             }
 
             petlja--;
@@ -192,13 +192,13 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
         if(nasao)
         {
-            trenutnoPrikazan = bojp57;
-            PromeniMaterijal(pomPom34, !prikazanPrimarni);
+            trenutnoPrikazan = brojSlike;
+            PromeniMaterijal(putanjaSlike, !prikazanPrimarni);
         }
         else
         {
-            int bojp573 = brojka;
-            string pomPom343 = string.Empty;
+            int brojSlike3 = brojka;
+            string putanjaSlike3 = string.Empty;
 
             int petlja3 = brojka;
             bool nasao3 = false;
@@ -210,8 +210,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
                 if (File.Exists(proveriPutanju) && petlja3 != trenutnoPrikazan)
                 {
                     nasao3 = true;
-                    bojp573 = petlja3;
-                    pomPom343 = proveriPutanju;
+                    brojSlike3 = petlja3;
+                    putanjaSlike3 = proveriPutanju;
                 }
 
                 petlja3--;
@@ -220,8 +220,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
             if(nasao3)
             {
                 nasao = true;
-                trenutnoPrikazan = bojp573;
-                PromeniMaterijal(pomPom343, !prikazanPrimarni);
+                trenutnoPrikazan = brojSlike3;
+                PromeniMaterijal(putanjaSlike3, !prikazanPrimarni);
             }
             else
             {
@@ -244,8 +244,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
     void PomeriDesno()
     {
-        int bojp57 = trenutnoPrikazan;
-        string pomPom34 = string.Empty;
+        int brojSlike = trenutnoPrikazan;
+        string putanjaSlike = string.Empty;
 
         int petlja = trenutnoPrikazan + 1;
         bool nasao = false;
@@ -257,8 +257,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
             if (File.Exists(proveriPutanju))
             {
                 nasao = true;
-                bojp57 = petlja;
-                pomPom34 = proveriPutanju;
+                brojSlike = petlja;
+                putanjaSlike = proveriPutanju;
             }
 
             petlja++;
@@ -266,14 +266,14 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
 
         if (nasao)
         {
-            trenutnoPrikazan = bojp57;
-            PromeniMaterijal(pomPom34, !prikazanPrimarni);
+            trenutnoPrikazan = brojSlike;
+            PromeniMaterijal(putanjaSlike, !prikazanPrimarni);
         }
 
         else
         {
-            int bojp573 = 0;
-            string pomPom343 = string.Empty;
+            int brojSlike3 = 0;
+            string putanjaSlike3 = string.Empty;
 
             int petlja3 = 0;
             bool nasao3 = false;
@@ -285,8 +285,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
                 if (File.Exists(proveriPutanju) && petlja3 != trenutnoPrikazan)
                 {
                     nasao3 = true;
-                    bojp573 = petlja3;
-                    pomPom343 = proveriPutanju;
+                    brojSlike3 = petlja3;
+                    putanjaSlike3 = proveriPutanju;
                 }
 
                 petlja3++;
@@ -295,8 +295,8 @@ public class ShareSlikeEkranDrugeScene : MonoBehaviour
             if (nasao3)
             {
                 nasao = true;
-                trenutnoPrikazan = bojp573;
-                PromeniMaterijal(pomPom343, !prikazanPrimarni);
+                trenutnoPrikazan = brojSlike3;
+                PromeniMaterijal(putanjaSlike3, !prikazanPrimarni);
             }
             else
             {

@@ -1026,7 +1026,7 @@ public class DecorKupatilo : MonoBehaviour {
     /// </summary>
     public float GetFullTime()
     {
-        return (((float)catArray[0].elements[getCurrentElementIndex(0)].timeForUnlock));
+        return catArray[0].elements[getCurrentElementIndex(0)].timeForUnlock;
     }
     /// <summary>
     /// True once the timer for element index has passed. With no saved time the default is now, so

@@ -849,7 +849,7 @@ public class KontrolaNotifikacija : MonoBehaviour {
 
         if (Konstante.dnevniBonustest)
         {
-            sati = ((int)roznicaVremena.Minutes);
+            sati = roznicaVremena.Minutes;
             sati = (24 - sati);
             wait = (sati) * 60 + 20;
         }

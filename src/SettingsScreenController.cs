@@ -142,7 +142,7 @@ public class SettingsScreenController : MonoBehaviour {
 	}
 
 	void Exit(){
-		PlayerPrefs.SetString("imeAvatara", ((string)input.text).ToString());
+		PlayerPrefs.SetString("imeAvatara", input.text.ToString());
 		if(Konstante.settingsIzFotoSobe){
 			Konstante.settingsIzFotoSobe = false;
 			fotoSoba.VratiRandZvuk();

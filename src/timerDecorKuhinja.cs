@@ -57,7 +57,7 @@ public class timerDecorKuhinja : MonoBehaviour {
 			int temp1 = Mathf.CeilToInt (preostaloVreme);
 			hour = temp1 / 3600;
 			min  = (temp1 / 60) %60;
-			sec  = (int)temp1%60;
+			sec  = temp1%60;
 			
 			if(hour >= 1){
 				tajmer.text = string.Format("{0:00}:{1:00}:{2:00}",hour,min,sec);

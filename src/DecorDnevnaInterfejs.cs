@@ -75,7 +75,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         PodesiZvezdicu();
 
         KontrolaZvuka.kontrolaZvuka.ZaustaviSveZvuke();
-        KontrolaZvuka.kontrolaZvuka.PustiLoop(91);
+        KontrolaZvuka.kontrolaZvuka.PustiLoop((int)KontrolaZvuka.koriscenjeZvukova.soundtrackMd);
 
     }
 
@@ -92,11 +92,11 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         {
             if (logicScript.IsCurrentElementSelected())
             {
-                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);
+                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);
             }
             else
             {
-                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
             }
             logicScript.SetActiveProp(logicScript.getCurrentCategoryIndex(),
                                       logicScript.getCurrentElementIndex(logicScript.getCurrentCategoryIndex()));
@@ -109,7 +109,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         {
             if (logicScript.getCurrentElementPrice() <= Konstante.brojKoina)
             {
-                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(3);
+                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.coinFly);
                 ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojKoina(logicScript.getCurrentElementPrice());
                 logicScript.SetCurrentElementTempBought();
                 
@@ -117,7 +117,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
             }
             else
             {
-                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(1);
+                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.badItem);
 
                 //dijalog da nema para i produzi na prodavnicu
 
@@ -150,7 +150,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         {
             if (logicScript.getCurrentElementPriceDimonds() <= Konstante.brojDijamanata)
             {
-                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(3);
+                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.coinFly);
                 ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojDijamanata(logicScript.getCurrentElementPriceDimonds());
                 logicScript.SetCurrentElementBought();
                 logicScript.SetActiveProp(logicScript.getCurrentCategoryIndex(),
@@ -161,7 +161,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
             }
             else
             {
-                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(1);
+                KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.badItem);
 
                 logicScript.SetOnEnd();
 
@@ -170,7 +170,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         }
         else if (logicScript.IsCurrentElementLocked())
         {
-            KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(1);
+            KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.badItem);
             Debug.Log("Zakljucan upali Locked Unitil Level");
 
             int skupljeDijamanti = logicScript.getCurrentElementPrice() / 100 + logicScript.getCurrentElementPriceDimonds();
@@ -187,7 +187,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         //oduzmi pare
         ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojDijamanata(Konstante.unlockNowCena);
         
-        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);
+        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);
 
         //otkljucaj item
         logicScript.SetCurrentElementBought();
@@ -206,7 +206,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojKoina(Konstante.brojKoina);
         ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojDijamanata(Konstante.brojDijamantaZaTrade);
 
-        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);
+        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);
 
         //napravi da se temp bought i nastavi da se odvija vreme, sve dok je temp bought.
         logicScript.SetCurrentElementTempBought();
@@ -283,14 +283,14 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
                 {
                     if (hit.transform == btnLeft)
                     {
-                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(2);
+                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.changeScheme);
                         ClickOnButton(0, NextOrPrev.previous);
                         DeactivateColoringButtons();
                         PodesiZvezdicu();
                     }
                     else if (hit.transform == btnRight)
                     {
-                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(2);
+                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.changeScheme);
                         ClickOnButton(0, NextOrPrev.next);
                         DeactivateColoringButtons();
                         PodesiZvezdicu();
@@ -301,19 +301,19 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
                     }
                     else if (hit.transform == btnExit)
                     {
-                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
                         Exit();
                     }
                     else if (hit.transform == btnshopZaCoins)
                     {
-                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
                         Konstante.shopIzDnevne = true;
                         ControlFlow.GetComponent<KontrolaProtokaKrozEkrane>().UpaliShopZaCoins();
                         
                     }
                     else if (hit.transform == btnshopZaDiamonds)
                     {
-                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+                        KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
                         Konstante.shopIzDnevne = true;
                         ControlFlow.GetComponent<KontrolaProtokaKrozEkrane>().UpaliShopZaDijamante();
                     }
@@ -330,7 +330,7 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
         logicScript.GetActiveData();
         Resources.UnloadUnusedAssets();
         
-        KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(91);
+        KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk((int)KontrolaZvuka.koriscenjeZvukova.soundtrackMd);
         StartCoroutine(VratiUPrethodnuSobu());
     }
 

@@ -38,7 +38,7 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 		SetAppropriateSelectButton ();//Podesavanje Odgovarajuceg
 		PodesiZvezdicu ();
 		KontrolaZvuka.kontrolaZvuka.ZaustaviSveZvuke();
-		KontrolaZvuka.kontrolaZvuka.PustiLoop(91);
+		KontrolaZvuka.kontrolaZvuka.PustiLoop((int)KontrolaZvuka.koriscenjeZvukova.soundtrackMd);
 	}
 
 	private void ClickedSelectedButton(){
@@ -46,11 +46,11 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 			if(logicScript.IsCurrentElementSelect()){//Ako se radi o Selectable It3mu
                 if (logicScript.IsCurrentElementSelected())
                 {
-                    KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);
+                    KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);
                 }
                 else
                 {
-                    KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+                    KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
                 }
                 
 				logicScript.SetActiveProp(logicScript.getCurrentCategoryIndex(), logicScript.getCurrentElementIndex(logicScript.getCurrentCategoryIndex()));//Promeni aktivan element u set data
@@ -60,13 +60,13 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 			}
 			else if(logicScript.IsCurrentElementBuyable()){//Ako je Buyable
 				if(logicScript.getCurrentElementPrice() <= Konstante.brojKoina){//Ako ima dovoljan broj koina
-					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(3);
+					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.coinFly);
 					ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojKoina(logicScript.getCurrentElementPrice());
 		
 					logicScript.SetCurrentElementTempBought();
 					SetSelectButton(SelectButtonType.Timer);
 				}else{//Ako nema dovoljan broj koina
-					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(1);
+					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.badItem);
 					int cenaIteAKoIneki = logicScript.getCurrentElementPrice();
 					int koinaIDJ = cenaIteAKoIneki - Konstante.brojKoina;
 					float dijamantaID = (float)koinaIDJ/100;
@@ -87,7 +87,7 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 			}
 			else if(logicScript.IsCurrentElementTempBought()){
 				if(logicScript.getCurrentElementPriceDimonds() <= Konstante.brojDijamanata){
-					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(3);
+					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.coinFly);
 					ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojDijamanata(logicScript.getCurrentElementPriceDimonds());
 					logicScript.SetCurrentElementBought();
 					logicScript.SetActiveProp(logicScript.getCurrentCategoryIndex(), logicScript.getCurrentElementIndex(logicScript.getCurrentCategoryIndex()));//Promeni aktivan element u set data
@@ -95,13 +95,13 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 					SetSelectButton(SelectButtonType.Selected);
 					Konstante.promenioDecorSobe=true;
 				}else{
-					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(1);
+					KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.badItem);
 					logicScript.SetOnEnd();
 					ControlFlow.GetComponent<KontrolaProtokaKrozEkrane>().UpaliNotEnoughDiamondsDijalog();
 				}
 			}
 			else if(logicScript.IsCurrentElementLocked()){//Ako je zakljucan
-				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(1);
+				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.badItem);
 				Debug.Log("Zakljucan upali Locked Unitil Level");
 				int unlockNow = (logicScript.getCurrentElementPrice() / 100) + logicScript.getCurrentElementPriceDimonds();
 				Konstante.unlockNowCena=unlockNow;
@@ -112,7 +112,7 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 
 	public void BuyItemUnlockNow(){
 		ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojDijamanata(Konstante.unlockNowCena);
-		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);
+		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);
 		logicScript.SetCurrentElementBought();
 		logicScript.SetActiveProp(logicScript.getCurrentCategoryIndex(), logicScript.getCurrentElementIndex(logicScript.getCurrentCategoryIndex()));//Promeni aktivan element u set data
 		logicScript.SetActiveDataForCategory(logicScript.getCurrentCategoryIndex());
@@ -123,7 +123,7 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 	public void BuyItem(){
 		ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojKoina(Konstante.brojKoina);
 		ControlCoins.GetComponent<CoinsKontroler>().SmanjiBrojDijamanata(Konstante.brojDijamantaZaTrade);
-		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);
+		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);
 		logicScript.SetCurrentElementTempBought();
 		SetSelectButton(SelectButtonType.Timer);
 	}
@@ -180,13 +180,13 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 			if(Physics.Raycast(ray,out hit)){
 				if(hit.transform==tempTransform){
 					if(hit.transform==btnLeft){
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(2);
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.changeScheme);
 						ClickOnButton(0,NextOrPrev.previous);
 						DeactivateColoringButtons();
 						PodesiZvezdicu();
 					}
 					else if(hit.transform==btnRight){
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(2);
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.changeScheme);
 						ClickOnButton(0,NextOrPrev.next);
 						DeactivateColoringButtons();
 						PodesiZvezdicu();
@@ -195,14 +195,14 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 						ClickedSelectedButton();
 					}
 					else if(hit.transform==btnExit){
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
 						Exit();
 					}else if(hit.transform==btnshopZaCoins){
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
 						Konstante.shopIzKuhinje=true;
 						ControlFlow.GetComponent<KontrolaProtokaKrozEkrane>().UpaliShopZaCoins();
 					}else if(hit.transform==btnshopZaDiamonds){
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);
 						Konstante.shopIzKuhinje=true;
 						ControlFlow.GetComponent<KontrolaProtokaKrozEkrane>().UpaliShopZaDijamante();
 					}
@@ -216,7 +216,7 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 	void Exit(){
 		logicScript.SetOnEnd();//Na kraju SetDATA
 		logicScript.GetActiveData();
-		KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(91);
+		KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk((int)KontrolaZvuka.koriscenjeZvukova.soundtrackMd);
 		StartCoroutine(VratiUPrethodnuSobu());
 	}
 	

@@ -54,7 +54,7 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 
 		//pustanje zvuka
 		KontrolaZvuka.kontrolaZvuka.ZaustaviSveZvuke();
-		KontrolaZvuka.kontrolaZvuka.PustiLoop(91);//music in spavaca_scena called tehnojazz-SHORT1
+		KontrolaZvuka.kontrolaZvuka.PustiLoop((int)KontrolaZvuka.koriscenjeZvukova.soundtrackMd);//music in spavaca_scena called tehnojazz-SHORT1
 
 		for (int i = 0; i < kovcegZaVideoReklame.Length; i++) {
 			if (kovcegZaVideoReklame [i] != null && kovcegZaVideoReklame [i].activeInHierarchy) {
@@ -73,9 +73,9 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 			//ostavi item u kovcegu za taj deo sobe
 			if (logicScript.IsCurrentElementSelected ()) {
 				//ovo u redu pustaj
-				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface (8);//ok selektujem to
+				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface ((int)KontrolaZvuka.zvuciInterface.goodItem);//ok selektujem to
 			} else {
-				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface (0);//click 4
+				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface ((int)KontrolaZvuka.zvuciInterface.selectScheme);//click 4
 			}
 			logicScript.SetActiveProp (logicScript.getCurrentCategoryIndex (), logicScript.getCurrentElementIndex (logicScript.getCurrentCategoryIndex ()));
 			logicScript.SetActiveDataForCategory (logicScript.getCurrentCategoryIndex ());
@@ -85,13 +85,13 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 			//ako ima para
 			if (logicScript.getCurrentElementPrice () <= Konstante.brojKoina) {
 				//ako cena koju mi je kasa utvrdila uzmi je
-				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface (3);//cash register
+				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface ((int)KontrolaZvuka.zvuciInterface.coinFly);//cash register
 				ControlCoins.GetComponent<CoinsKontroler> ().SmanjiBrojKoina (logicScript.getCurrentElementPrice ());
 				logicScript.SetCurrentElementTempBought ();
 				SetSelectButton (SelectButtonType.Timer);
 			} else {
 				//ako nemam dovoljno koina za posao otvori mi ponudu da naplatim diamante
-				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface (1);//baaa
+				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface ((int)KontrolaZvuka.zvuciInterface.badItem);//baaa
 				int cenaKoje = logicScript.getCurrentElementPrice ();
 				int razlikaKoja = cenaKoje - Konstante.brojKoina;
 				float kolikoKovanica = razlikaKoja / 100f;
@@ -114,7 +114,7 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 			//ako ima para
 			if (logicScript.getCurrentElementPriceDimonds () <= Konstante.brojDijamanata) {
 				//ako cena koju mi je kasa utvrdila uzmi je kao kupovinu !!!!!!
-				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface (3);//cash register
+				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface ((int)KontrolaZvuka.zvuciInterface.coinFly);//cash register
 				ControlCoins.GetComponent<CoinsKontroler> ().SmanjiBrojDijamanata (logicScript.getCurrentElementPriceDimonds ());
 				logicScript.SetCurrentElementBought ();
 				logicScript.SetActiveProp (logicScript.getCurrentCategoryIndex (), logicScript.getCurrentElementIndex (logicScript.getCurrentCategoryIndex ()));
@@ -123,13 +123,13 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 				Konstante.promenioDecorSobe = true;
 			} else {
 				//ako nemam dovoljno diamanata za posao otvori mi ponudu da kupim diamante
-				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(1);//baaa
+				KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.badItem);//baaa
 				logicScript.SetOnEnd ();
 				ControlFlow.GetComponent<KontrolaProtokaKrozEkrane> ().UpaliNotEnoughDiamondsDijalog ();
 			}
 		} else if (logicScript.IsCurrentElementLocked ()) {
 			//dialog unlock now
-			KontrolaZvuka.kontrolaZvuka.PustiZvukInterface (1);
+			KontrolaZvuka.kontrolaZvuka.PustiZvukInterface ((int)KontrolaZvuka.zvuciInterface.badItem);
 			Debug.Log ("Zakljucan upali Locked Unitil Level");
 			int ceneUnlockNow = logicScript.getCurrentElementPrice()/100+logicScript.getCurrentElementPriceDimonds();
 			Konstante.unlockNowCena = ceneUnlockNow;
@@ -141,7 +141,7 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 	public void BuyItemUnlockNow(){
 		ControlCoins.GetComponent<CoinsKontroler> ().SmanjiBrojDijamanata (Konstante.unlockNowCena);
 		//ovo pusti zvuk kupovine u redu je
-		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);//ok
+		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);//ok
 		logicScript.SetCurrentElementBought ();
 		logicScript.SetActiveProp (logicScript.getCurrentCategoryIndex (), logicScript.getCurrentElementIndex (logicScript.getCurrentCategoryIndex ()));
 		logicScript.SetActiveDataForCategory (logicScript.getCurrentCategoryIndex ());
@@ -153,7 +153,7 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 		ControlCoins.GetComponent<CoinsKontroler> ().SmanjiBrojKoina (Konstante.brojKoina);
 		ControlCoins.GetComponent<CoinsKontroler> ().SmanjiBrojDijamanata (Konstante.brojDijamantaZaTrade);
 		//ovo pusti zvuk kupovine u redu je
-		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(8);//ok
+		KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.goodItem);//ok
 		logicScript.SetCurrentElementTempBought ();
 		SetSelectButton (SelectButtonType.Timer);
 	}
@@ -233,14 +233,14 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 					if (hit.transform == btnLeft)
 					{
 						//PREVIOUS
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(2);//preko koo
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.changeScheme);//preko koo
 						ClickOnButton(0,NextOrPrev.previous);
 						PodesiZvezdicu ();
 						
 					}else if (hit.transform == btnRight)
 					{
 						//NEXT
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(2);//preko koo
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.changeScheme);//preko koo
 						ClickOnButton(0,NextOrPrev.next);
 						PodesiZvezdicu ();
 						
@@ -251,17 +251,17 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 					}else if (hit.transform == btnExit)
 					{
 						//EXIT
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);//klik
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);//klik
 						Exit();
 					}else if (hit.transform == btnshopZaCoins)
 					{
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);//klik
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);//klik
 						//idi u shop za coins
 						Konstante.shopIzSpavace = true;
 						ControlFlow.GetComponent<KontrolaProtokaKrozEkrane> ().UpaliShopZaCoins ();
 					}else if (hit.transform == btnshopZaDiamonds)
 					{
-						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface(0);//klik
+						KontrolaZvuka.kontrolaZvuka.PustiZvukInterface((int)KontrolaZvuka.zvuciInterface.selectScheme);//klik
 						//idi u shop za dijamanre
 						Konstante.shopIzSpavace = true;
 						ControlFlow.GetComponent<KontrolaProtokaKrozEkrane> ().UpaliShopZaDijamante ();
@@ -275,7 +275,7 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 		logicScript.SetOnEnd();//dananimacija
 		logicScript.GetActiveData ();
 		//pusti zvuk pre izlaska
-		KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(91);
+		KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk((int)KontrolaZvuka.koriscenjeZvukova.soundtrackMd);
 		StartCoroutine (VratiUPrethodnuSobu ());
 	}
 

@@ -150,18 +150,18 @@ public class SliderLakovi : MonoBehaviour
             }
             else
             {
-                float mmmm;
+                float novaPozicijaX;
                 
                 if (stanje == 1)
                 {                   
-                    mmmm = Mathf.Lerp(currPosition, pozicijeStanje[stanje], 10f * Time.deltaTime);
+                    novaPozicijaX = Mathf.Lerp(currPosition, pozicijeStanje[stanje], 10f * Time.deltaTime);
                 }
                 else
                 {
-                    mmmm = Mathf.Lerp(currPosition, pozicijeStanje[stanje], 7f * Time.deltaTime);
+                    novaPozicijaX = Mathf.Lerp(currPosition, pozicijeStanje[stanje], 7f * Time.deltaTime);
                 }
 
-                rectScroll.content.GetComponent<RectTransform>().localPosition = new Vector3(mmmm, rectScroll.content.GetComponent<RectTransform>().localPosition.y, rectScroll.content.GetComponent<RectTransform>().localPosition.z);
+                rectScroll.content.GetComponent<RectTransform>().localPosition = new Vector3(novaPozicijaX, rectScroll.content.GetComponent<RectTransform>().localPosition.y, rectScroll.content.GetComponent<RectTransform>().localPosition.z);
             }
         }
     }

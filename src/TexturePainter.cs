@@ -143,40 +143,40 @@ public class TexturePainter : MonoBehaviour
         podesavanjeKolajdera.SetActive(true);
         StopCoroutine("PreIdle");
 
-        int tipCea = 0;
+        int tip = 0;
 
-        int brojcEa=0;
+        int rBroj=0;
 
         int brojardelaglave=0;
 
         if (imeCetke.Contains("CetkaSenka"))
         {
-            brojcEa = int.Parse(imeCetke.Substring(10));
-            tipCea = 0;
+            rBroj = int.Parse(imeCetke.Substring(10));
+            tip = 0;
             brojardelaglave = 0;
         }
         else if (imeCetke.Contains("CetkaRumenilo"))
         {
             glitterUpaljen = false;
-            brojcEa = int.Parse(imeCetke.Substring(13));
-            tipCea = 1;
+            rBroj = int.Parse(imeCetke.Substring(13));
+            tip = 1;
             brojardelaglave = 1;
             maskeObrazi[0].SetActive(true);
             maskeObrazi[1].SetActive(false);
         }
         else if (imeCetke.Contains("CetkaRuz"))
         {
-            brojcEa = int.Parse(imeCetke.Substring(8));
+            rBroj = int.Parse(imeCetke.Substring(8));
 
             int rucica = UnityEngine.Random.Range(0, 100);
             if (rucica < 50)
             {
                 brojardelaglave = 2;
-                tipCea = 2;
+                tip = 2;
             }
             else
             {
-                tipCea = 12;
+                tip = 12;
                 brojardelaglave = 12;
             }
             
@@ -184,44 +184,44 @@ public class TexturePainter : MonoBehaviour
         else if (imeCetke == "CetkaSkidanje")
         {
             glitterUpaljen = false;
-            brojcEa = 0;
-            tipCea = 3;
+            rBroj = 0;
+            tip = 3;
             brojardelaglave = 3;
         }
         else if (imeCetke == "CetkaPuder")
         {
             glitterUpaljen = false;
-            brojcEa = 0;
-            tipCea = 4;
+            rBroj = 0;
+            tip = 4;
             brojardelaglave = 4;
         }
         else if (imeCetke.Contains("Krastavac"))
         {
             glitterUpaljen = false;
-            brojcEa = 1;
-            tipCea = 5;
+            rBroj = 1;
+            tip = 5;
             brojardelaglave = 5;
         }
         else if(imeCetke == "cetkica_spa")
         {
             UpaliUgasiKolajdereZaMaskuZaSpaSalon(false);
             glitterUpaljen = false;
-            brojcEa = 1;
-            tipCea = 5;
+            rBroj = 1;
+            tip = 5;
             brojardelaglave = 13;
         }
         else if (imeCetke == "tus_spa_salon")
         {
             glitterUpaljen = false;
-            brojcEa = 2;
-            tipCea = 5;
+            rBroj = 2;
+            tip = 5;
             brojardelaglave = 13;
             UpaliUgasiKolajdereZaMaskuZaSpaSalon(true);
         }
 
         zechicaAnimator.SetInteger("brojkaDeoGlave", brojardelaglave);
-        brojcEa -= 1;
-        PostaviCetku(tipCea, brojcEa);
+        rBroj -= 1;
+        PostaviCetku(tip, rBroj);
 
     }
 

@@ -414,9 +414,9 @@ public class DecorDnevnaInterfejs : MonoBehaviour {
 
 
     #region ElementPlace
-    public void SetElementText(string texttt)
+    public void SetElementText(string tekst)
     {
-        ElementName.text = texttt;
+        ElementName.text = tekst;
     }
 
 

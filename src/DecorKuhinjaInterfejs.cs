@@ -273,8 +273,8 @@ public class DecorKuhinjaInterfejs : MonoBehaviour {
 	private void ActivateColoringButtonsForCurrentElement(int testCategoryIndex){
 	}
 
-	public void SetElementText(string texttt){
-		ElementName.text = texttt;
+	public void SetElementText(string tekst){
+		ElementName.text = tekst;
 	}
 	
 	public void SetAppropriateSelectButton(){

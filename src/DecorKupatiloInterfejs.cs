@@ -349,9 +349,9 @@ public class DecorKupatiloInterfejs : MonoBehaviour
         SetAppropriateSelectButton();
     }
 
-    public void SetElementText(string texttt)
+    public void SetElementText(string tekst)
     {
-        ElementName.text = texttt;
+        ElementName.text = tekst;
     }
 
     public void SetAppropriateSelectButton()

@@ -322,8 +322,8 @@ public class DecorSpavacaInterfejs : MonoBehaviour {
 		SetAppropriateSelectButton ();
 	}
 
-	public void SetElementText(string texttt){
-		ElementName.text = texttt;;
+	public void SetElementText(string tekst){
+		ElementName.text = tekst;;
 	}
 	
 	

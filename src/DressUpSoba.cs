@@ -434,9 +434,9 @@ public class DressUpSoba : MonoBehaviour
         CheckNewElements();
     }
 
-    public void SetElementText(string texttt)
+    public void SetElementText(string tekst)
     {
-        ElementName.text = texttt;
+        ElementName.text = tekst;
     }
     public void SetAppropriateSelectButton()
     {

@@ -79,13 +79,7 @@ public class PomeranjeTrepavice : MonoBehaviour
         painter.OcistiSveBraseve();
         if (uzeoTus)
         {
-            TexturePainter.tusAktivan = false;
-            uzeoTus = false;
-            tusHolder.localPosition = new Vector3(0.303f, 0.079f, 0.021f);
-            tusHolder.localScale = new Vector3(1.26f, 1.26f, 1.26f);
-            tusHolder.transform.localRotation = Quaternion.Euler(-11f, 125f, 11f);
-            tusVoda.SetActive(false);
-            KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(19);
+            PustioTus();
         }
 
         krastavacLevo.parent = DefaultParent;
@@ -249,13 +243,7 @@ public class PomeranjeTrepavice : MonoBehaviour
                     koristioMasku = false;
                     SkloniBubuljice();
                 }
-                TexturePainter.tusAktivan = false;
-                uzeoTus = false;
-                tusHolder.localPosition = new Vector3(0.303f, 0.079f, 0.021f);
-                tusHolder.localScale = new Vector3(1.26f, 1.26f, 1.26f);
-                tusHolder.transform.localRotation = Quaternion.Euler(-11f, 125f, 11f);
-                tusVoda.SetActive(false);
-                KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(19);
+                PustioTus();
             }
             else if (rezMiseveZatim==rez3dKamera)//ovo je dodato zbog toga da nekad game ne zagubi objekat koji drzi na sceni
             {
@@ -330,6 +318,17 @@ public class PomeranjeTrepavice : MonoBehaviour
             }
         }
         
+    }
+
+    void PustioTus()
+    {
+        TexturePainter.tusAktivan = false;
+        uzeoTus = false;
+        tusHolder.localPosition = new Vector3(0.303f, 0.079f, 0.021f);
+        tusHolder.localScale = new Vector3(1.26f, 1.26f, 1.26f);
+        tusHolder.transform.localRotation = Quaternion.Euler(-11f, 125f, 11f);
+        tusVoda.SetActive(false);
+        KontrolaZvuka.kontrolaZvuka.ZaustaviJedanZvuk(19);
     }
 
     void PustioKrastavac()

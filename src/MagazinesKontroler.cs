@@ -608,7 +608,7 @@ public class MagazinesKontroler : MonoBehaviour
 	/// </summary>
 	public void PodesiDugmicePosleSlikanja (){
 
-		if (Konstante.magazineLevel > podMagazina.Length - 1) {    // Nema vise magazina za otkljucavanje
+		if (Konstante.magazineLevel > podMagazina.Length) {    // Nema magazina za koji se slikao (slikani je magazineLevel - 1)
 			Debug.Log ("Nema vise magazina");
 			Konstante.nemaViseMagazina = true;
 		} else {

@@ -281,17 +281,18 @@ public class FotoTests : IgraTest
 		NemaIzuzetaka();
 	}
 
-	/// The room after the first magazine's shoot, its look: the eyes (1, coins) and the shoes (2, a video).
-	PhotoSesionSoba PosleSlikanja(int koina)
+	/// The room after a magazine's shoot (the first by default), its look: the eyes (1, coins) and the shoes (2, a video).
+	PhotoSesionSoba PosleSlikanja(int koina, int magazin = 0)
 	{
 		PlayerPrefs.SetString("PrviPutFotoSesijaTut", "sss");
-		PlayerPrefs.SetString("OtkljucanMagazin0", "sss");
+		PlayerPrefs.SetInt("MagazinLevel", magazin);
+		PlayerPrefs.SetString("OtkljucanMagazin" + magazin, "sss");
 		PlayerPrefs.SetString("PosleTapToConutuePrviPut", "sss");
 		PlayerPrefs.SetInt("brojKoina", koina);
 		PlayerPrefs.SetInt("brojDijamanata", 100);
 		var foto = FotoSoba();
 		foto.gameObject.name = "14.Photo Sesija Soba";
-		var m = foto.magKontroler.podMagazina[0];
+		var m = foto.magKontroler.podMagazina[magazin];
 		m.dobijaOci = true; m.ociIndex = 1;
 		m.dobijaCipele = true; m.cipelaIndex = 2;
 		foto.magKontroler.dressLogic.catArray[7].elements[2].tipOtklj = Konstante.DayType.Video;
@@ -337,6 +338,15 @@ public class FotoTests : IgraTest
 		Assert.Equal(2, PlayerPrefs.GetInt("characterActive7"));
 		Assert.False(mag.CipeleDuggme.activeSelf);
 		Assert.False(mag.BuyFullLookDuggme.activeSelf);
+		NemaIzuzetaka();
+	}
+
+	[Fact]
+	public void PoslednjiMagazinNudiSvojIzgled()
+	{
+		var mag = PosleSlikanja(250, 2).magKontroler;
+		Assert.True(Konstante.nemaViseMagazina);
+		Assert.True(mag.OciDuggme.activeSelf && mag.CipeleDuggme.activeSelf && mag.BuyFullLookDuggme.activeSelf);
 		NemaIzuzetaka();
 	}
 

@@ -206,11 +206,11 @@ string pomString=string.Empty;
 	IEnumerator SacekajIUcitaj(int brojka)//procitaj iz fajla
 	{
 yield return new WaitForSeconds(0.2f);
-//prvo ceo player pref cisti
-	PlayerPrefs.DeleteAll();
  
 if(File.Exists(Application.persistentDataPath + "/playerInfo"+brojka.ToString()+".dat"))
 	{
+//prvo ceo player pref cisti
+	PlayerPrefs.DeleteAll();
 		//uzima se putanja fajla
 		string destination = Application.persistentDataPath + "/playerInfo"+brojka.ToString()+".dat";
 		BinaryFormatter bf = new BinaryFormatter();

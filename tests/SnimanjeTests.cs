@@ -175,6 +175,16 @@ public class SnimanjeTests : IgraTest
 		protok.UpaliSaveGameEkran();
 		Frames(1);
 		Assert.All(snimanje.Slotovi.Take(2), s => Assert.Equal("800", s.GetComponent<poljeSlot>().coinsTxt.text));
+
+		// a slot whose file is gone by the time it is chosen: the progress stays
+		protok.UpaliLoadGameEkran();
+		Frames(1);
+		File.Delete(Slot(2));
+		Tap(GameObject.Find("Dugme2"), cam);
+		Tap(GameObject.Find("YesDugme"), cam);
+		Seconds(2);
+		Assert.Equal(800, PlayerPrefs.GetInt("brojKoina"));
+		Assert.Equal("sofa2", PlayerPrefs.GetString("DecorDnevna"));
 		NemaIzuzetaka();
 	}
 
